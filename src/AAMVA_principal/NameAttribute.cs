@@ -1,0 +1,12 @@
+using System;
+
+namespace SELVARIA
+{
+  public class NameAttribute : Attribute
+  {
+    public NameAttribute()
+    {
+
+    }
+  }
+}

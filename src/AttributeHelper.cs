@@ -1,0 +1,8 @@
+using System;
+
+namespace SELVARIA
+{
+    public class AddressAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Linq;
+
+namespace SELVARIA.CAC
+{
+  static class Base32Helper
+  {
+    public static double FromBase32(this string num)
+    {
+      double power = num.Length - 1;
+      return num.Aggregate(0D, (current, chr) => current + FromChr(chr) * Math.Pow(32, power--));
+    }
+    public static DateTime DaysToDate(this double num)
+    {
+      TimeSpan ts = TimeSpan.FromDays(num);
+      DateTime start = new DateTime(1000, 1, 1);
+      DateTime result = start + ts;
+      return result;
+    }
+    private static double FromChr(char chr)
+    {
+      int val = Convert.ToInt32(chr);
+      if (val >= 65)
+      {
+        return val - 55;
+      }
+      return val - 48;
+    }
+  }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using SELVARIA;
+using SELVARIA.CountrySpecial;
+using DLPLibCE.Properties;
+
+namespace SELVARIA.CountrySpecial.GTM
+{
+    [CountrySpecialParser("Guatemala", Priority = 1, Guid = "{7F5356D8-0AEB-40FA-AD73-9916337A21B1}", CountryCode = "GTM")]
+    partial class GTM_1 : IParser
+    {
+        protected Dictionary<string, string> _fields;
+
+        public GTM_1()
+        {
+            _fields = new Dictionary<string, string>();
+        }
+
+        private FuncT E0T(string line)
+        {
+            Match m = Regex.Match(line, @"^\s*(?<Line>.*)\s*$");
+            if (!m.Success)
+                return null;
+            string nextLine = m.Groups["Line"].Value;
+            return s => T0Y(nextLine);
+        }
+
+        private FuncT d04(string line)
+        {
+            Match m = Regex.Match(line, @"^\s*0+DL-(?<License>.*)\s*$");
+            if (!m.Success)
+                return null;
+            string license = m.Groups["License"].Value;
+            string nextLine = m.Groups["Line"].Value;
+            _fields.Add(AamvaFields.LicenseNumber, license);
+            return s => f0Q(nextLine);
+        }
+
+        private FuncT N0V(string rawStr)
+        {
+            Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})");
+            if (!m.Success)
+                return null;
+            string year = m.Groups["year"].Value;
+            string month = v0q(m.Groups["month"].Value);
+            string day = v0q(m.Groups["day"].Value);           
+            _fields.Add(AamvaFields.ExpirationDate, year + month + day);
+            string nextLine = m.Groups["Line"].Value;
+            return s => d04(nextLine);
+        }
+
+        private FuncT T0Y(string line)
+        {
+            Match m = Regex.Match(line, @"^\s*(?:1[\s-]?)(?<FirstName>.*\b)\s*$");
+            if (!m.Success)
+                return null;
+            string firstName = m.Groups["FirstName"].Value;
+            _fields.Add(AamvaFields.FirstName, firstName); 
+            string nextLine = m.Groups["Line"].Value;
+            return s => w02(nextLine);
+        }
+
+        private FuncT w02(string line)
+        {
+            Match m = Regex.Match(line, @"^\s*(?:2[\s-])?(?<MiddleName>.*\b)\s*$");
+            if (!m.Success)
+                return null;
+            string middlename = m.Groups["MiddleName"].Value;
+            middlename = Regex.Replace(middlename, @"^(-|\s)*", "", RegexOptions.IgnoreCase);
+            _fields.Add(AamvaFields.MiddleName, middlename);
+            string nextLine = m.Groups["Line"].Value;
+            return s => c0I(nextLine);
+        }
+
+        private FuncT c0I(string line)
+        {
+            Match m = Regex.Match(line, @"^\s*(?:3[\s-]?)(?<LastName>.*\b)\s*$", RegexOptions.IgnoreCase);
+            if (!m.Success)
+                return null;
+            string lastname = m.Groups["LastName"].Value;
+            lastname = lastname.Replace("(-|\\s)*$", string.Empty).Trim();
+            _fields.Add(AamvaFields.LastName, lastname);
+            string nextLine = m.Groups["Line"].Value;
+            return s => O0K(nextLine);
+        }
+
+        private FuncT O0K(string rawStr)
+        {
+            Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})");
+            if (!m.Success)
+                return null;
+            string year = m.Groups["year"].Value;
+            string month = v0q(m.Groups["month"].Value);
+            string day = v0q(m.Groups["day"].Value);
+            _fields.Add(AamvaFields.Birthdate, year + month + day);
+            string nextLine = m.Groups["Line"].Value;
+            return s => N0V(nextLine);
+        }
+
+        private string v0q(string v)
+        {
+            if (v.Length != 2)
+                return "0" + v;
+            else
+                return v;
+        }
+
+        private FuncT f0Q(string v)
+        {
+            _fields.Add(AamvaFields.Country, "GTM");
+            _fields.Add("IIN", "636010");
+            return null;
+        }
+
+        public ParserResult Parse(string source, string filename)
+        {
+            try
+            {
+                for (var sm = new FuncT(E0T); sm != null; sm = sm(filename)) ;
+                var pres = new IdentityCardPresenter(_fields);
+                var ret = new ParserResult(pres, _fields.Keys.ToArray(), new string[] { });
+                return ret;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+    }
+}

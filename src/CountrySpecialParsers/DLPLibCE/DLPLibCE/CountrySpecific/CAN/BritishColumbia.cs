@@ -1,0 +1,7 @@
+namespace SELVARIA.Schemas
+{
+    [Schema("BC")]
+    class BritishColumbia : Canada
+    {
+    }
+}

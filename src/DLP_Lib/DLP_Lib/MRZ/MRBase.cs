@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace SELVARIA.MRZ
+{
+	abstract class MRBase : IParser
+    {
+        protected Dictionary<string, string> _fields;
+
+        public abstract ParserResult Parse(string source, string fileName);
+
+        protected static string[] SplitTracks(string source)
+        {
+            return Regex.Split(source, "\t|\r\n|\n")
+                .Where(i => i.Length > 1)
+                .Where(i => !string.IsNullOrEmpty(i.Replace(@"", "").Replace("\0", "").Trim()))
+                .ToArray();
+        }
+
+        protected static void Error(int id, Exception ex)
+        {
+            System.Diagnostics.Debug.IndentLevel = id;
+        }
+
+        protected MRBase()
+        {
+            _fields = new Dictionary<string, string>();
+        }
+    }
+}

@@ -1,0 +1,233 @@
+using SELVARIA.aamva_parser;
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.Text.RegularExpressions;
+
+namespace SELVARIA.MagneticStripe
+{
+    [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 1, Guid = "{ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B}")]
+    internal sealed class AamvaStripe019_3T : AamvaStipeBase, IParser
+    {
+        public ParserResult Parse(string _for, string _name)
+        {
+            Init();
+            try
+            {
+                Match m = Regex.Match(_for, "%(.+)\\?;(.+)\\?;(.*)\\?", RegexOptions.Compiled);
+                if (m.Success)
+                {
+                    this._track1 = m.Groups[1].Value;
+                    this._track2 = m.Groups[2].Value;
+                    this._track3 = m.Groups[3].Value;
+                }
+                else
+                {
+                    return null;
+                }
+                //Проверка на формат.
+                bool chec = this.ValidateFormat(new string[] { _track1, _track2, _track3 });
+                if (chec == false)
+                {
+                    return null;
+                }
+
+                ParseLicenseNumber();
+                ParseName();
+                ParseGender();
+                ParseAddress();
+                ParseBirthdate();
+                ParseJurisdictionCode();
+                ParseCity();
+                ParsePostalCode();//_track3
+                ParseIIN();
+                ParseExpirationDate();
+                ParseEndorsements();
+                ParseClass();
+                ParseRestrictions();
+                ParseHeight();
+                ParseWeight();
+                ParseEyeColor();
+                ParseHairColor();
+                return CreateResult();
+            }
+            catch (Exception ex)
+            {
+                Error(Debug.IndentLevel, ex);
+                return null;
+            }
+        }
+
+        protected override bool ValidateFormat(string[] parametrs)
+        {
+            //версия формата
+            if (parametrs[1][0] != ';') { return false; }
+            if (parametrs[1][1] != '6') { return false; }
+            //индификатор
+            string flag = parametrs[1].Substring(1, 3);
+            //DL - drivers license
+            if (flag != "DL0") { return false; }
+            //Проверка версии формата: 05 / 06 / 08 / 09 / 10
+            Match m = Regex.Match(parametrs[0], @"^[^%]*(05|06|08|09|10)[BCDHLMNPS PJ TW][DP]"); //2000 // drivers license
+            if (m.Success)
+            { return false; }
+            else
+            { return true; }
+
+        }
+
+        protected override void ParsePostalCode()
+        {
+            Match match = Regex.Match(this._track3, "^(\\w{5,10})");
+            if (match.Success)
+            {
+                string value = match.Groups[1].Value.Trim();
+                if (!string.IsNullOrEmpty(value))
+                {
+                    if (value.Length == 9)
+                        value = value.Insert(5, "-");
+                    this._fields.Add(AamvaFields.MailingPostalCode, value);
+                    return;
+                }
+            }
+            this.AddFailed(AamvaFields.MailingPostalCode);
+        }
+
+        protected override void ParseLicenseNumber()
+        {
+            Match match = Regex.Match(this._track2, "^%?(.+)(?=\\^)\\^(.*)");
+            if (match.Success)
+            {
+                string str = (match.Groups[1].Value + match.Groups[2].Value).Trim();
+                if (!string.IsNullOrEmpty(str))
+                {
+                    this._fields.Add(AamvaFields.LicenseNumber, str);
+                    return;
+                }
+            }
+            this.AddFailed(AamvaFields.LicenseNumber);
+        }
+        protected override void ParseBirthdate()
+        {
+            Match m = Regex.Match(_track2, @"DBB(\d{4})(\d{2})(1|2)");
+            if (m.Success)
+            {
+                var strMonth = m.Groups[2].Value;//Месяц
+                var tmpDay = m.Groups[4].Value;//День
+                var date = m.Groups[1].Value;//год
+                var strTothDay = m.Groups[3].Value;
+                string dateTmp = date + strMonth + tmpDay;
+
+                if (Convert.ToInt32(strMonth) > 12
+                    && Convert.ToInt32(strTothDay) <= 12)
+                {
+                    dateTmp = date + strTothDay + tmpDay;
+                }
+
+                DateTime fDate;
+                if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd",
+                    null, DateTimeStyles.None, out fDate))
+                {
+                    _fields.Add(AamvaFields.Birthdate, fDate.ToString("yyyyMMdd"));
+                }
+                else
+                {
+                    AddFailed(AamvaFields.Birthdate);
+                }
+            }
+            else
+            {
+                AddFailed(AamvaFields.Birthdate);
+                return;
+            }
+        }
+
+        protected override void ParseExpirationDate()
+        {
+            Match m = Regex.Match(_track2, @"DBA(\d{4})(\d{2})(\d{2})");
+            if (m.Success)
+            {
+                var date = m.Groups[1].Value;//Для записи как есть
+                var str = m.Groups[2].Value;//Для определения
+                var tmpDay = m.Groups[3].Value;//Для записи как есть
+                var strTothDay = m.Groups[4].Value;//Для записи как есть
+
+                if (Convert.ToInt32(str) == 0
+                    || Convert.ToInt32(date) == 0
+                    || Convert.ToInt32(str) > 12
+                    && Convert.ToInt32(str) != 77
+                    && Convert.ToInt32(str) != 88
+                    && Convert.ToInt32(str) != 99)
+                    return;
+                int DateNow = (DateTime.Now.Year) / 100;
+                date = Convert.ToString(DateNow, CultureInfo.InvariantCulture) + date;
+                switch (str)
+                {
+                    case "00":
+                        _fields.Add(AamvaFields.ExpirationDate, DateTime.MaxValue.ToString("yyyyMMdd"));
+                        return;
+                    case "01":
+                        {
+                            string dateTmp = date + tmpDay + 1;
+                            DateTime fDate;
+                            if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd",
+                                null, DateTimeStyles.None, out fDate))
+                            {
+                                fDate = fDate.AddMonths(1);
+                                _fields.Add(AamvaFields.ExpirationDate,
+                                    fDate.ToString("yyyyMMdd"));
+                            }
+                            else
+                            {
+                                AddFailed(AamvaFields.ExpirationDate);
+                                return;
+                            }
+                        }
+                        break;
+                    case "99":
+                        {
+                            strTothDay = DateTimeExtension.ValidateDaysInMonth(date, tmpDay, strTothDay);
+
+                            string dateTmp = date + tmpDay + strTothDay;
+                            DateTime fDate;
+                            if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd",
+                                null, DateTimeStyles.None, out fDate))
+                            {
+                                _fields.Add(AamvaFields.ExpirationDate,
+                                    fDate.ToString("yyyyMMdd"));
+                            }
+                            else
+                            {
+                                AddFailed(AamvaFields.ExpirationDate);
+                                return;
+                            }
+                        }
+                        break;
+                    default:
+                        {
+                            strTothDay = DateTimeExtension.ValidateDaysInMonth(date, str, strTothDay);
+                            DateTime fDate;
+
+                            string dateTmp = date + str + strTothDay;
+                            if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd", null,
+                                DateTimeStyles.None, out fDate))
+                            {
+                                _fields.Add(AamvaFields.ExpirationDate,
+                                    fDate.ToString("yyyyMMdd"));
+                            }
+                            else
+                            {
+                                AddFailed(AamvaFields.ExpirationDate);
+                                return;
+                            }
+                        }
+                        break;
+                }
+            }
+            else
+            {
+                AddFailed(AamvaFields.ExpirationDate);
+            }
+        }
+    }
+}

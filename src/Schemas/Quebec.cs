@@ -1,0 +1,7 @@
+namespace SELVARIA.Schemas
+{
+    [Schema("QC")]
+    class Quebec : Canada
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace SELVARIA.Schemas
+{
+    [Schema("SK")]
+    class Saskatchewan : Canada
+    {
+    }
+}

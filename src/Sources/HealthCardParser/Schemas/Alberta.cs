@@ -1,0 +1,7 @@
+namespace SELVARIA.Schemas
+{
+	[Schema("AB")]
+	class Alberta : Canada
+	{
+	}
+}

@@ -1,0 +1,61 @@
+namespace SELVARIA.MagneticStripe
+{
+    using System;
+    using System.Diagnostics;
+    using System.Linq;
+    using System.Text.RegularExpressions;
+
+    using SELVARIA.aamva_parser;
+
+    [MagneticStripeParserAttribute("AAMVA DL/ID 2000", Priority = 1, Guid = "{9065C406-443A-4de5-A341-42DC0C1AFC21}")]
+    internal sealed class AamvaStripe01_3T : AamvaStipeBase, IParser
+    {
+        #region Public Methods and Operators
+
+        public ParserResult Parse(string source, string other = null)
+        {
+            this.Init();
+            try
+            {
+                string[] track1X = Regex.Split(source, @"[\?]*\%\z");
+                var track1Y = track1X.Where(e => e.Length > 1);
+                var track1Z =
+                    track1Y.Where(
+                        e => !string.IsNullOrEmpty(e.Replace(AamvaParserResources.LineFeed, "").Replace("\r", "").Trim()));
+                string[] track1 = track1Z.Select(e => e.Trim(new Char[] { ' ', '"' })).ToArray();
+                if (!this.ValidateFormat(track1))
+                {
+                    return null;
+                }
+
+                this._track1 = track1[0];
+                this._track2 = track1[1];
+                this._track3 = track1[2];
+                this.ParseLicenseNumber();
+                this.ParseName();
+                this.ParseGender();
+                this.ParseAddress();
+                this.ParseBirthdate();
+                this.ParseJurisdictionCode();
+                this.ParseCity();
+                this.ParsePostalCode();
+                this.ParseIIN();
+                this.ParseExpirationDate();
+                this.ParseEndorsements();
+                this.ParseClass();
+                this.ParseRestrictions();
+                this.ParseHeight();
+                this.ParseWeight();
+                this.ParseEyeColor();
+                this.ParseHairColor();
+                return this.CreateResult();
+            }
+            catch (Exception ex)
+            {
+                Error(Debug.IndentLevel, ex);
+                return null;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace SELVARIA
+{
+    using System;
+
+    public class DocumentAttribute : Attribute
+    {
+        public DocumentAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace SELVARIA.Schemas
+{
+    [SchemaAttribute("NS")]
+    class NovaScotia : Canada
+    {
+       
+    }
+}

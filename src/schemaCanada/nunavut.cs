@@ -1,0 +1,10 @@
+using System.Net.Mime;
+
+namespace SELVARIA.Schemas
+{
+	[Schema("NU")]
+	class Nunavut : Canada
+	{
+
+	}
+}

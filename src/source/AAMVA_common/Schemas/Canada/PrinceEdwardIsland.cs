@@ -1,0 +1,8 @@
+namespace SELVARIA.Schemas
+{
+  [SchemaAttribute("PE")]
+  class PrinceEdwardIsland : Canada
+  {
+
+  }
+}
