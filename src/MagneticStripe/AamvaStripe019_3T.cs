@@ -14,7 +14,7 @@ namespace SELVARIA.MagneticStripe
             Init();
             try
             {
-                Match m = Regex.Match(_for, "%(.+)\\?;(.+)\\?;(.*)\\?", RegexOptions.Compiled);
+                Match m = Regex.Match(_for, "%(.+)\\?(;.+)\\?;(.*)\\?", RegexOptions.Compiled);
                 if (m.Success)
                 {
                     this._track1 = m.Groups[1].Value;
@@ -66,7 +66,7 @@ namespace SELVARIA.MagneticStripe
             //индификатор
             string flag = parametrs[1].Substring(1, 3);
             //DL - drivers license
-            if (flag != "DL0") { return false; }
+            if (flag != "636") { return false; }
             //Проверка версии формата: 05 / 06 / 08 / 09 / 10
             Match m = Regex.Match(parametrs[0], @"^[^%]*(05|06|08|09|10)[BCDHLMNPS PJ TW][DP]"); //2000 // drivers license
             if (m.Success)

@@ -13,7 +13,7 @@ namespace SELVARIA.MagneticStripe
 
             try
             {
-                Match m = Regex.Match(data, @"^%(.*)\?\s*;(.*)\?", RegexOptions.Compiled);
+                Match m = Regex.Match(data, @"^%(.*)\?\s*(;.*)\?", RegexOptions.Compiled);
                 if (m.Success)
                 {
                     _track1 = m.Groups[1].Value;

@@ -19,9 +19,9 @@ namespace SELVARIA.MagneticStripe
                 var m = Regex.Match(e, @"^()([^\x0d\x0a]*)\x0d\x0d\x0a()([^\x0d\x0a]*)\x0d\x0d\x0a([\s\S]*)", RegexOptions.Compiled);
                 if (m.Success)
                 {
-                    _track1 = m.Groups[1].Value;
-                    _track2 = m.Groups[2].Value;
-                    _track3 = m.Groups[3].Value;
+                    _track1 = m.Groups[2].Value;
+                    _track2 = m.Groups[4].Value;
+                    _track3 = m.Groups[5].Value;
                 }
                 else
                 {

@@ -4,7 +4,6 @@ namespace SELVARIA.MagneticStripe
     using System.CodeDom;
     using System.Diagnostics;
     using System.Text.RegularExpressions;
-    using System.Windows.Forms;
 
     using aamva_parser;
 
@@ -75,7 +74,7 @@ namespace SELVARIA.MagneticStripe
             if (
                 segments[1][0] != ';' ||
                 segments[1][1] != '6' ||
-                segments[1].Substring(1, 3) != "0000" ||
+                segments[1].Substring(1, 3) != "636" ||
                 segments.Length < 3)
             {
                 return false;

@@ -4,7 +4,6 @@ namespace SELVARIA.MagneticStripe
     using System.CodeDom;
     using System.Diagnostics;
     using System.Text.RegularExpressions;
-    using System.Windows.Forms;
     using System.Linq;
 
     using aamva_parser;
@@ -74,7 +73,7 @@ namespace SELVARIA.MagneticStripe
             if (
                 segments[1][0] != ';' ||
                 segments[1][2] != '6' ||
-                segments[1].Substring(2, 3) != "0000" ||
+                segments[1].Substring(2, 3) != "636" ||
                 segments.Length < 3) {
                 return false;
             }

@@ -70,8 +70,8 @@ namespace SELVARIA.MagneticStripe
             if (headerMatch.Success) { return false; }
 
             if (mydecodedtracks[1][0] != ';') { return false; }
-            if (mydecodedtracks[1][0] != '6') { return false; }
-            if (mydecodedtracks[1].Substring(1, 3) != "501") { return false; }
+            if (mydecodedtracks[1][1] != '6') { return false; }
+            if (mydecodedtracks[1].Substring(1, 3) != "636") { return false; }
             return true;
         }
 
@@ -187,7 +187,7 @@ namespace SELVARIA.MagneticStripe
             var match = Regex.Match(_track3, @"^\w{15}(\w{6})");
             if (match.Success)
             {
-                string postalCode = match.Groups["input"].Value.Trim();
+                string postalCode = match.Groups[1].Value.Trim();
                 if (!string.IsNullOrEmpty(postalCode))
                 {
                     if (postalCode.Length == 6)
@@ -224,7 +224,7 @@ namespace SELVARIA.MagneticStripe
             var match = Regex.Match(_track1, @"^%\w{2}\w{2}\w{17}\/?([\w\s\,\#\'.-]+)");
             if (match.Success)
             {
-                string address = match.Groups["input"].Value.Trim();
+                string address = match.Groups[1].Value.Trim();
                 address = Regex.Replace(address, @"\s+", " ");
                 if (!string.IsNullOrEmpty(address))
                 {

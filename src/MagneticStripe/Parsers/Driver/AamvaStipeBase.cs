@@ -11,6 +11,13 @@ namespace SELVARIA.MagneticStripe
     {
         #region Protected fields
 
+        protected const string IIN = "636";
+        protected const string IIN_1 = IIN;
+        protected const string MRZ = "77";
+        protected const string UNLIMITED_AAMVA_2006_EXPIRATION = "88";
+        protected const string UNLIMITED = "99";
+        protected static readonly string FIELD_ID = AamvaFields.LicenseNumber;
+        protected bool RemainingValidationsIgnored;
         protected List<string> _failed;
         protected string _track1;
         protected string _track2;
@@ -68,7 +75,7 @@ namespace SELVARIA.MagneticStripe
         /// </summary>
         /// <param name="e">The tracks string array</param>
         /// <returns>Returns true if the AAMVA format is valid</returns>
-        protected virtual bool ValidateFormat(string[] e)
+        protected virtual bool ValidateFormat(params string[] e)
         {
             // Check the tracks exist
             if (e[1][0] != ';')
@@ -140,7 +147,7 @@ namespace SELVARIA.MagneticStripe
         /// </summary>
         protected virtual void ParseExpirationDate()
         {
-            var m = Regex.Match(_track2, "=\\s*(\\d{2})(\\d{2})(\\d{2})(\\d{2})");
+            var m = Regex.Match(_track2, "=\\s*(\\d{2})(\\d{2})\\d{4}(\\d{2})(\\d{2})");
             if (m.Success)
             {
                 string y = m.Groups[1].Value;
@@ -166,7 +173,7 @@ namespace SELVARIA.MagneticStripe
                         }
                     case "88":
                         {
-                            string s = y + d + "1";
+                            string s = y + d + "01";
                             if (DateTimeExtension.TryParseExact(s, "yyyyMMdd", null, DateTimeStyles.None, out date))
                             {
                                 date = date.AddMonths(1);
@@ -501,7 +508,7 @@ namespace SELVARIA.MagneticStripe
             var m = Regex.Match(_track3, "ORD\\d*[+,0-9,A-X]*?(?<gender>(F|M|X)((?=[\\r\\0x0a]+)|M|F|X))?\\d*[+,,a-z,A-X]*?NNNNN?N?N?\\d?\\d?\\d?\\d?(?<code>[0-9 ]+)");
             if (m.Success)
             {
-                string v = m.Groups[1].Value.Trim();
+                string v = m.Groups["code"].Value.Trim();
                 if (!string.IsNullOrEmpty(v))
                 {
                     if (v.Length == 6)

@@ -31,7 +31,7 @@ namespace SELVARIA.MagneticStripe
             Init();
             try
             {
-                var m = Regex.Match(track1, "^\x01(?<track1>.+?)\x1E(?<track2>[#-/:].+?)\x1C\x0B\x1D(?<track3>.+?)\x1C\x10\x08\"", RegexOptions.Compiled);
+                var m = Regex.Match(track1, "^\x01(?<track1>.+?)\x1E?(?<track2>;.+?)\x1C\x0B\x1D(?<track3>.+?)\x1C\x10\x08\"", RegexOptions.Compiled);
                 if (m.Success)
                 {
                     this._track1 = m.Groups[1].Value;

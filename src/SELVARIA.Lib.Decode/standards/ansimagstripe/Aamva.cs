@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using SELVARIA.DecodeParsers.MagneticStripe;
 
 namespace SELVARIA.MagneticStripe
 {
@@ -16,7 +15,7 @@ namespace SELVARIA.MagneticStripe
 			Init();
 			try
             {
-				var match = Regex.Match(source, @"^%(?<track1>.*)\?;(?<track2>.*)\?\+(?<track3>.*)\?(?=$)", RegexOptions.Compiled);
+				var match = Regex.Match(source, @"^%(?<track1>.*)\?(?<track2>;.*)\?\+(?<track3>.*)\?(?=$)", RegexOptions.Compiled);
 				if (match.Success)
 				{
 					_track1 = match.Groups[1].Value;

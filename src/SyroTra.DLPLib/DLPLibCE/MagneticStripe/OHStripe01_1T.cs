@@ -370,7 +370,7 @@ namespace SELVARIA.MagneticStripe
 		{
 			if (_track1.StartsWith("%O"))
 			{
-				string state = "%O";
+				string state = "OH";
 				_fields.Add(AamvaFields.MailingJurisdictionCode, state);
 				return;
 			}
