@@ -93,3 +93,8 @@ namespace SELVARIA.Schemas
         }
     }
 }
+
+namespace SELVARIA.CountrySpecial
+{
+    delegate FuncT FuncT(string line);
+}

@@ -29,7 +29,7 @@ namespace SELVARIA.CountrySpecial.PRI
 
         FuncT LicenseFormat(string line)
         {
-            Regex regex = new Regex(@"^[^\n]*\n?PDL([\S]+ )[^\n]*\n?(.*)");
+            Regex regex = new Regex(@"^[^\n]*\n?PDL([\S]+ )[^\n]*\n?([\s\S]*)");
             var match = regex.Match(line);
             if (!match.Success)
                 return null;
@@ -54,7 +54,7 @@ namespace SELVARIA.CountrySpecial.PRI
 
         FuncT Expiration(string line)
         {
-            Regex regex = new Regex(@"EXP : ([A-Z]+)\s*(\d{2})/?(\d{2})\s*\n?(.*)"); 
+            Regex regex = new Regex(@"EXP : ([A-Z]+)\s*(\d{2})/?(\d{2})\s*\n?([\s\S]*)"); 
 
             var match = regex.Match(line);
             if (!match.Success)
@@ -76,7 +76,7 @@ namespace SELVARIA.CountrySpecial.PRI
 
         FuncT FirstName(string line)
         {
-            Regex regex = new Regex(@"NOMB\s?:([^,]+)\s*\n?(.*)");
+            Regex regex = new Regex(@"NOMB\s?:([^,]+)\s*\n?([\s\S]*)");
 
             var match = regex.Match(line);
             if (!match.Success)
@@ -94,7 +94,7 @@ namespace SELVARIA.CountrySpecial.PRI
 
         FuncT MiddleName(string line)
         {
-            Regex regex = new Regex(@"APEL\s?:(.*)\s*\n?(.*)");
+            Regex regex = new Regex(@"APEL\s?:(.*)\s*\n?([\s\S]*)");
 
             var match = regex.Match(line);
             if (!match.Success)
@@ -115,7 +115,7 @@ namespace SELVARIA.CountrySpecial.PRI
         {
             Regex regex;
 
-            regex = new Regex(@"^DL#.*\s*NOMB\s?:.*\s*APEL\s?:(?<data>.*)\s*\n?(.*)", RegexOptions.IgnoreCase); 
+            regex = new Regex(@"^DL#.*\s*NOMB\s?:.*\s*APEL\s?:(?<data>.*)\s*\n?([\s\S]*)", RegexOptions.IgnoreCase); 
 
             var match = regex.Match(line);
             if (!match.Success)
@@ -125,7 +125,7 @@ namespace SELVARIA.CountrySpecial.PRI
             value = Regex.Replace(value, @"^(SR|SR2|SR1|JR)$", "", RegexOptions.IgnoreCase).Replace("\\", " ").Trim();
             _fields.Add(AamvaFields.LastName, value);
 
-            var nextLine = match.Groups[2].Value;
+            var nextLine = match.Groups[1].Value;
             return unused =>
             {
                 return this.Birth(nextLine, birthLine =>
@@ -137,7 +137,7 @@ namespace SELVARIA.CountrySpecial.PRI
 
         FuncT Birth(string line, FuncT next)
         {
-            Regex regex = new Regex(@"FNAC([^\n]+)\s*\n?(.*)");
+            Regex regex = new Regex(@"FNAC([^\n]+)\s*\n?([\s\S]*)");
             var match = regex.Match(line);
             if (!match.Success)
                 return null;

@@ -92,17 +92,17 @@ namespace SELVARIA.CountrySpecial.MEX
 
         private FuncT ParseNameAndBirthdate(string readerZone)
         {
-            var regex = Regex.Match(readerZone, @"(\d{2})(\d{2})(\d{4})(\s)?((\w+)\s)?((\w+)\s)?((\w+)$)");
+            var regex = Regex.Match(readerZone, @"(\d{2})(\d{2})(\d{4})(\s)?(((\w+)\s)?((\w+)\s)?((\w+)$))");
             if (!regex.Success)
                 return null;
 
-            var name = regex.Groups[11].Value;
+            var name = regex.Groups[5].Value;
             _fields.Add(AamvaFields.Name, name);
             getName(name);
 
             var dd = AddZeroIfNeed(regex.Groups[2].Value);
             var mm = regex.Groups[1].Value;
-            var yyyy = AddZeroIfNeed(regex.Groups[3].Value);
+            var yyyy = regex.Groups[3].Value;
             _fields.Add(AamvaFields.Birthdate, mm + dd + yyyy);
 
             return ParseCityAndLicense;
@@ -123,7 +123,7 @@ namespace SELVARIA.CountrySpecial.MEX
         string AddZeroIfNeed(string str)
         {
             if (str.Length != 2)
-                return " " + str;
+                return "0" + str;
             return str;
         }
 

@@ -20,7 +20,7 @@ namespace SELVARIA.CountrySpecial.GTM
 
         private FuncT E0T(string line)
         {
-            Match m = Regex.Match(line, @"^\s*(?<Line>.*)\s*$");
+            Match m = Regex.Match(line, @"(?s)^\s*(?<Line>.*)\s*$");
             if (!m.Success)
                 return null;
             string nextLine = m.Groups["Line"].Value;
@@ -40,7 +40,7 @@ namespace SELVARIA.CountrySpecial.GTM
 
         private FuncT N0V(string rawStr)
         {
-            Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})");
+            Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})(?<Line>[\s\S]*)");
             if (!m.Success)
                 return null;
             string year = m.Groups["year"].Value;
@@ -53,7 +53,7 @@ namespace SELVARIA.CountrySpecial.GTM
 
         private FuncT T0Y(string line)
         {
-            Match m = Regex.Match(line, @"^\s*(?:1[\s-]?)(?<FirstName>.*\b)\s*$");
+            Match m = Regex.Match(line, @"^\s*(?:1[\s-]?)(?<FirstName>.*\b)\s*(?<Line>[\s\S]*)");
             if (!m.Success)
                 return null;
             string firstName = m.Groups["FirstName"].Value;
@@ -64,7 +64,7 @@ namespace SELVARIA.CountrySpecial.GTM
 
         private FuncT w02(string line)
         {
-            Match m = Regex.Match(line, @"^\s*(?:2[\s-])?(?<MiddleName>.*\b)\s*$");
+            Match m = Regex.Match(line, @"^\s*(?:2[\s-])?(?<MiddleName>.*\b)\s*(?<Line>[\s\S]*)");
             if (!m.Success)
                 return null;
             string middlename = m.Groups["MiddleName"].Value;
@@ -76,7 +76,7 @@ namespace SELVARIA.CountrySpecial.GTM
 
         private FuncT c0I(string line)
         {
-            Match m = Regex.Match(line, @"^\s*(?:3[\s-]?)(?<LastName>.*\b)\s*$", RegexOptions.IgnoreCase);
+            Match m = Regex.Match(line, @"^\s*(?:3[\s-]?)(?<LastName>.*\b)\s*(?<Line>[\s\S]*)", RegexOptions.IgnoreCase);
             if (!m.Success)
                 return null;
             string lastname = m.Groups["LastName"].Value;
@@ -88,7 +88,7 @@ namespace SELVARIA.CountrySpecial.GTM
 
         private FuncT O0K(string rawStr)
         {
-            Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})");
+            Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})(?<Line>[\s\S]*)");
             if (!m.Success)
                 return null;
             string year = m.Groups["year"].Value;
