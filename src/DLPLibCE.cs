@@ -316,6 +316,10 @@ namespace SELVARIA
         Inferred = 2
     }
 
+    public interface ISupportedFields
+    {
+    }
+
     public interface IAamvaDriverLicense
     {
         [Address]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using SELVARIA.MRZ;
 
 namespace SELVARIA.AamvaPDF417
 {

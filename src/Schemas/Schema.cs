@@ -6,6 +6,8 @@ namespace SELVARIA.Schemas
 {
     abstract class Schema
     {
+        protected static readonly string DocumentNumber = SELVARIA.MRZ.MrzFields.DocumentNumber;
+
         public virtual bool LicenseNumber(IdentityCardPresenter e, ref string p)
         {
             return false;

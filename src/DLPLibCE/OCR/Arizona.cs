@@ -1,6 +1,5 @@
 using System;
 using SELVARIA.aamva_parser;
-using Lexicon.CodeComponents.DriverLicensing.AamvaParser2000;
 
 namespace SELVARIA.Schemas
 {

@@ -1,5 +1,4 @@
 using System;
-using AG.RegularExpressions;
 
 namespace SELVARIA.Schemas
 {

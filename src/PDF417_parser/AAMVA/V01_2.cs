@@ -7,7 +7,7 @@ using SELVARIA.aamva_parser;
 
 namespace SELVARIA.AamvaPDF417
 {
-    [AamvaPDF417Parser(name: "AAMVA DL/ID 2000", Priority = 1, Guid = "{DCE2DFDC-4BC5-4199-B714-C52D8CF8FA2D}")]
+    [AamvaPDF417Parser(version: "AAMVA DL/ID 2000", Priority = 1, Guid = "{DCE2DFDC-4BC5-4199-B714-C52D8CF8FA2D}")]
     sealed class V01_2 : BaseV01, IParser
     {
         public V01_2()

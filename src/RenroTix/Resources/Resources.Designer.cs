@@ -185,6 +185,30 @@ namespace SELVARIA {
             }
         }
         
+        internal static string ErrorHeaderVersionSizeTooSmall {
+            get {
+                return ResourceManager.GetString("ErrorHeaderVersionSizeTooSmall", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorStringIsNull {
+            get {
+                return ResourceManager.GetString("ErrorStringIsNull", resourceCulture);
+            }
+        }
+        
+        internal static string ErrorIncorrectFileType {
+            get {
+                return ResourceManager.GetString("ErrorIncorrectFileType", resourceCulture);
+            }
+        }
+        
+        internal static string ExpectedFileType {
+            get {
+                return ResourceManager.GetString("ExpectedFileType", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Header size error.
         /// </summary>

@@ -26,5 +26,12 @@ namespace SELVARIA
         public static string WeightKG = "WeightKG";
         public static string IssueDate = "IssueDate";
         public static string Country = "Country";
+        public static string JurisdictionCode = "JurisdictionCode";
+        public static string CountryCode = "CountryCode";
+        public static string IINNumber = "IIN";
+        public static string IssuerIdentificationNumber = "IIN";
+        public static string ZoneIndicator = "ZoneIndicator";
+        public static string BirthdayDate = "Birthdate";
+        public static string SecondaryLicenseNumber = "SecondaryLicenseNumber";
     }
 }

@@ -13,5 +13,6 @@ namespace SELVARIA.MRZ
         public static string FirstName = "FirstName";
         public static string MiddleName = "MiddleName";
         public static string JC = "JC";
+        public static string IssuerIdentificationNumber = "IIN";
     }
 }

@@ -11,5 +11,10 @@ namespace SELVARIA.Schemas
         }
 
         public string JC { get; private set; }
+
+        public string Jurisdiction
+        {
+            get { return JC; }
+        }
     }
 }

@@ -6,14 +6,12 @@ using System.Reflection;
 using System.Web;
 using System.Text.RegularExpressions;
 using SELVARIA;
-using AG.AamvaPDF417Parser;
 using SELVARIA.CountrySpecial;
 using SELVARIA.CAC;
 using SELVARIA.Functional;
 using SELVARIA.HealthCard;
 using SELVARIA.MagneticStripe;
 using SELVARIA.MRZ;
-using AG.Utility;
 
 namespace SELVARIA
 {
@@ -272,7 +270,7 @@ namespace SELVARIA
 
 			scaned10Text = scaned10Text.Replace("\x1e", "").Replace("\r\r", "\r\n").Replace("\r\n", "\n").Trim(new char[] { ' ', '\r', '\n' });
 
-			return badHeaders.Aggregate(scaned10Text, (s, bad) => s.Replace(bad, corretH)).Replace("\r", @"\n");
+			return badHeaders.Aggregate(scaned10Text, (s, bad) => s.Replace(bad, corretH)).Replace("\r", "\n");
 		}
 	}
 

@@ -8,6 +8,9 @@ namespace SELVARIA.AamvaPDF417
     [AamvaPDF417Parser("NON STANDARD PARTIALLY BASED ON AAMVA DL/ID 2000", Priority = 3, Guid = "{B54100D6-2B35-40c1-9E71-9214958CD695}")]
     internal sealed class V01_Aamva36 : BaseV01, IParser
     {
+        const string FieldIin = "IINCode";
+        const string FileType = "AAMVA36";
+
         public V01_Aamva36() : base(16, 0)
         {
         }

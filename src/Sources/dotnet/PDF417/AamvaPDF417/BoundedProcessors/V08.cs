@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using SELVARIA.Utils;
-using IdentityCardPresenter = SELVARIA.AamvaPDF417.IdentityCard;
-using AamvaParserResources = SELVARIA.aamva_parser.ParserResources;
+using IdentityCardPresenter = SELVARIA.IdentityCardPresenter;
+using AamvaParserResources = SELVARIA.AamvaParserResources;
 using ParserException = SELVARIA.aamva_parser.ParserException;
 
 namespace SELVARIA.AamvaPDF417

@@ -1,8 +1,7 @@
 using System;
 using Debug = System.Diagnostics.Debug;
-using SELVARIA.Utils;
-using IdentityCardPresenter = SELVARIA.AamvaPDF417.IdentityCard;
-using AamvaParserResources = SELVARIA.aamva_parser.ParserResources;
+using IdentityCardPresenter = SELVARIA.IdentityCardPresenter;
+using AamvaParserResources = SELVARIA.AamvaParserResources;
 using ParserException = SELVARIA.aamva_parser.ParserException;
 
 namespace SELVARIA.AamvaPDF417

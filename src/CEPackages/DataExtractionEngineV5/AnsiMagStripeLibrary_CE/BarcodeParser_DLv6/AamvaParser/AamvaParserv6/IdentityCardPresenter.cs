@@ -72,7 +72,7 @@ namespace SELVARIA
                 if (string.IsNullOrEmpty(item))
                     continue;
                 string[] values = item.Trim().Split(new[] { '\t', ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                if (values.Length >= 2)
+                if (values.Length >= 3)
                 {
                     numberToIIN.Add(values[0], values[2]);
                     iinToNumber.Add(values[1], values[0]);
@@ -107,22 +107,22 @@ namespace SELVARIA
         private static DateTime? Parse(string value)
         {
             DateTime result;
-            bool isParsed = value.TryParseExact("MM-dd-yyyy", null, DateTimeStyles.None, out result)
+            bool isParsed = value.TryParseExact("MMddyyyy", null, DateTimeStyles.None, out result)
                         || value.TryParseExact("yyyyMMdd", null, DateTimeStyles.None, out result);
             return isParsed ? result : (DateTime?)null;
         }
         private string GetIIN()
         {
-            return GetAnyValue("DBJ");
+            return GetAnyValue("DBJ", "IIN");
         }
         private string GetJurisdictionCode()
         {
-            string result = GetAnyValue("DAJ", "DAG", "DAK", "DAI", "JurisdictionCode");
+            string result = GetAnyValue("DAJ", "DAG", "DAK", "DAI", "JurisdictionCode", "MailingJurisdictionCode");
             return result;
         }
         private string GetDocumentType()
         {
-            return this.GetAnyValue("DCA");
+            return this.GetAnyValue("DCA", "DocumentType");
         }
         private static Dictionary<string, Schema> CreateSchemes()
         {
@@ -412,7 +412,7 @@ namespace SELVARIA
         }
         private string GetCountry()
         {
-            string value = GetAnyValue("DCG").Trim();
+            string value = GetAnyValue("DCG", "Country", "CountryCode").Trim();
             if (string.IsNullOrEmpty(value))
             {
                 string code = GetAnyValue("DAI");
@@ -435,7 +435,7 @@ namespace SELVARIA
         }
         private string GetSex()
         {
-            string value = this.GetAnyValue("DBC");
+            string value = this.GetAnyValue("DBC", "Gender");
             switch (value)
             {
                 case "1":
@@ -452,8 +452,8 @@ namespace SELVARIA
         }
         private string GetHeight()
         {
-            string value = this.GetAnyValue("DAU");
-            string value2 = this.GetAnyValue("DAU_CM");
+            string value = this.GetAnyValue("DAU", "HeightFT");
+            string value2 = this.GetAnyValue("DAU_CM", "HeightCM");
             string value3 = this.GetAnyValue("DAU_TEXT");
 
             if (!string.IsNullOrEmpty(value3))
@@ -502,7 +502,7 @@ namespace SELVARIA
         {
             get
             {
-                string value = this.GetAnyValue("DCG");
+                string value = this.GetAnyValue("DCG", "Country", "CountryCode");
                 if (!string.IsNullOrEmpty(value))
                 {
                     return IDCardHelper.AsEncodedOrEmpty(value);
@@ -555,7 +555,7 @@ namespace SELVARIA
         {
             get
             {
-                string fieldValue = this.GetAnyValue("DAG", "DAO");
+                string fieldValue = this.GetAnyValue("DAG", "DAO", "MailingAddress");
 
                 if (string.IsNullOrEmpty(fieldValue))
                 {
@@ -609,7 +609,7 @@ namespace SELVARIA
         {
             get
             {
-                string fieldValue = this.GetAnyValue("DBB", "DBD");
+                string fieldValue = this.GetAnyValue("DBB", "DBD", "Birthdate", "DateOfBirth");
                 DateTime? dt = Parse(fieldValue);
                 if (dt == null)
                     return IDCardField<DateTime?>.Nothing();
@@ -637,7 +637,7 @@ namespace SELVARIA
         {
             get
             {
-                string val = this.GetAnyValue("DAI", "DCM");
+                string val = this.GetAnyValue("DAI", "DCM", "MailingCity");
                 return IDCardHelper.AsEncodedOrEmpty(val);
             }
         }
@@ -704,7 +704,7 @@ namespace SELVARIA
         {
             get
             {
-                string val = this.GetAnyValue("DCD", "DCF");
+                string val = this.GetAnyValue("DCD", "DCF", "EndorsementsCode");
                 return IDCardHelper.AsEncodedOrEmpty(val);
             }
         }
@@ -719,7 +719,7 @@ namespace SELVARIA
         {
             get
             {
-                DateTime? expirationDate = Parse(this.GetAnyValue("DBA"));
+                DateTime? expirationDate = Parse(this.GetAnyValue("DBA", "ExpirationDate"));
                 DateTime? value = expirationDate;
                 return IDCardHelper.AsEncodedOrNothing(value, dt => dt.HasValue);
             }
@@ -735,7 +735,7 @@ namespace SELVARIA
         {
             get
             {
-                string colorCode = this.GetAnyValue("DAY");
+                string colorCode = this.GetAnyValue("DAY", "EyeColor");
                 return IDCardHelper.AsEncodedOrEmpty(AnsiD20.EyeColor.GetColor(colorCode));
             }
         }
@@ -750,7 +750,7 @@ namespace SELVARIA
         {
             get
             {
-                string encodedFirstName = this.GetAnyValue("DAC", "DCT").Trim();
+                string encodedFirstName = this.GetAnyValue("DAC", "DCT", "FirstName").Trim();
 
                 if (!string.IsNullOrEmpty(encodedFirstName))
                 {
@@ -771,7 +771,7 @@ namespace SELVARIA
         {
             get
             {
-                string fieldValue = this.GetAnyValue("DAA");
+                string fieldValue = this.GetAnyValue("DAA", "Name");
 
                 if (!string.IsNullOrEmpty(fieldValue))
                 {
@@ -807,7 +807,7 @@ namespace SELVARIA
         {
             get
             {
-                string hairColor = this.GetAnyValue("DAZ");
+                string hairColor = this.GetAnyValue("DAZ", "HairColor");
                 if(string.IsNullOrEmpty(hairColor))
                     return IDCardField<string>.Nothing();
                 return IDCardHelper.AsEncodedOrEmpty(AnsiD20.HairColor.GetColor(hairColor));
@@ -871,7 +871,7 @@ namespace SELVARIA
         {
             get
             {
-                DateTime? issueDate = Parse(this.GetAnyValue("DBD"));
+                DateTime? issueDate = Parse(this.GetAnyValue("DBD", "IssueDate"));
                 DateTime? value = issueDate;
                 return IDCardHelper.AsEncodedOrNothing(value, dt => dt.HasValue);
             }
@@ -922,7 +922,7 @@ namespace SELVARIA
         {
             get
             {
-                string encodedLastName = this.GetAnyValue("DAD").Trim();
+                string encodedLastName = this.GetAnyValue("DAD", "LastName").Trim();
 
                 if (!string.IsNullOrEmpty(encodedLastName))
                 {
@@ -944,7 +944,7 @@ namespace SELVARIA
         {
             get
             {
-                string fieldValue = this.GetAnyValue("DAQ", "DLN", "DBK", "DBP");
+                string fieldValue = this.GetAnyValue("DAQ", "DLN", "DBK", "DBP", "LicenseNumber", "DocumentNumber");
 
                 if (string.IsNullOrEmpty(fieldValue))
                 {
@@ -953,9 +953,10 @@ namespace SELVARIA
 
                 var schema = GetSchema();
 
-                if (schema != null)
+                string schemaValue = fieldValue;
+                if (schema != null && schema.LicenseNumber(this, ref schemaValue))
                 {
-                    schema.LicenseNumber(this, ref fieldValue);
+                    fieldValue = schemaValue;
                 }
                 return IDCardHelper.AsEncodedOrEmpty(fieldValue);
             }
@@ -980,7 +981,7 @@ namespace SELVARIA
             get
             {
                 var createNameSuffix = new Func<string, string>(x => { return Regex.Replace(RemoveSuffix(x).Trim(nameSeparators), @"(^,|,$)", "", RegexOptions.IgnoreCase); });
-                string other = this.GetAnyValue("DAE", "DCU").Trim();
+                string other = this.GetAnyValue("DAE", "DCU", "MiddleName").Trim();
                 if (!string.IsNullOrEmpty(other))
                 {
                     return IDCardHelper.AsEncodedOrEmpty(createNameSuffix(other));
@@ -1060,7 +1061,7 @@ namespace SELVARIA
         {
             get
             {
-                string value = this.GetAnyValue("DBN");
+                string value = this.GetAnyValue("DBN", "MailingPostalCode");
                 if (!string.IsNullOrEmpty(value))
                     return IDCardHelper.AsEncodedOrEmpty(value);
                 value = this.GetAnyValue("DAR");
@@ -1103,7 +1104,7 @@ namespace SELVARIA
         {
             get
             {
-                string val = this.GetAnyValue("DCD", "DCB");
+                string val = this.GetAnyValue("DCD", "DCB", "RestrictionCode");
                 return IDCardHelper.AsEncodedOrEmpty(val);
             }
         }
@@ -1130,7 +1131,7 @@ namespace SELVARIA
         {
             get
             {
-                string val = this.GetAnyValue("DCA", "DCE", "DCO");
+                string val = this.GetAnyValue("DCA", "DCE", "DCO", "ClassificationCode");
                 return IDCardHelper.AsEncodedOrEmpty(val);
             }
         }
@@ -1192,7 +1193,7 @@ namespace SELVARIA
                     {
                         return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} lbs", Convert.ToInt32(block) / 2.2));
                     }
-                    block = this.GetAnyValue("DAW_KG");
+                    block = this.GetAnyValue("DAW_KG", "WeightKG");
                     if (!string.IsNullOrEmpty(block))
                     {
                         return IDCardHelper.AsEncodedOrEmpty(block);
@@ -1241,7 +1242,7 @@ namespace SELVARIA
                 });
                 try
                 {
-                    string block = this.GetAnyValue("DAW");
+                    string block = this.GetAnyValue("DAW", "WeightLBS");
                     if (!string.IsNullOrEmpty(block))
                     {
                         return IDCardHelper.AsEncodedOrEmpty(block);

@@ -9,6 +9,8 @@ namespace SELVARIA.AamvaPDF417
     {
         #region Fields
 
+        private static string s_field_length_regexp = @"^([A-Z]+)\s+([FV])(\d+)$";
+
         private string code;
 
         private int field_length;

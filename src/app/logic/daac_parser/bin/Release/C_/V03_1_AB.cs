@@ -16,6 +16,8 @@ namespace SELVARIA.AamvaPDF417
     {
         #region Fields
 
+        private const string f_DOCUMENT_TYPE = "DocumentType";
+
         private int reserved_1;
 
         #endregion

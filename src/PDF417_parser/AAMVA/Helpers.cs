@@ -1,0 +1,17 @@
+namespace AG.Helpers
+{
+    static class Schema
+    {
+        public static string Country = "ZoneIndicator";
+        public static string JurisdictionCode = "JurisdictionCode";
+        public static string LastName = "DAD";
+        public static string FirstName = "DAC";
+        public static string MiddleName = "DAE";
+        public static string CD = "IIN";
+    }
+
+    static class Global
+    {
+        public static string DefaultJurisdictionCode = "";
+    }
+}
