@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using U7;
+using CryptoUtil = eCWcf2YQx4W78qU84W.etHPOCsowaidXHdSp8;
+using LicenseCore = enfggx3ynB5xbFmU9F.eEDJnT6xrAlUZGffbf;
 
 namespace Ar
 {

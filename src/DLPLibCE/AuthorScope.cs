@@ -1,4 +1,4 @@
-namespace DLPLibCE.Licensing
+namespace enfggx3ynB5xbFmU9F
 {
   using System;
   using System.Collections;
@@ -8,9 +8,10 @@ namespace DLPLibCE.Licensing
   using System.Text;
   using System.Threading;
   using Ar;
+  using LicenseGuard = enfggx3ynB5xbFmU9F.eEDJnT6xrAlUZGffbf;
 
   [DesignTimeVisible(false)]
-  internal partial class LicenseGuard
+  internal partial class eEDJnT6xrAlUZGffbf
   {
     private const int CheckValue = 1718264361;
     private const double IntToDoubleScale = 4.656612873077393e-10;
@@ -32,7 +33,7 @@ namespace DLPLibCE.Licensing
     private static bool started;
     internal static byte[] DeviceData;
     internal static byte[] CipherKey;
-    internal static byte[] CipherIv;
+    internal static byte[] CipherIV;
     internal static string StatusText;
     private static string cachedValue;
     private static int halDeviceType;
@@ -42,7 +43,7 @@ namespace DLPLibCE.Licensing
     internal static string PrimaryEntry;
     internal static string SecondaryEntry;
 
-    static LicenseGuard()
+    static eEDJnT6xrAlUZGffbf()
     {
       DeviceData = new byte[0];
       StatusText = "";
@@ -52,7 +53,7 @@ namespace DLPLibCE.Licensing
       transferMethod = 0;
       getDeviceIdIoctl = 84 | halDeviceType << 16 | accessMode << 14 | transferMethod;
       CipherKey = new byte[32];
-      CipherIv = new byte[16];
+      CipherIV = new byte[16];
       PrimaryEntry = "";
       SecondaryEntry = "";
       SyncRoot = new object();

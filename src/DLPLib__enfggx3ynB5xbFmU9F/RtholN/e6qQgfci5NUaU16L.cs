@@ -1285,7 +1285,7 @@ eCWcf2YQx4W78qU84W.
       }
   }
 //-----------------------------------------
-  private uint reserved = 1;
+  private uint Mrq = 1;
 
 		public eEDJnT6xrAlUZGffbf
 		()
