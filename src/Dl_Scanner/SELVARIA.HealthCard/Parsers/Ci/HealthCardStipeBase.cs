@@ -32,7 +32,7 @@ namespace SELVARIA.HealthCard
         }
 
 
-        protected virtual bool ValidateFormat(string[] mydecodedtracks)
+        protected virtual bool ValidateFormat(params string[] mydecodedtracks)
         {
             if (mydecodedtracks[1][0] != '%') 
             {
