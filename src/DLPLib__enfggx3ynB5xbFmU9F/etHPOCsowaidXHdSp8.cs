@@ -49,6 +49,19 @@ namespace eCWcf2YQx4W78qU84W
             R(9564, "DL", "\n", "e");
             // The licence core: the dash of hex digests and GUIDs.
             R(8150, "-");
+            // SELVARIA.HealthCard.HealthCardStripe01_3T: a format-B track 1, %B IIN number ^ NAME/GIVEN ^ expiry YYMM, sex,
+            // birth CCYYMMDD, version code, issue YYMMDD ?. Its tracks, patterns, their group names, centuries and date format.
+            R(10604, @"^(%.*?\?)(;.*?\?)?(.*)", @"^%B\d{6}(?<num>\d+)", "num", @"\^(?<name>[^^]+)\^");
+            R(7226, @"^%?B\d");
+            R(172, "LicenseNumber");
+            R(7366, "name");
+            R(9046, "/", ",");
+            R(10802, @"\^[^^]*\^(?<eyy>\d{2})(?<emm>\d{2})[MF12]\d{6}(?<dd>\d{2})");
+            R(8412, "year", "mm", "emm");
+            R(11060, "eyy", "dd", "20", "19", @"\^[^^]*\^\d{4}(?<sex>[MF12])(?<year>\d{4})(?<mm>\d{2})(?<dd>\d{2})");
+            R(11354, "sex", @"\^[^^]*\^\d{4}[MF12]\d{8}[A-Z]{0,2}(?<iyy>\d{2})(?<imm>\d{2})(?<idd>\d{2})");
+            R(11704, "iyy", "imm", "idd");
+            R(4128, "yyyyMMdd");
         }
 
         private static void R(int offset, params string[] run)
