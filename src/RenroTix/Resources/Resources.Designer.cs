@@ -259,5 +259,14 @@ namespace SELVARIA {
                 return ResourceManager.GetString("UnsuitableVersion", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to a line feed.
+        /// </summary>
+        internal static string LineFeed {
+            get {
+                return ResourceManager.GetString("LineFeed", resourceCulture);
+            }
+        }
     }
 }
