@@ -62,6 +62,13 @@ namespace eCWcf2YQx4W78qU84W
             R(11354, "sex", @"\^[^^]*\^\d{4}[MF12]\d{8}[A-Z]{0,2}(?<iyy>\d{2})(?<imm>\d{2})(?<idd>\d{2})");
             R(11704, "iyy", "imm", "idd");
             R(4128, "yyyyMMdd");
+            // SELVARIA.MagneticStripe.AamvaStripe017_2T: tracks 1 and 3 (no track 2), track 3 as AAMVA lays it out (version,
+            // security, postal code, then class, restrictions, endorsements, sex, ... from position 13). The line feed it drops,
+            // its split and group names, track 1's shape, the postal code and the jurisdiction code, track 3 from the class field.
+            R(4122, "\n");
+            R(10398, @"(?<track1>[^?]+)\?%(?<track3>.+)", "track1", "track3", @"^%\w\w.*\^\w", @"^.{2}(?<code>[0-9A-Z ]{11})", @"^%(\w\w)");
+            R(7818, @"^\d\d.{11}(?<gender>.{2,})", "gender");
+            R(8560, "code");
         }
 
         private static void R(int offset, params string[] run)

@@ -16,7 +16,7 @@ namespace SELVARIA.MagneticStripe
             Init();
             try
             {
-                var m = Regex.Match(e, @"^()([^\x0d\x0a]*)\x0d\x0d\x0a()([^\x0d\x0a]*)\x0d\x0d\x0a([\s\S]*)", RegexOptions.Compiled);
+                var m = Regex.Match(e, @"^()([^\x0d\x0a]*)\x0a\x0a()([^\x0d\x0a]*)\x0a\x0a([\s\S]*)", RegexOptions.Compiled);
                 if (m.Success)
                 {
                     _track1 = m.Groups[2].Value;
