@@ -1,0 +1,119 @@
+using System;
+using SELVARIA;
+using Xunit;
+
+namespace DLPLibCE.Tests
+{
+    public class MagneticStripeTests
+    {
+        // AAMVA DL/ID 2000 tracks: 1 = state, city ^ name ^ address ^; 2 = IIN, number = expiry YYMM, birth CCYYMMDD; 3 = postal, class, sex, ...
+        const string T1 = "CAANYTOWN^DOE$JOHN$Q^123 MAIN ST^";
+        const string T2 = ";6360141234567=281219790512=?";
+        const string T3 = "0094101      C               M510180BRNBLU";
+        const string Ar1 = "%ARLITTLE ROCK^DOE$JOHN$Q^123 MAIN ST^?";
+        const string Ar2 = ";0636021123456789=281219790512=";
+        const string Ar3 = "0072201      D               M510180BRNBLU?";
+        const string Name = "CAANYTOWN^DOE$JOHN$Q^123 MAIN ST";
+        const string Number = ";6360141234567281219790512=";
+        const string ArNumber = ";636021123456789281219790512=";
+
+        static ParserResult Parse(string swipe, string parserId)
+        {
+            var result = CommonParser.Parse(swipe);
+            Assert.NotNull(result);
+            Assert.Equal(new Guid(parserId), result.ParserId);
+            Assert.Equal(ParserType.AamvaMagneticStripe, result.IdentityCardPresenter.ParserType);
+            return result;
+        }
+
+        // The parsers that read their tracks with the base's field rules: each its own framing, the same fields.
+        [Theory]
+        [InlineData("%" + T1 + "?\r\n" + T2 + "\r\n%" + T3 + "?\r\n", "008D85A7-EA17-4AC5-9D0C-96F12557AB5D", "", Name, ";6360141234567", "20281212")]
+        [InlineData("%CAANYTOWN^DOE/JOHN/Q^123 MAIN ST^?" + T2 + "%" + T3 + "?", "225176B4-75D0-4bcf-A374-3B49F02C94D8", Number, "CAANYTOWN^DOE/JOHN/Q^123 MAIN ST", ";6360141234567", "20281212")]
+        [InlineData("%" + T1 + "?" + T2 + "+" + T3 + "?", "A9DBD346-0CF0-4eae-95A2-2222DC807DED", "", Name, ";6360141234567", "20281212")]
+        [InlineData("%" + T1 + "?" + T2 + ";" + T3 + "?", "ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B", "", Name, ";6360141234567", "")]
+        [InlineData("\x01" + T1 + "\x1E" + T2 + "\x1C\x0B\x1D" + T3 + "\x1C\x10\x08\"", "40062604-E4AE-40F2-9496-BAF1AEBFA272", Number, Name, ";6360141234567", "20281212")]
+        [InlineData("+" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "D41A226D-F666-445f-BFC0-A0BCEE0841E8", Number, "%" + T1 + "?", ";6360141234567", "20281212")]
+        [InlineData("1" + T1 + "\0" + T2, "4017DE15-34C9-4e00-9D0B-EF8AE629B4D6", Number, "1" + Name, ";6360141234567", "20281212")]
+        [InlineData(Ar1 + "\n" + Ar2 + "?\n%" + Ar3, "A502641B-34A5-46BF-BC71-B55E81450069", ArNumber, Ar1, ";636021123456789", "20281212")]
+        [InlineData(Ar1 + Ar2 + "??" + Ar3, "63D25EC2-A3E7-41FE-BACA-809FC2FF36C9", ArNumber, Ar1, ";636021123456789", "20281212")]
+        [InlineData(T2, "8838BE87-228A-40C3-A537-47F78549E794", "", "", ";6360141234567", "20281212")]
+        public void ReadsTheTracksOfItsFraming(string swipe, string parserId, string licence, string name, string iin, string expires)
+        {
+            var card = Parse(swipe, parserId).IdentityCardPresenter;
+
+            Assert.Equal(licence, card.LicenseNumber.ToString());
+            Assert.Equal(name, card.FullName.ToString());
+            Assert.Equal(iin, card.ParsedFields[AamvaFields.IIN]);
+            Assert.Equal(expires, card.ExpirationDate.ToString());
+        }
+
+        // Parsers that read track 3 by position and the jurisdiction from track 1; the presenter infers IIN and issuer from it.
+        [Theory]
+        [InlineData("%" + T1 + "?\r\r\n" + T2 + "\r\r\n" + T3 + "?", "3D45BADE-FE3B-4c1e-B6AB-7EEA350B9B20", "1234567", "%" + T1 + "?", "CA", "636014", "20281212", "")]
+        [InlineData("%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?\x1C;6360121234567=281219790512=?\x1C%00K1A0B1      G2              M510180BRNBLU?",
+            "7A9D047E-6169-4268-BDD6-8E5D93957CFE", ";6360121234567281219790512=", "%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?", "ON", "636012", "20281212", "")]
+        [InlineData("%" + T1 + "?\n%" + T3 + "            D12345678901?", "A135477F-75A7-48DC-A9F1-82843CF97FC6", "D12345678901", "%" + Name, "CA", "636014", "", "94101")]
+        public void ReadsTrackThreeByPosition(string swipe, string parserId, string licence, string name, string jc, string iin, string expires, string postal)
+        {
+            var card = Parse(swipe, parserId).IdentityCardPresenter;
+
+            Assert.Equal(licence, card.LicenseNumber.ToString());
+            Assert.Equal(name, card.FullName.ToString());
+            Assert.Equal("M", card.Gender.ToString());
+            Assert.Equal(jc, card.JurisdictionCode.ToString());
+            Assert.Equal(iin, card.IIN.ToString());
+            Assert.Equal(jc, card.IssuedBy.ToString());
+            Assert.Equal(expires, card.ExpirationDate.ToString());
+            Assert.Equal(postal, card.PostalCode.ToString());
+        }
+
+        // Ohio's track 1 alone: its own reading of track 1, jurisdiction OH.
+        [Fact]
+        public void ReadsAnOhioTrackOne()
+        {
+            var card = Parse("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?", "C6314828-E84B-4DEC-AD3D-59E0242E085F").IdentityCardPresenter;
+
+            Assert.Equal("OLUMBUS", card.LicenseNumber.ToString());
+            Assert.Equal("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?", card.FullName.ToString());
+            Assert.Equal("OH", card.JurisdictionCode.ToString());
+            Assert.Equal("636023", card.IIN.ToString());
+            Assert.Equal("OH", card.IssuedBy.ToString());
+        }
+
+        // Where two parsers accept one swipe, more fields win (Ohio over the 2-track parser), and a parser whose country
+        // the presenter shows gains 100 (the Australian parser takes a reversed swipe from the reversed parser).
+        [Theory]
+        [InlineData("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?;6360231234567=281219790512=?", "C6314828-E84B-4DEC-AD3D-59E0242E085F", "OLUMBUS", "USA", null)]
+        [InlineData("%" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "?", "AUS", "AUS")]
+        [InlineData("%1234567^SMITH/JOHN?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "/", "AUS", "AUS")]
+        public void PicksTheWinner(string swipe, string parserId, string licence, string country, string specification)
+        {
+            var result = Parse(swipe, parserId);
+
+            Assert.Equal(licence, result.IdentityCardPresenter.LicenseNumber.ToString());
+            Assert.Equal(country, result.IdentityCardPresenter.CountryCode.ToString());
+            Assert.Equal(specification, result.Specification);
+        }
+
+        // Expiry month 77: never expires; 88: the month after the birth month; 99: the birthday in the expiry year.
+        [Theory]
+        [InlineData("12", "20281212")]
+        [InlineData("77", "99991231")]
+        [InlineData("88", "20280601")]
+        [InlineData("99", "20280512")]
+        public void ReadsTheExpiryCodes(string month, string expires)
+        {
+            var card = Parse(";6360141234567=28" + month + "19790512=?", "8838BE87-228A-40C3-A537-47F78549E794").IdentityCardPresenter;
+
+            Assert.Equal(expires, card.ExpirationDate.ToString());
+        }
+
+        // Three tracks run together with '%' before track 3 and no '/' in track 1: no stripe parser reads them.
+        [Fact]
+        public void LeavesConcatenatedThreeTrackSwipes()
+        {
+            Assert.Null(CommonParser.Parse("%" + T1 + "?" + T2 + "%" + T3 + "?"));
+        }
+    }
+}
