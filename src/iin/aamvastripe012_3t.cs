@@ -89,7 +89,7 @@ namespace SELVARIA.MagneticStripe
                         return;
                     case UNLIMITED_AAMVA_2006_EXPIRATION:
                         {
-                            string storeMonth = dateOfArrival + dateOfBith + 1;
+                            string storeMonth = dateOfArrival + dateOfBith + "01";
                             DateTime dya;
                             if (DateTimeExtension.TryParseExact(storeMonth, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out dya))
                             {
