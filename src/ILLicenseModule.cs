@@ -392,7 +392,7 @@ namespace SELVARIA.AamvaPDF417
             record_separator = source[2];
             file_type = source.Substring(3, headerLen + 1);
 
-            _fields.Add("DAJ", source.Substring(8, 6));
+            _fields.Add("DBJ", source.Substring(8, 6));
 
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(14, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);

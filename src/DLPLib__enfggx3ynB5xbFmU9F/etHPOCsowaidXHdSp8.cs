@@ -49,6 +49,11 @@ namespace eCWcf2YQx4W78qU84W
             R(9564, "DL", "\n", "e");
             // The licence core: the dash of hex digests and GUIDs.
             R(8150, "-");
+            // SELVARIA.AamvaPDF417.V01_Aamva630 (StringTable): its format key and name, the file type it reads, the message when
+            // another is found; the IIN key.
+            R(10212, "NameOfFormat");
+            R(10326, "AAMVA DL/ID 2000", "ANSI ", "File type");
+            R(4324, "IIN");
         }
 
         private static void R(int offset, params string[] run)

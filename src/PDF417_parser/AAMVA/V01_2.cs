@@ -45,7 +45,7 @@ namespace SELVARIA.AamvaPDF417
             if ((offset + length) > source.Length)
                 length = source.Length - offset;
 
-            var data = source.Substring(--offset, length);
+            var data = source.Substring(offset, length);
             
             if (data.StartsWith("ZC") || data.StartsWith("DL"))
                 data = data.Substring(2);

@@ -84,7 +84,7 @@ namespace SELVARIA.AamvaPDF417
                     && found_bar_codes.TryGetValue(k, out v))
                 {
                     string n=codes[k];
-                    _fields.Add(n, v);
+                    _fields[n] = v;
                 }
             }
         }
@@ -104,7 +104,7 @@ namespace SELVARIA.AamvaPDF417
 
             segment_terminator = source[3];
             file_type = source.Substring(4, 7);
-            if(file_type != "DATA\n")
+            if(file_type != "AAMVA36")
                 throw new ParserException(
                     "Неверный идентификатор файла (Header)");
 

@@ -57,7 +57,7 @@ namespace SELVARIA.AamvaPDF417
                     && found_bar_codes.TryGetValue(k, out v))
                 {
                     string n = codes[k];
-                    _fields.Add(n, v);
+                    _fields[n] = v;
                 }
             }
         }

@@ -84,7 +84,7 @@ namespace SELVARIA.AamvaPDF417
             if (subfile_body.StartsWith("ZA") || subfile_body.StartsWith("DL"))
                 subfile_body = subfile_body.Substring(2);
 
-            if (subfile_body.StartsWith("\x1E"))
+            if (subfile_body.StartsWith('\x1E'))
                 subfile_body = subfile_body.Substring(1);
 
             string[] split_by_bars = subfile_body.Split(new char[] { this.data_element_separator, this.segment_terminator });

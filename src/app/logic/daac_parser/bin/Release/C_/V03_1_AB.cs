@@ -36,7 +36,7 @@ namespace SELVARIA.AamvaPDF417
             // С этими полями работает словарь, по ним ищется файл-иконка
             // При добавлении новых распознавателей/парсеров указывать в парсерах эти поля очень желательно
             this._fields.Add(Local._AAMVADL_BARCODE_VERSION, Local._AAMVADL_BARCODE_VERSION_VALUE);
-            this.source = other;
+            this.source = source;
             int parser_indentLevel = Debug.IndentLevel;
             try
             {
