@@ -50,7 +50,7 @@ namespace SELVARIA.MRZ
 
         private void ParseNameAndSurname()
         {
-            Match m = Regex.Match(_track1, "P.{3}(.*?)<<(.*?)<([^<].*?)<*$");
+            Match m = Regex.Match(_track1, "P.{4}(.*?)<<(.*?)<([^<].*?)<*$");
             if (m.Success)
             {
                 string surname = m.Groups[1].Value.Replace("<", " ");
@@ -61,7 +61,7 @@ namespace SELVARIA.MRZ
                 _fields.Add(MrzFields.MiddleName, middleName);
                 return;
             }
-            m = Regex.Match(_track1, "P.{3}(.*?)<<(.*?)<*$");
+            m = Regex.Match(_track1, "P.{4}(.*?)<<(.*?)<*$");
             if (m.Success)
             {
                 string surname = m.Groups[1].Value.Replace("<", " ");
@@ -75,7 +75,7 @@ namespace SELVARIA.MRZ
 
         private void ParseNationality()
         {
-            Match m = Regex.Match(_track1, "P.[a-zA-Z<]+(\\W+)");
+            Match m = Regex.Match(_track2, "^.{10}([a-zA-Z<]{3})");
             if (m.Success)
             {
                 string nationality = m.Groups[1].Value.Replace("<", " ");

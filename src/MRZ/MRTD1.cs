@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
-using AG.Presenters;
 using SELVARIA.aamva_parser;
 
 namespace SELVARIA.MRZ
@@ -22,7 +21,7 @@ namespace SELVARIA.MRZ
                     return null;
                 if (tracks.Length < 3)
                     return null;
-                _fields.Add(MrzFields.DocumentType, "Travel Document");
+                _fields.Add(MrzFields.CardType, "Travel Document");
 
                 _track1 = tracks[0];
                 _track2 = tracks[1];
@@ -68,7 +67,7 @@ namespace SELVARIA.MRZ
             }
 
             // old format -TD1
-            m = Regex.Match(_track3, "^<*(?<last>[A-Z]+(<[A-Z]+)*)<<(?<first>[A-Z]+(<[A-Z]+)*?)(<(?<middle>[A-Z]*?))?$");
+            m = Regex.Match(_track3, "^<*(?<last>[A-Z]+(<[A-Z]+)*)<<(?<first>[A-Z]+(<[A-Z]+)*?)(<(?<middle>[A-Z]*?))?<*$");
             if (m.Success)
             {
                 string last = m.Groups["last"].Value;

@@ -259,5 +259,11 @@ namespace SELVARIA {
                 return ResourceManager.GetString("UnsuitableVersion", resourceCulture);
             }
         }
+        
+        internal static string ErrorUnknownFormat {
+            get {
+                return ResourceManager.GetString("ErrorUnknownFormat", resourceCulture);
+            }
+        }
     }
 }

@@ -33,5 +33,6 @@ namespace SELVARIA
         public static string ZoneIndicator = "ZoneIndicator";
         public static string BirthdayDate = "Birthdate";
         public static string SecondaryLicenseNumber = "SecondaryLicenseNumber";
+        public static string Filler = "<";
     }
 }

@@ -9,13 +9,15 @@ namespace SELVARIA.MRZ
     {
         protected Dictionary<string, string> _fields;
 
+        protected bool RemainingValidationsIgnored { get; set; }
+
         public abstract ParserResult Parse(string source, string fileName);
 
         protected static string[] SplitTracks(string source)
         {
             return Regex.Split(source, "\t|\r\n|\n")
                 .Where(i => i.Length > 1)
-                .Where(i => !string.IsNullOrEmpty(i.Replace(@"", "").Replace("\0", "").Trim()))
+                .Where(i => !string.IsNullOrEmpty(i.Replace("\r", "").Replace("\0", "").Trim()))
                 .ToArray();
         }
 

@@ -14,5 +14,7 @@ namespace SELVARIA.MRZ
         public static string MiddleName = "MiddleName";
         public static string JC = "JC";
         public static string IssuerIdentificationNumber = "IIN";
+        public static string CardType = "CardType";
+        public static string Filler = " ";
     }
 }

@@ -63,7 +63,7 @@ namespace SELVARIA.MRZ
 
         private void DocumentParseName()
         {
-            Match m = Regex.Match(_track1, @"<<(?<lastname>[\S^\<]+)<+((?<firstname>[\S^\<]+))<?(<*(?<middlename>[\S^\<]+))?$");
+            Match m = Regex.Match(_track1, @"^.{5}(?<lastname>[^\s\<]+)<+((?<firstname>[^\s\<]+))<?(<*(?<middlename>[^\s\<]+))?$");
             if (m.Success)
             {
                 string lname = m.Groups["lastname"].Value.Replace("<", " ");
@@ -77,7 +77,7 @@ namespace SELVARIA.MRZ
             else
             {
                 // ignore last filler
-                m = Regex.Match(_track1, @"<<(?<lastname>[\S^\<]+)<+((?<firstname>[\S^\<]+))<?(<*(?<middlename>[\S]+))?<?$");
+                m = Regex.Match(_track1, @"^.{5}(?<lastname>[^\s\<]+)<+((?<firstname>[^\s\<]+))<?(<*(?<middlename>[\S]+))?<?$");
                 if (m.Success)
                 {
                     string lname = m.Groups["lastname"].Value.Replace("<", " ");
@@ -92,7 +92,7 @@ namespace SELVARIA.MRZ
 
         private void DocumentNationality()
         {
-            Match match = Regex.Match(_track1, @"^.{10}(?<nationality>.{3}).*$");
+            Match match = Regex.Match(_track2, @"^.{10}(?<nationality>.{3}).*$");
             if (match.Success)
             {
                 string nationality = match.Groups["nationality"].Value.Replace("<", " ");
@@ -104,7 +104,7 @@ namespace SELVARIA.MRZ
         private void ExpirationDate()
         {
             // Exp Date
-            Match m = Regex.Match(_track2, @"^.{8}(?<year>\d{2})(?<month>\d{2})(?<day>\d{2}).*$");
+            Match m = Regex.Match(_track2, @"^.{21}(?<year>\d{2})(?<month>\d{2})(?<day>\d{2}).*$");
             if (m.Success)
             {
                 string year = m.Groups["year"].Value;
@@ -119,7 +119,7 @@ namespace SELVARIA.MRZ
         private void Gender()
         {
             // Gender
-            Match m = Regex.Match(_track2, @"^.{7}(?<gender>.{1}).*$");
+            Match m = Regex.Match(_track2, @"^.{20}(?<gender>.{1}).*$");
             if (m.Success)
             {
                 string gender = m.Groups["gender"].Value.Trim(new[] { '<' });
@@ -132,7 +132,7 @@ namespace SELVARIA.MRZ
 
         private void DateOfBirth()
         {
-            Match m = Regex.Match(_track2, @"^(?<year>\d{2})(?<month>\d{2})(?<day>\d{2})(?<some_field1>[^<]{1}).*$");
+            Match m = Regex.Match(_track2, @"^.{13}(?<year>\d{2})(?<month>\d{2})(?<day>\d{2})(?<some_field1>[^<]{1}).*$");
             if (m.Success)
             {
                 DateTime now = DateTime.Now;
@@ -151,7 +151,7 @@ namespace SELVARIA.MRZ
         private void DocumentCode()
         {
             // + Document code
-            Match m = Regex.Match(_track2, @"^.(?<documentcode>[^<]{9}).*$");
+            Match m = Regex.Match(_track2, @"^(?<documentcode>[^<]{9}).*$");
             if (m.Success)
             {
                 string documentCode = m.Groups["documentcode"].Value.Trim(new[] { '<' });
@@ -175,7 +175,7 @@ namespace SELVARIA.MRZ
         private void CountryCode()
         {
             // Country Code
-            Match m = Regex.Match(_track1, @"^.(?<countrycode>...).*$");
+            Match m = Regex.Match(_track1, @"^..(?<countrycode>...).*$");
             if (m.Success)
             {
                 string countryCode = m.Groups["countrycode"].Value.Replace("<", " ");

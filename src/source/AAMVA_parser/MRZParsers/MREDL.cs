@@ -27,7 +27,7 @@ namespace SELVARIA.MRZ
         if (tracks.Length < 3)
           return null;
 
-        _fields.Add(MrzFields.DocumentType, Constants.NewYorkEnhancedDriversLicense);
+        _fields.Add(MrzFields.CardType, Constants.NewYorkEnhancedDriversLicense);
 
         _track1 = tracks[0];
         _track2 = tracks[1];

@@ -39,7 +39,7 @@ namespace SELVARIA.MRZ {
         }
 
         private void ProcessNames() {
-            var match = Regex.Match(_track1, @"^P<([A-Z]{3})([A-Z<]+)<<([A-Z<]+)<+\s*$");
+            var match = Regex.Match(_track1, @"^V.([A-Z]{3})(?<surname>[A-Z<]+?)<<(?<firstName>[A-Z]+)<?(?<middleName>[A-Z<]*?)<+\s*$");
             if (match.Success) {
                 var lastName = match.Groups["surname"].Value.Replace("<", " ");
                 var firstName = match.Groups["firstName"].Value;
@@ -50,7 +50,7 @@ namespace SELVARIA.MRZ {
                 return;
             }
 
-            match = Regex.Match(_track1, @"^P<([A-Z]{3})([A-Z<]+)<<([A-Z<]+)\s*$");
+            match = Regex.Match(_track1, @"^V.([A-Z]{3})(?<surname>[A-Z<]+?)<<(?<firstName>[A-Z]+)<?(?<middleName>[A-Z<]*)\s*$");
             if (match.Success) {
                 var lastName = match.Groups["surname"].Value.Replace("<", " ");
                 var firstName = match.Groups["firstName"].Value;
@@ -63,8 +63,8 @@ namespace SELVARIA.MRZ {
 
         private void ProcessNationality() {
             var match = Regex.Match(
-                    _track1,
-                    @"^P<([A-Z]{3})[A-Z<]+<<[A-Z<]+\s*$");
+                    _track2,
+                    @"^.{10}(?<nationality>[A-Z<]{3})");
             if (match.Success) {
                 var nationality = match.Groups["nationality"].Value.Replace(Constants.FillerSymbol, Constants.Space);
                 _fields.Add(MrzFields.Nationality, nationality);
@@ -72,7 +72,7 @@ namespace SELVARIA.MRZ {
         }
 
         private void ProcessExpirationDate() {
-            var match = Regex.Match(_track2, @"^[A-Z0-9<]{9}[<]\d[A-Z]{3}(?<year>\d{2})(?<month>\d{2})(?<day>\d{2}).*$");
+            var match = Regex.Match(_track2, @"^[A-Z0-9<]{9}[<\d][A-Z]{3}.{8}(?<year>\d{2})(?<month>\d{2})(?<day>\d{2}).*$");
             if (match.Success) {
                 var exp_year = match.Groups["year"].Value;
                 var exp_month = match.Groups["month"].Value;
@@ -83,7 +83,7 @@ namespace SELVARIA.MRZ {
         }
 
         private void ProcessGender() {
-            var match = Regex.Match(_track2, @"^(?<birthdate>\d{6})\d[MFXZ<](?<gender>[<MFXZ])$");
+            var match = Regex.Match(_track2, @"^.{13}(?<birthdate>\d{6})\d(?<gender>[<MFXZ])");
             if (match.Success) {
                 var genderCode = match.Groups["gender"].Value.Trim('<');
                 if (!string.IsNullOrEmpty(genderCode)) {
@@ -93,7 +93,7 @@ namespace SELVARIA.MRZ {
         }
 
         private void ProcessDateOfBirth() {
-            var match = Regex.Match(_track2, @"^(?<year>\d{2})(?<month>\d{2})(?<day>\d{2})\d[MFXZ<][\d<]{8}[<\d]{2}\s*$");
+            var match = Regex.Match(_track2, @"^.{13}(?<year>\d{2})(?<month>\d{2})(?<day>\d{2})\d[MFXZ<]");
             if (match.Success) {
                 var yearDigits = int.Parse(match.Groups["year"].Value);
                 var monthValue = match.Groups["month"].Value;
@@ -110,7 +110,7 @@ namespace SELVARIA.MRZ {
         private void ProcessDocumentNumber() {
             var match = Regex.Match(
                     _track2,
-                    @"^(?<document_number>[A-Z0-9<]{9})[<]\d(?<nationality>[A-Z]{3})[\d<]{7}[MFXZ<]\d{6}(?<expired>\d{6})\d(\w{2})(?<personalNumber>[<A-Z0-9]{0,14})[<\d]\s*$");
+                    @"^(?<document_number>[A-Z0-9<]{9})[<\d](?<nationality>[A-Z]{3})[\d<]{7}[MFXZ<](?<expired>\d{6})\d(?<personalNumber>[<A-Z0-9]{0,15})[<\d]\s*$");
             if (match.Success) {
                 var value = match.Groups["document_number"].Value.Trim('<');
                 var nationality = match.Groups["nationality"].Value;
@@ -132,7 +132,7 @@ namespace SELVARIA.MRZ {
         private void ProcessCountryCode() {
             var match = Regex.Match(
                 _track1,
-                @"^P<([A-Z]{3})[A-Z<]+<<[A-Z<]+\s*$");
+                @"^V.(?<countryCode>[A-Z]{3})[A-Z<]+<<[A-Z<]+\s*$");
             if (match.Success) {
                 var countryCode = match.Groups["countryCode"].Value.Replace(Constants.FillerSymbol, Constants.Space);
                 _fields.Add(MrzFields.CountryCode, countryCode);
@@ -141,7 +141,7 @@ namespace SELVARIA.MRZ {
 
         private void ProcessDocumentType() {
             var match = Regex.Match(_track1,
-                   @"^(?<doc_type>P)(?<doc_subtype>[A-Z<]).*$");
+                   @"^(?<doc_type>V)(?<doc_subtype>[A-Z<]).*$");
             if (match.Success) {
                 var type1 = match.Groups["doc_type"].Value;
                 var type2 = match.Groups["doc_subtype"].Value;
