@@ -120,7 +120,7 @@ namespace SELVARIA.CAC
                 throw new SELVARIA.aamva_parser.ParserException(AamvaParserResources.ComplianceIndicatorNotFound);
             }
 
-            if (_version != s.Substring(4, 1))
+            if (_version != s.Substring(6, 1))
             {
                 throw new SELVARIA.aamva_parser.ParserException(AamvaParserResources.RecordSeparatorNotFound);
             }

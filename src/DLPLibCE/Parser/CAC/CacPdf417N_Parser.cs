@@ -9,6 +9,13 @@ namespace SELVARIA.CAC
     [CACPDF417Parser("Common Access Card PDF 417", Priority = 1, Guid = "{8007FFD4-3A7C-4E1A-AD7D-A8373B22E504}")]
     sealed class CacPdf417N : BaseCacPaser
     {
+        public CacPdf417N() : base("N")
+        {
+            _traitsFn.Add("Date", date_converter);
+            _traitsFn.Add("Base32", Base32ToBase10);
+            _elements = DataElementMapEx(CommonAccessCardResources.CacPDF417_TextData_N);
+        }
+
         public override ParserResult Parse(string source, string locale)
         {
             _fields = new Dictionary<string, string>();

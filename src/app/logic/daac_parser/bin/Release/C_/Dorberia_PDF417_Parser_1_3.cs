@@ -10,6 +10,16 @@ namespace SELVARIA.CAC
     [CACPDF417ParserAttribute("Common Access Card PDF 417", Priority = 1, Guid = "{2B85CD82-34DD-407B-A7B9-0472CB0AD525}")]
     internal sealed class CacPdf417_1 : BaseCacPaser
     {
+        internal const string f_DOCUMENT_TYPE = "DocumentType";
+
+        public CacPdf417_1()
+            : base("1")
+        {
+            this._traitsFn.Add("Date", Base32Converter);
+            this._traitsFn.Add("Base32", this.Base32ToBase10);
+            this._elements = this.DataElementMapEx(CommonAccessCardResources.CacPDF417_TextData_N);
+        }
+
         #region Public Methods and Operators
 
         public override ParserResult Parse(string source, string other = null)
@@ -100,7 +110,7 @@ namespace SELVARIA.CAC
         {
             double days = Base32Helper.FromBase32(input);
             DateTime date = Base32Helper.DaysToDate(days);
-            return date.ToString("MM/dd/yyyy");
+            return date.ToString("MMddyyyy");
         }
 
         #endregion
