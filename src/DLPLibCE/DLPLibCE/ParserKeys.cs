@@ -21,10 +21,14 @@ namespace SELVARIA
         public const string _AAMVADL_BARCODE_VERSION_VALUE = "03";
         public const string _AAMVADL_FT_DL_ = "DL";
         public const string _AAMVADL_FT_ZC_ = "ZC";
+        public const string _CAC_BARCODE_VERSION = "BarcodeVersion";
+        public const string _CAC_BARCODE_VERSION__VALUE = "CAC@";
+        public const string _pdf417 = "PDF417";
     }
 
     static class CustomDocumentRecognizerResource
     {
         public const string f_IIN = "IIN";
+        public const string _key_Pdf417 = "BarcodeType";
     }
 }
