@@ -49,6 +49,11 @@ namespace eCWcf2YQx4W78qU84W
             R(9564, "DL", "\n", "e");
             // The licence core: the dash of hex digests and GUIDs.
             R(8150, "-");
+            // SELVARIA.AamvaPDF417.V01_Aamva630 (StringTable): its format key and name, the file type it reads, the message when
+            // another is found; the IIN key.
+            R(10212, "NameOfFormat");
+            R(10326, "AAMVA DL/ID 2000", "ANSI ", "File type");
+            R(4324, "IIN");
             // SELVARIA.HealthCard.HealthCardStripe01_3T: a format-B track 1, %B IIN number ^ NAME/GIVEN ^ expiry YYMM, sex,
             // birth CCYYMMDD, version code, issue YYMMDD ?. Its tracks, patterns, their group names, centuries and date format.
             R(10604, @"^(%.*?\?)(;.*?\?)?(.*)", @"^%B\d{6}(?<num>\d+)", "num", @"\^(?<name>[^^]+)\^");

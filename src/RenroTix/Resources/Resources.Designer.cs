@@ -260,6 +260,12 @@ namespace SELVARIA {
             }
         }
         
+        internal static string ErrorUnknownFormat {
+            get {
+                return ResourceManager.GetString("ErrorUnknownFormat", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to a line feed.
         /// </summary>
