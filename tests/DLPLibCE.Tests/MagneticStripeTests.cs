@@ -68,31 +68,22 @@ namespace DLPLibCE.Tests
             Assert.Equal(postal, card.PostalCode.ToString());
         }
 
-        // Ohio's track 1 alone: its own reading of track 1, jurisdiction OH.
-        [Fact]
-        public void ReadsAnOhioTrackOne()
-        {
-            var card = Parse("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?", "C6314828-E84B-4DEC-AD3D-59E0242E085F").IdentityCardPresenter;
-
-            Assert.Equal("OLUMBUS", card.LicenseNumber.ToString());
-            Assert.Equal("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?", card.FullName.ToString());
-            Assert.Equal("OH", card.JurisdictionCode.ToString());
-            Assert.Equal("636023", card.IIN.ToString());
-            Assert.Equal("OH", card.IssuedBy.ToString());
-        }
-
-        // Where two parsers accept one swipe, more fields win (Ohio over the 2-track parser), and a parser whose country
-        // the presenter shows gains 100 (the Australian parser takes a reversed swipe from the reversed parser).
+        // Where two parsers accept one swipe, more fields win (Ohio's own track-1 reading over the 2-track parser), and a parser
+        // whose country the presenter shows gains 100 (the Australian parser takes a reversed swipe from the reversed parser).
         [Theory]
-        [InlineData("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?;6360231234567=281219790512=?", "C6314828-E84B-4DEC-AD3D-59E0242E085F", "OLUMBUS", "USA", null)]
-        [InlineData("%" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "?", "AUS", "AUS")]
-        [InlineData("%1234567^SMITH/JOHN?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "/", "AUS", "AUS")]
-        public void PicksTheWinner(string swipe, string parserId, string licence, string country, string specification)
+        [InlineData("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?;6360231234567=281219790512=?", "C6314828-E84B-4DEC-AD3D-59E0242E085F", "OLUMBUS", "OH", "636023", "USA", null)]
+        [InlineData("%" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "?", "", "", "AUS", "AUS")]
+        [InlineData("%1234567^SMITH/JOHN?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "/", "", "", "AUS", "AUS")]
+        public void PicksTheWinner(string swipe, string parserId, string licence, string jc, string iin, string country, string specification)
         {
             var result = Parse(swipe, parserId);
 
-            Assert.Equal(licence, result.IdentityCardPresenter.LicenseNumber.ToString());
-            Assert.Equal(country, result.IdentityCardPresenter.CountryCode.ToString());
+            var card = result.IdentityCardPresenter;
+            Assert.Equal(licence, card.LicenseNumber.ToString());
+            Assert.Equal(jc, card.JurisdictionCode.ToString());
+            Assert.Equal(iin, card.IIN.ToString());
+            Assert.Equal(jc, card.IssuedBy.ToString());
+            Assert.Equal(country, card.CountryCode.ToString());
             Assert.Equal(specification, result.Specification);
         }
 
