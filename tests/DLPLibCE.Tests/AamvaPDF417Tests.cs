@@ -50,6 +50,7 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001cAAMVA36000001DL00260147DL", "VA", "636000", "B54100D6-2B35-40c1-9E71-9214958CD695")]    // V01_Aamva36
         [InlineData("@\n\u001e\rAAMVA36000001DL00270147DL", "VA", "636000", "A2CCE503-9E92-493d-BDDC-21D8F0FB7C81")]  // V01_Aamva36_1
         [InlineData("@\n\u001e\rANSI 63600001DL00260147DL", "NC", "636004", "DB544DF4-FD5E-4c16-856D-1B169414EAEB")]  // V01_Aamva36_NC
+        [InlineData("@\n\u001e\rANSI 6044320102DL00390147ZA01860007DL", "AB", "604432", "AEC348D1-8A75-4318-9B9F-98A50263FB85")] // V01_AB, no DCG
         public void ParsesAamva2000Layouts(string head, string jc, string iin, string guid)
         {
             Check(head + V1(jc), guid, "123456789", "Q", jc, iin, "");
