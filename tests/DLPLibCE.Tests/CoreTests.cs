@@ -83,6 +83,17 @@ namespace DLPLibCE.Tests
         }
 
         [Fact]
+        public void SubfileTypeIsNoCountry()
+        {
+            // V01_AB keeps the subfile type under AamvaFields.CountryCode: an Alberta card without DCG stays with it.
+            var result = CommonParser.Parse("@\n\u001e\rANSI 6044320102DL00390132ZA01710007DLDAQ123456789\nDAAPUBLIC,JOHN,Q\nDAG123 MAIN ST\n" +
+                "DAIRICHMOND\nDAJAB\nDAK232690000\nDBA20260115\nDBB19800115\nDBC1\nDBD20180115\r");
+
+            Assert.Equal(new Guid("AEC348D1-8A75-4318-9B9F-98A50263FB85"), result.ParserId);
+            Assert.NotEqual("DL", result.IdentityCardPresenter.CountryCode.ToString());
+        }
+
+        [Fact]
         public void NormalizeScanKeepsTheHeaderOffsets()
         {
             var normalized = CommonParser.NormalizeScan("@\n\u001e\r\nANSI 636014040002DL00410270DLDAQX1\r\n");
