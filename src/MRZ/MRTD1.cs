@@ -82,7 +82,7 @@ namespace SELVARIA.MRZ
 
         protected void ParseNationality()
         {
-            var m = Regex.Match(_track1, "^.{2}(?<nationality>.{3})");
+            var m = Regex.Match(_track2, "^.{15}(?<nationality>.{3})");
             if (m.Success)
             {
                 string nationality = m.Groups["nationality"].Value.Replace(AamvaFields.Filler, MrzFields.Filler);
