@@ -88,7 +88,7 @@ namespace DLPLibCE.Tests
         }
 
         // Expiry month 77: never expires; 88: the month after the birth month; 99: the birthday in the expiry year.
-        // The base reads them (track 2 alone) and so does AamvaStripe012_3T's own reading (three lines).
+        // The base reads them (track 2 alone), and so do AamvaStripe012_3T's own reading (three lines) and Ohio's ($YYMM MMDD in track 1).
         [Theory]
         [InlineData("12", "20281212")]
         [InlineData("77", "99991231")]
@@ -99,9 +99,11 @@ namespace DLPLibCE.Tests
             string t2 = ";6360141234567=28" + month + "19790512=?";
             var card = Parse(t2, "8838BE87-228A-40C3-A537-47F78549E794").IdentityCardPresenter;
             var lines = Parse("%" + T1 + "?\r\r\n" + t2 + "\r\r\n" + T3 + "?", "3D45BADE-FE3B-4c1e-B6AB-7EEA350B9B20").IdentityCardPresenter;
+            var ohio = Parse("%OHCOLUMBUS^DOE$28" + month + "0512^123 MAIN ST^?", "C6314828-E84B-4DEC-AD3D-59E0242E085F").IdentityCardPresenter;
 
             Assert.Equal(expires, card.ExpirationDate.ToString());
             Assert.Equal(expires, lines.ExpirationDate.ToString());
+            Assert.Equal(expires, ohio.ExpirationDate.ToString());
         }
 
         // Three tracks run together with '%' before track 3 and no '/' in track 1: no stripe parser reads them.

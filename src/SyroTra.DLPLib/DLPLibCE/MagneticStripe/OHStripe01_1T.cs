@@ -83,7 +83,7 @@ namespace SELVARIA.MagneticStripe
 						return;
 					case "88":
 						{
-							var exp_date_88 = safety_year + alt_month + "1";
+							var exp_date_88 = safety_year + alt_month + "01";
 							if (exp_date_88.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date))
 							{
 								out_date = out_date.AddMonths(1);
