@@ -16,9 +16,9 @@ namespace DLPLibCE.Tests
             "\nDAK232690000\nDBA20260115\nDBB19800115\nDBC1\nDBD20180115\nDCAD\nDCG" + cc + "\r";
 
         static string V4(string jc) => "DAQT64235789\nDCSPUBLIC\nDACJOHN\nDADQ\nDAG123 MAIN ST\nDAIRICHMOND\nDAJ" + jc +
-            "\nDAK232690000\nDBA01152026\nDBB01151980\nDBC1\nDBD01152018\nDAYBRO\nDCAD\nDCGUSA\r";
+            "\nDAK232690000\nDBA01152026\nDBB01151980\nDBC1\nDBD01152018\nDAU070 IN\nDAYBRO\nDCAD\nDCGUSA\r";
 
-        static void Check(string scan, string guid, string license, string middle, string jc, string iin, string cc)
+        static IdentityCardPresenter Check(string scan, string guid, string license, string middle, string jc, string iin, string cc)
         {
             var result = CommonParser.Parse(scan);
 
@@ -39,6 +39,7 @@ namespace DLPLibCE.Tests
             Assert.Equal("D", card.VehicleClassCode.ToString());
             Assert.Equal(iin, card.IIN.ToString());
             Assert.Equal(cc, card.CountryCode.ToString());
+            return card;
         }
 
         [Theory]
@@ -86,7 +87,7 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001cANSI 636000080001DL00310144DL", "VA", "636000", "35D2E324-FE70-4536-BEA0-106B394F5060")]   // V08_1
         public void ParsesAamva2009To2013Layouts(string head, string jc, string iin, string guid)
         {
-            Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA");
+            Assert.Equal("070 IN", Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA").Height.ToString());
         }
 
         // V03_1_AB's layout (one byte before the subfile) is also read by V03: the Alberta parser takes an Alberta card
