@@ -69,6 +69,7 @@ namespace DLPLibCE.Tests
             Assert.Equal("DOE JANE A", card.FullName.ToString());
             Assert.Equal("1234567890", card.LicenseNumber.ToString());
             Assert.Equal("6360491", card.GetAnyValue("iin"));
+            Assert.Equal("5-10 in.", card.Height.ToString());
             AssertDates(card);
         }
 

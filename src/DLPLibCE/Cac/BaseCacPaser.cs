@@ -145,7 +145,7 @@ namespace SELVARIA.CAC
             string value;
             if (_fields.TryGetValue("DAU", out value))
             {
-                _fields["DAU"] = value.Insert(1, "-") + " in.";
+                _fields["DAU_TEXT"] = value.Insert(1, "-") + " in.";
             }
         }
 
