@@ -120,7 +120,7 @@ namespace SELVARIA.AamvaPDF417
 
             file_type = source.Substring(3, 5);
 
-            _fields.Add("IINNumber", source.Substring(8, 6));
+            _fields.Add(AamvaFields.IIN, source.Substring(8, 6));
 
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(14, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);

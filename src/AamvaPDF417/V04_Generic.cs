@@ -102,7 +102,7 @@ namespace SELVARIA.AamvaPDF417
             record_separator = source[2];
             segment_terminator = source[3];
             file_type = source.Substring(4, 5);
-            _fields.Add("IINNumber", source.Substring(9, 6));
+            _fields.Add(AamvaFields.IIN, source.Substring(9, 6));
 
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);

@@ -43,17 +43,17 @@ namespace DLPLibCE.Tests
         }
 
         [Theory]
-        [InlineData("@\n\u001e\rANSI 6360000101ID00290147ID", "VA", "636000", "18F65553-5CC7-4fc0-A3F1-EEAD2FB9690A")] // V01
-        [InlineData("@\n\u001e\rANSI6360000101DL00290147DL", "VA", "636000", "A1438884-A988-49AF-BE83-1192170A656F")]  // V01_1
-        [InlineData("@\n\u001cANSI 6360100101DL00290147DL", "FL", "636010", "F30C6B20-FC0A-4dff-B2E5-53B8A0E4435D")]   // V01_woRS
-        [InlineData("@\n\u001e\rANSI 636012010001DL00310147DL", "ON", "636012", "CFD5A65E-BF67-4990-803F-BF60F1F313B4")] // V01_CAN
-        [InlineData("@\n\u001e\rANSI 13602101DL00270147DL", "AR", "636021", "73322AF3-15AC-4ED3-9B2B-22B89C875FF4")]   // V01_Aamva10_AR
-        [InlineData("@\n\u001cAAMVA36000001DL00260147DL", "VA", "636000", "B54100D6-2B35-40c1-9E71-9214958CD695")]    // V01_Aamva36
-        [InlineData("@\n\u001e\rAAMVA36000001DL00270147DL", "VA", "636000", "A2CCE503-9E92-493d-BDDC-21D8F0FB7C81")]  // V01_Aamva36_1
-        [InlineData("@\n\u001e\rANSI 63600001DL00260147DL", "NC", "636004", "DB544DF4-FD5E-4c16-856D-1B169414EAEB")]  // V01_Aamva36_NC
-        public void ParsesAamva2000Layouts(string head, string jc, string iin, string guid)
+        [InlineData("@\n\u001e\rANSI 6360000101ID00290147ID", "VA", "636000", "18F65553-5CC7-4fc0-A3F1-EEAD2FB9690A", FieldValueTrait.Encoded)] // V01
+        [InlineData("@\n\u001e\rANSI6360000101DL00290147DL", "VA", "636000", "A1438884-A988-49AF-BE83-1192170A656F", FieldValueTrait.Encoded)]  // V01_1
+        [InlineData("@\n\u001cANSI 6360100101DL00290147DL", "FL", "636010", "F30C6B20-FC0A-4dff-B2E5-53B8A0E4435D", FieldValueTrait.Encoded)]   // V01_woRS
+        [InlineData("@\n\u001e\rANSI 636012010001DL00310147DL", "ON", "636012", "CFD5A65E-BF67-4990-803F-BF60F1F313B4", FieldValueTrait.Encoded)] // V01_CAN
+        [InlineData("@\n\u001e\rANSI 13602101DL00270147DL", "AR", "636021", "73322AF3-15AC-4ED3-9B2B-22B89C875FF4", FieldValueTrait.Inferred)]   // V01_Aamva10_AR
+        [InlineData("@\n\u001cAAMVA36000001DL00260147DL", "VA", "636000", "B54100D6-2B35-40c1-9E71-9214958CD695", FieldValueTrait.Encoded)]    // V01_Aamva36
+        [InlineData("@\n\u001e\rAAMVA36000001DL00270147DL", "VA", "636000", "A2CCE503-9E92-493d-BDDC-21D8F0FB7C81", FieldValueTrait.Encoded)]  // V01_Aamva36_1
+        [InlineData("@\n\u001e\rANSI 63600001DL00260147DL", "NC", "636004", "DB544DF4-FD5E-4c16-856D-1B169414EAEB", FieldValueTrait.Inferred)]  // V01_Aamva36_NC
+        public void ParsesAamva2000Layouts(string head, string jc, string iin, string guid, FieldValueTrait iinTrait)
         {
-            Check(head + V1(jc), guid, "123456789", "Q", jc, iin, "");
+            Assert.Equal(iinTrait, Check(head + V1(jc), guid, "123456789", "Q", jc, iin, "").IIN.ValueTrait);
         }
 
         [Theory]
@@ -61,7 +61,7 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001e\rANSI 6360000201DL00290132DL", "EA020F9F-31D9-464E-8F4D-2E74DB7DBFF1")]   // V02_woJC
         public void ParsesAamva2003Layouts(string head, string guid)
         {
-            Check(head + V3("VA", "USA"), guid, "123456789", "", "VA", "636000", "USA");
+            Assert.Equal(FieldValueTrait.Encoded, Check(head + V3("VA", "USA"), guid, "123456789", "", "VA", "636000", "USA").IIN.ValueTrait);
         }
 
         [Theory]
@@ -71,9 +71,10 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001e\rANSI 604432030001030027", "AB", "CAN", "604432", "AEA4F8EB-F4D8-412C-9366-77A7205A6CD9")]        // V03_AB
         [InlineData("@\n\u001e\rANSI604432030001DL0026", "AB", "CAN", "604432", "DDDEDF56-48CD-4A1E-A8DA-22E0B5CE34D1")]         // V03_2_AB
         [InlineData("@\n\u001e\rANSI 6044320102DL00390132ZA01710007DL", "AB", "CAN", "604432", "AEC348D1-8A75-4318-9B9F-98A50263FB85")] // V01_AB
+        [InlineData("@\n\u001e\r\nANSI 6044320102DL00390132ZA01710007DL", "AB", "CAN", "604432", "AEC348D1-8A75-4318-9B9F-98A50263FB85")] // V01_AB, CR LF
         public void ParsesAamva2005Layouts(string head, string jc, string cc, string iin, string guid)
         {
-            Check(head + V3(jc, cc), guid, "123456789", "", jc, iin, cc);
+            Assert.Equal(FieldValueTrait.Encoded, Check(head + V3(jc, cc), guid, "123456789", "", jc, iin, cc).IIN.ValueTrait);
         }
 
         [Theory]
@@ -86,7 +87,9 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001cANSI 636000080001DL00310144DL", "VA", "636000", "35D2E324-FE70-4536-BEA0-106B394F5060")]   // V08_1
         public void ParsesAamva2009To2013Layouts(string head, string jc, string iin, string guid)
         {
-            Assert.Equal("070 IN", Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA").Height.ToString());
+            var card = Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA");
+            Assert.Equal("070 IN", card.Height.ToString());
+            Assert.Equal(FieldValueTrait.Encoded, card.IIN.ValueTrait);
         }
 
         // V03_1_AB's layout (one byte before the subfile) is also read by V03: the Alberta parser takes an Alberta card

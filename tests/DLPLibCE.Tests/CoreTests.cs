@@ -35,6 +35,7 @@ namespace DLPLibCE.Tests
             Assert.Equal("CA", card.JurisdictionCode.ToString());
             Assert.Equal("902230000", card.PostalCode.ToString());
             Assert.Equal("636014", card.IIN.ToString());
+            Assert.Equal(FieldValueTrait.Encoded, card.IIN.ValueTrait);
             Assert.Equal("CA", card.IssuedBy.ToString());
             Assert.Equal("USA", card.CountryCode.ToString());
         }

@@ -118,7 +118,7 @@ namespace SELVARIA.AamvaPDF417
             this.record_separator = source[2];
             this.segment_terminator = source[3];
             this.file_type = source.Substring(4, 5);
-            _fields.Add("issuer_iin", source.Substring(9, 6));
+            _fields.Add(AamvaFields.IIN, source.Substring(9, 6));
 
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);

@@ -110,7 +110,7 @@ namespace SELVARIA.AamvaPDF417
 
             // ugly hack
             string value = source.Substring(8, 6).Replace('A', '6');
-            _fields.Add("DCA", value);
+            _fields.Add(AamvaFields.IIN, value);
             if(max_aamva_version_number!=Convert
                 .ToInt32(source.Substring(14,1)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);

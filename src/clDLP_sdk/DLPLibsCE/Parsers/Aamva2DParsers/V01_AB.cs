@@ -14,7 +14,7 @@ namespace SELVARIA.AamvaPDF417
             this.found_bar_codes = new Dictionary<string, string>();
             _fields.Add(AamvaFields.JurisdictionCode, "AB");
 
-            this.source = input;
+            this.source = jurisdictionCode;
 
             int _debug_indent = System.Diagnostics.Debug.IndentLevel;
             try

@@ -35,7 +35,7 @@ namespace SELVARIA.AamvaPDF417
             record_separator = source[2];
             segment_terminator = source[3];
             file_type = source.Substring(4, 5);
-            _fields.Add("JURISDICTION_ID", source.Substring(9, 6));
+            _fields.Add(AamvaFields.IIN, source.Substring(9, 6));
             int aamva_version_number = Convert.ToInt32(source.Substring(15, 2));
 
             if (min_aamva_version_number > aamva_version_number || max_aamva_version_number < aamva_version_number)

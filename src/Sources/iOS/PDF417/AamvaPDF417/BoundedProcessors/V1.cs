@@ -200,7 +200,7 @@ namespace SELVARIA.AamvaPDF417
             if(file_type.Trim() != "ANSI")
                 throw new ParserException(AamvaParserResources.ErrorIncorrectFileType);
             
-            _fields.Add("JURISDICTION_ID", source.Substring(8, 6));
+            _fields.Add(AamvaFields.IIN, source.Substring(8, 6));
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(14, 2))) 
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
