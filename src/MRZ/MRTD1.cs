@@ -55,8 +55,8 @@ namespace SELVARIA.MRZ
             var m = Regex.Match(_track3, "^<*(?<last>[A-Z]+(<[A-Z]+)*)<<(?<first>[A-Z]+(<[A-Z]+)*?)(<(?<middle>[A-Z]*?))?$");
             if (m.Success)
             {
-                string last = m.Groups["last"].Value;
-                string first = m.Groups["first"].Value;
+                string last = m.Groups["last"].Value.Replace(AamvaFields.Filler, MrzFields.Filler);
+                string first = m.Groups["first"].Value.Replace(AamvaFields.Filler, MrzFields.Filler);
                 string middle = m.Groups["middle"].Value;
 
                 _fields.Add(MrzFields.LastName, last);
@@ -70,8 +70,8 @@ namespace SELVARIA.MRZ
             m = Regex.Match(_track3, "^<*(?<last>[A-Z]+(<[A-Z]+)*)<<(?<first>[A-Z]+(<[A-Z]+)*?)(<(?<middle>[A-Z]*?))?<*$");
             if (m.Success)
             {
-                string last = m.Groups["last"].Value;
-                string first = m.Groups["first"].Value;
+                string last = m.Groups["last"].Value.Replace(AamvaFields.Filler, MrzFields.Filler);
+                string first = m.Groups["first"].Value.Replace(AamvaFields.Filler, MrzFields.Filler);
                 string middle = m.Groups["middle"].Value;
 
                 _fields.Add(MrzFields.LastName, last);

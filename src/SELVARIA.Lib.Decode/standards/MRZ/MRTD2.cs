@@ -63,7 +63,7 @@ namespace SELVARIA.MRZ
 
         private void DocumentParseName()
         {
-            Match m = Regex.Match(_track1, @"^.{5}(?<lastname>[^\s\<]+)<+((?<firstname>[^\s\<]+))<?(<*(?<middlename>[^\s\<]+))?$");
+            Match m = Regex.Match(_track1, @"^.{5}(?<lastname>[^\s\<]+(<[^\s\<]+)*)<+((?<firstname>[^\s\<]+))<?(<*(?<middlename>[^\s\<]+))?$");
             if (m.Success)
             {
                 string lname = m.Groups["lastname"].Value.Replace("<", " ");
@@ -77,7 +77,7 @@ namespace SELVARIA.MRZ
             else
             {
                 // ignore last filler
-                m = Regex.Match(_track1, @"^.{5}(?<lastname>[^\s\<]+)<+((?<firstname>[^\s\<]+))<?(<*(?<middlename>[\S]+))?<?$");
+                m = Regex.Match(_track1, @"^.{5}(?<lastname>[^\s\<]+(<[^\s\<]+)*)<+((?<firstname>[^\s\<]+))<?(<*(?<middlename>[\S]+))?<?$");
                 if (m.Success)
                 {
                     string lname = m.Groups["lastname"].Value.Replace("<", " ");
