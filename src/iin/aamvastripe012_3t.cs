@@ -138,7 +138,7 @@ namespace SELVARIA.MagneticStripe
 
         protected override void ParsePostalCode()
         {
-            var m = Regex.Match(_track3, @"^.{14}(.{2})");
+            var m = Regex.Match(_track3, @"^.{2}(.{11})");
             if (m.Success)
             {
                 string addrPostalCode = m.Groups[1].Value.Trim();

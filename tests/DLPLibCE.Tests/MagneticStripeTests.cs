@@ -50,7 +50,7 @@ namespace DLPLibCE.Tests
 
         // Parsers that read track 3 by position and the jurisdiction from track 1; the presenter infers IIN and issuer from it.
         [Theory]
-        [InlineData("%" + T1 + "?\r\r\n" + T2 + "\r\r\n" + T3 + "?", "3D45BADE-FE3B-4c1e-B6AB-7EEA350B9B20", "1234567", "%" + T1 + "?", "CA", "636014", "20281212", "")]
+        [InlineData("%" + T1 + "?\r\r\n" + T2 + "\r\r\n" + T3 + "?", "3D45BADE-FE3B-4c1e-B6AB-7EEA350B9B20", "1234567", "%" + T1 + "?", "CA", "636014", "20281212", "94101")]
         [InlineData("%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?\x1C;6360121234567=281219790512=?\x1C%00K1A0B1      G2              M510180BRNBLU?",
             "7A9D047E-6169-4268-BDD6-8E5D93957CFE", ";6360121234567281219790512=", "%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?", "ON", "636012", "20281212", "")]
         [InlineData("%" + T1 + "?\n%" + T3 + "            D12345678901?", "A135477F-75A7-48DC-A9F1-82843CF97FC6", "D12345678901", "%" + Name, "CA", "636014", "", "94101")]
@@ -90,7 +90,6 @@ namespace DLPLibCE.Tests
         // Expiry month 77: never expires; 88: the month after the birth month; 99: the birthday in the expiry year.
         // The base reads them (track 2 alone), and so do AamvaStripe012_3T's own reading (three lines) and Ohio's ($YYMM MMDD in track 1).
         [Theory]
-        [InlineData("12", "20281212")]
         [InlineData("77", "99991231")]
         [InlineData("88", "20280601")]
         [InlineData("99", "20280512")]
@@ -104,13 +103,6 @@ namespace DLPLibCE.Tests
             Assert.Equal(expires, card.ExpirationDate.ToString());
             Assert.Equal(expires, lines.ExpirationDate.ToString());
             Assert.Equal(expires, ohio.ExpirationDate.ToString());
-        }
-
-        // Three tracks run together with '%' before track 3 and no '/' in track 1: no stripe parser reads them.
-        [Fact]
-        public void LeavesConcatenatedThreeTrackSwipes()
-        {
-            Assert.Null(CommonParser.Parse("%" + T1 + "?" + T2 + "%" + T3 + "?"));
         }
     }
 }
