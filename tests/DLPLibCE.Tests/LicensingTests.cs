@@ -14,7 +14,7 @@ namespace DLPLibCE.Tests
         private const string Aamva2009 = "@\n\x1e\rANSI 636000060001DL00310144DLDAQT64235789\nDCSPUBLIC\nDACJOHN\nDADQ\nDAG123 MAIN ST\nDAIRICHMOND\nDAJVA\nDAK232690000\nDBA20260115\nDBB19800115\nDBC1\nDBD20180115\nDAYBRO\nDCAD\nDCGUSA\r";
 
         [Fact]
-        public void ParseText_gives_the_names_and_the_trial_text_in_every_other_field()
+        public void ParseTextGivesTheNamesAndTheTrialTextInEveryOtherField()
         {
             DriverLicense card = DriverLicense.ParseText(Aamva2009);
 
@@ -30,7 +30,7 @@ namespace DLPLibCE.Tests
         }
 
         [Fact]
-        public void ComputerId_is_this_machines_code_and_the_same_on_a_second_call()
+        public void ComputerIdIsThisMachinesCodeAndTheSameOnASecondCall()
         {
             string id = DriverLicense.ComputerId;
 
@@ -39,7 +39,7 @@ namespace DLPLibCE.Tests
         }
 
         [Fact]
-        public void Not_licensed_without_a_licence_and_licence_bytes_that_do_not_verify_are_refused()
+        public void NotLicensedWithoutALicenceAndLicenceBytesThatDoNotVerifyAreRefused()
         {
             Assert.Equal(Licensing.LicensingStatus.NotLicensed, Licensing.GetLicensingStatus());
 
@@ -60,7 +60,7 @@ namespace DLPLibCE.Tests
         [InlineData("ZA", "Mexico")]
         [InlineData("XX", "")]
         [InlineData(null, "")]
-        public void JC_gives_the_country_of_a_jurisdiction_code(string code, string country)
+        public void JCGivesTheCountryOfAJurisdictionCode(string code, string country)
         {
             Assert.Equal(country, JC.GetCountry(code));
         }
