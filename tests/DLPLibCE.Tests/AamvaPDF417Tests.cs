@@ -18,7 +18,8 @@ namespace DLPLibCE.Tests
         static string V4(string jc) => "DAQT64235789\nDCSPUBLIC\nDACJOHN\nDADQ\nDAG123 MAIN ST\nDAIRICHMOND\nDAJ" + jc +
             "\nDAK232690000\nDBA01152026\nDBB01151980\nDBC1\nDBD01152018\nDAU070 IN\nDAYBRO\nDCAD\nDCGUSA\r";
 
-        static IdentityCardPresenter Check(string scan, string guid, string license, string middle, string jc, string iin, string cc)
+        static IdentityCardPresenter Check(string scan, string guid, string license, string middle, string jc, string iin, string cc,
+            FieldValueTrait iinTrait = FieldValueTrait.Encoded)
         {
             var result = CommonParser.Parse(scan);
 
@@ -38,6 +39,7 @@ namespace DLPLibCE.Tests
             Assert.Equal("232690000", card.PostalCode.ToString());
             Assert.Equal("D", card.VehicleClassCode.ToString());
             Assert.Equal(iin, card.IIN.ToString());
+            Assert.Equal(iinTrait, card.IIN.ValueTrait);
             Assert.Equal(cc, card.CountryCode.ToString());
             return card;
         }
@@ -53,7 +55,7 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001e\rANSI 63600001DL00260147DL", "NC", "636004", "DB544DF4-FD5E-4c16-856D-1B169414EAEB", FieldValueTrait.Inferred)]  // V01_Aamva36_NC
         public void ParsesAamva2000Layouts(string head, string jc, string iin, string guid, FieldValueTrait iinTrait)
         {
-            Assert.Equal(iinTrait, Check(head + V1(jc), guid, "123456789", "Q", jc, iin, "").IIN.ValueTrait);
+            Check(head + V1(jc), guid, "123456789", "Q", jc, iin, "", iinTrait);
         }
 
         [Theory]
@@ -61,7 +63,7 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001e\rANSI 6360000201DL00290132DL", "EA020F9F-31D9-464E-8F4D-2E74DB7DBFF1")]   // V02_woJC
         public void ParsesAamva2003Layouts(string head, string guid)
         {
-            Assert.Equal(FieldValueTrait.Encoded, Check(head + V3("VA", "USA"), guid, "123456789", "", "VA", "636000", "USA").IIN.ValueTrait);
+            Check(head + V3("VA", "USA"), guid, "123456789", "", "VA", "636000", "USA");
         }
 
         [Theory]
@@ -74,7 +76,7 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001e\r\nANSI 6044320102DL00390132ZA01710007DL", "AB", "CAN", "604432", "AEC348D1-8A75-4318-9B9F-98A50263FB85")] // V01_AB, CR LF
         public void ParsesAamva2005Layouts(string head, string jc, string cc, string iin, string guid)
         {
-            Assert.Equal(FieldValueTrait.Encoded, Check(head + V3(jc, cc), guid, "123456789", "", jc, iin, cc).IIN.ValueTrait);
+            Check(head + V3(jc, cc), guid, "123456789", "", jc, iin, cc);
         }
 
         [Theory]
@@ -87,9 +89,7 @@ namespace DLPLibCE.Tests
         [InlineData("@\n\u001cANSI 636000080001DL00310144DL", "VA", "636000", "35D2E324-FE70-4536-BEA0-106B394F5060")]   // V08_1
         public void ParsesAamva2009To2013Layouts(string head, string jc, string iin, string guid)
         {
-            var card = Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA");
-            Assert.Equal("070 IN", card.Height.ToString());
-            Assert.Equal(FieldValueTrait.Encoded, card.IIN.ValueTrait);
+            Assert.Equal("070 IN", Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA").Height.ToString());
         }
 
         // V03_1_AB's layout (one byte before the subfile) is also read by V03: the Alberta parser takes an Alberta card
