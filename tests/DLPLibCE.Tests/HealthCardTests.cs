@@ -9,8 +9,8 @@ namespace DLPLibCE.Tests
         static readonly Guid HealthStripe = new Guid("388C5B41-3587-49DA-AFE3-FC24B2EBBDFB");
 
         // Format-B track 1: %B IIN number ^ NAME/GIVEN ^ expiry YYMM, sex, birth CCYYMMDD, version code, issue YYMMDD ?; then track 2.
-        static string Swipe(string expiry = "2801", string issue = "230115", string birth = "19800115") =>
-            "%B6360121234567890^DOE/JOHN A^" + expiry + "M" + birth + "AB" + issue + "?;6360121234567890=" + expiry + "?";
+        static string Swipe(string expiry = "2801", string issue = "230115", string birth = "19800115", string name = "DOE/JOHN A") =>
+            "%B6360121234567890^" + name + "^" + expiry + "M" + birth + "AB" + issue + "?;6360121234567890=" + expiry + "?";
 
         [Fact]
         public void ParsesAHealthCardSwipe()
@@ -30,6 +30,7 @@ namespace DLPLibCE.Tests
             Assert.Equal("636012", card.IIN.ToString());
             Assert.Equal(new DateTime(2028, 1, 15), card.ExpirationDate.Value);
             Assert.Equal(new DateTime(2023, 1, 15), card.IssueDate.Value);
+            Assert.Equal("DLAMINI,THANDO", HealthCardParser.Parse(Swipe(name: "DLAMINI/THANDO")).IdentityCardPresenter.FullName.ToString());
         }
 
         [Fact]

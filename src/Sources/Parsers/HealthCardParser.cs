@@ -129,7 +129,7 @@ namespace SELVARIA
         Aggregate(scanned_text,
         (current, seek) => current.Replace(seek, correctHeader));
 
-			return scanned_text.Replace("DLA", "\r");
+			return scanned_text.StartsWith(correctHeader, StringComparison.Ordinal) ? scanned_text.Replace("DLA", "\r") : scanned_text;
     }
 
     private class IHelper : IComparable<IHelper>
