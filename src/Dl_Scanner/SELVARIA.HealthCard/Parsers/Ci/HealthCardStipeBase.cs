@@ -123,7 +123,7 @@ namespace SELVARIA.HealthCard
                 string eCycle = match.Groups[4].Value;
                 string expireDateString;
 
-                if ((int.Parse(eMonth) == 0) || (int.Parse(eYear) == 0) || int.Parse(eMonth) > 12)
+                if ((int.Parse(eMonth) == 0) || (int.Parse(eYear) == 0) || (int.Parse(eMonth) > 12 && eMonth != "77"))
                 {
                     return;
                 }
@@ -187,7 +187,7 @@ namespace SELVARIA.HealthCard
 
         protected virtual void ParseGender()
         {
-            var match = Regex.Match(_track3, @"^(\D+)(\d)");
+            var match = Regex.Match(_track3, @"^(\D+)(\d.*)");
             if (match.Success)
             {
                 string genderText = match.Groups[2].Value;
@@ -232,7 +232,7 @@ namespace SELVARIA.HealthCard
 
         protected virtual void ParseHeight()
         {
-            var match = Regex.Match(_track3, @"^(\D+)(\d)");
+            var match = Regex.Match(_track3, @"^(\D+)(\d.*)");
             if (match.Success)
             {
                 string heightText = match.Groups[2].Value;
@@ -258,7 +258,7 @@ namespace SELVARIA.HealthCard
 
         protected virtual void ParseWeight()
         {
-            var match = Regex.Match(_track3, @"^(\D+)(\d)");
+            var match = Regex.Match(_track3, @"^(\D+)(\d.*)");
             if (match.Success)
             {
                 string weightText = match.Groups[2].Value;
@@ -373,7 +373,7 @@ namespace SELVARIA.HealthCard
         {
             if (true)
             {
-                var match = Regex.Match(_track2, @"(\d{2})(\d{1,2})(\d{1,2})(\d{1})");
+                var match = Regex.Match(_track2, @"(\d{2})(\d{4})(\d{2})(\d{2})");
                 if (match.Success)
                 {
                     DateTime birthDate;
