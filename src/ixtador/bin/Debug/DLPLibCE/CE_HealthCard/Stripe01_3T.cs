@@ -142,8 +142,8 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 				_fields.Add(AamvaFields.Gender, value);
 				return;
 			}
-			AddFailed(AamvaFields.Gender);
 		}
+		AddFailed(AamvaFields.Gender);
 	}
 
 	private void ParseIssueDate()
