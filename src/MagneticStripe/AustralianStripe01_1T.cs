@@ -55,10 +55,10 @@ namespace SELVARIA.MagneticStripe
         }
         private void ParseLicenseNumber()
         {
-            Match match = Regex.Match(rawData, @"\^(.*?)(\?|\/|$)");
+            Match match = Regex.Match(rawData, @"^%(.*?)\^");
             if (match.Success)
             {
-                string value = match.Groups[2].Value.Trim();
+                string value = match.Groups[1].Value.Trim();
                 if (!string.IsNullOrEmpty(value))
                 {
                     fields.Add(AamvaFields.LicenseNumber, value);

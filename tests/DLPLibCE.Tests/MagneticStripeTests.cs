@@ -72,8 +72,8 @@ namespace DLPLibCE.Tests
         // whose country the presenter shows gains 100 (the Australian parser takes a reversed swipe from the reversed parser).
         [Theory]
         [InlineData("%OHCOLUMBUS^DOE$JOHN$Q^123 MAIN ST^?;6360231234567=281219790512=?", "C6314828-E84B-4DEC-AD3D-59E0242E085F", "OLUMBUS", "OH", "636023", "USA", null)]
-        [InlineData("%" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "?", "", "", "AUS", "AUS")]
-        [InlineData("%1234567^SMITH/JOHN?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "/", "", "", "AUS", "AUS")]
+        [InlineData("%" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "", "", "", "AUS", "AUS")]
+        [InlineData("%1234567^SMITH/JOHN?", "3A00C27C-D864-4E57-B484-1F9CFA472619", "1234567", "", "", "AUS", "AUS")]
         public void PicksTheWinner(string swipe, string parserId, string licence, string jc, string iin, string country, string specification)
         {
             var result = Parse(swipe, parserId);
