@@ -87,6 +87,17 @@ namespace DLPLibCE.Tests
             Assert.Equal(specification, result.Specification);
         }
 
+        // Ohio's own track gives the postal code after the city: five digits, or nine that get their dash.
+        [Theory]
+        [InlineData("43215", "43215")]
+        [InlineData("432151234", "43215-1234")]
+        public void ReadsOhiosPostalCode(string code, string postal)
+        {
+            var card = Parse("%OHCOLUMBUS^DOE$JOHN$Q^COLUMBUS " + code + "^?", "C6314828-E84B-4DEC-AD3D-59E0242E085F").IdentityCardPresenter;
+
+            Assert.Equal(postal, card.PostalCode.ToString());
+        }
+
         // Expiry month 77: never expires; 88: the month after the birth month; 99: the birthday in the expiry year.
         // The base reads them (track 2 alone), and so do AamvaStripe012_3T's own reading (three lines) and Ohio's ($YYMM MMDD in track 1).
         [Theory]

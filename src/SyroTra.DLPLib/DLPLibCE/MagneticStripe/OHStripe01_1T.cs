@@ -347,11 +347,11 @@ namespace SELVARIA.MagneticStripe
 
 		protected override void ParsePostalCode()
 		{
-			Match match1 = Regex.Match(_track1, @"\^([A-Z]{0,35}?) [0-9]{5}([\-]+){0,1}([0-9]{0,4}?)\^");
+			Match match1 = Regex.Match(_track1, @"\^([A-Z]{0,35}?) ([0-9]{5}([\-]+){0,1}([0-9]{0,4}?))\^");
 
 			if (match1.Success)
 			{
-				var postalCode = match1.Groups[3].Value.Trim();
+				var postalCode = match1.Groups[2].Value.Trim();
 
 				if (!string.IsNullOrEmpty(postalCode))
 				{
