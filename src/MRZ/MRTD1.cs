@@ -162,7 +162,7 @@ namespace SELVARIA.MRZ
             if (RemainingValidationsIgnored)
                 return;
 
-            var m = Regex.Match(_track1, "^.{5}(?<docotype>[^<]{0,9})(?<checm>.)");
+            var m = Regex.Match(_track1, "^.{5}(?<docotype>.{9})(?<checm>.)");
 
             if(m.Success)
             {
@@ -171,7 +171,7 @@ namespace SELVARIA.MRZ
 
                 if (checkDigit == AamvaFields.Filler)
                 {
-                    m = Regex.Match(_track1, "^.{17}(?<sub>[^<]*?)<");
+                    m = Regex.Match(_track1, "^.{15}(?<sub>[^<]*?)(?<checm>.)<");
 
                     if (m.Success)
                     {
@@ -188,7 +188,7 @@ namespace SELVARIA.MRZ
 
         protected void ParseDocumentTypeCode()
         {
-            var m = Regex.Match(_track1, "^(?<type>.{2})(?<subtype>.)");
+            var m = Regex.Match(_track1, "^(?<type>.)(?<subtype>.)");
             if (m.Success)
             {
                 string t = m.Groups["type"].Value;
