@@ -151,7 +151,7 @@ namespace SELVARIA.MRZ
         private void DocumentCode()
         {
             // + Document code
-            Match m = Regex.Match(_track2, @"^(?<documentcode>[^<]{9}).*$");
+            Match m = Regex.Match(_track2, @"^(?<documentcode>[^<]{9})(?<filler_column>.).*$");
             if (m.Success)
             {
                 string documentCode = m.Groups["documentcode"].Value.Trim(new[] { '<' });
@@ -159,7 +159,7 @@ namespace SELVARIA.MRZ
 
                 if (fillerColumn == "<")
                 {
-                    m = Regex.Match(_track1, @"^.{5}(?<documentpartcode>[^<]{6})<<.*$");
+                    m = Regex.Match(_track2, @"^.{28}(?<documentpartcode>[^<]*?).<.*$");
                     if (m.Success)
                     {
                         string documentPartCode = m.Groups["documentpartcode"].Value.Trim(new[] { '<' });
