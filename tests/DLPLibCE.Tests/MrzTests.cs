@@ -10,8 +10,8 @@ namespace DLPLibCE.Tests
         const string Passport = "P<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<<<<<<<<<\nL898902C36UTO7408122F1204159ZE184226B<<<<<10";
 
         // ICAO 9303 specimens (TD3 passport, TD1 card, here of another nationality, one with compound names, with a short and a long
-        // document number, TD2 document, one with a compound surname), an enhanced driver licence. MRTD2 reads TD3 and MRV-A lines as
-        // well as MRPassport and MRVisa do (a tie); it cannot read a short document number, so those rows reach MRPassport and MRVisa.
+        // document number, TD2 document, one with a compound surname, with a long and a short document number), an enhanced driver
+        // licence. MRTD2 reads TD3 and MRV-A lines as well as MRPassport and MRVisa do (a tie, which those two win).
         [Theory]
         [InlineData(Passport, "ERIKSSON ANNA MARIA", "<UTO L898902C3", "19740812 20120415", "F UTO UTO")]
         [InlineData("P<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<<<<<<<<<\nL898902<<7UTO7408122F1204159ZE184226B<<<<<18", "ERIKSSON ANNA MARIA", "<UTO L898902", "19740812 20120415", "F UTO UTO")]
@@ -22,6 +22,7 @@ namespace DLPLibCE.Tests
         [InlineData("I<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<\r\nD231458907UTO7408122F1204159<<<<<<<6\r\n", "ERIKSSON ANNA MARIA", "I< D23145890", "19740812 20120415", "F UTO UTO")]
         [InlineData("I<AUTVAN<DER<BERG<<JAN<<<<<<<<<<<<<<\nP7204836K7AUT9207259M3001318<<<<<<<6", "VAN DER BERG JAN ", "I< P7204836K", "19920725 20300131", "M AUT AUT")]
         [InlineData("I<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<\nD23145890<UTO7408122F12041591233<<<4", "ERIKSSON ANNA MARIA", "I< D23145890123", "19740812 20120415", "F UTO UTO")]
+        [InlineData("I<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<\nD23145<<<4UTO7408122F1204159<<<<<<<2", "ERIKSSON ANNA MARIA", "I< D23145", "19740812 20120415", "F UTO UTO")]
         [InlineData("V<UTOERIKSSON<<ANNA<MARIA<<<<<<<<<<<<<<<<<<<\nL898901<<0XXX7408122F1204159<<<<<<<<<<<<<<<<", "ERIKSSON ANNA MARIA", "V< L898901", "19740812 20120415", "F UTO XXX")]
         [InlineData("%DL01123456789USADOE<<\n>850102=300314DAGM\nANSI 6360010402001DOE,JOHN,MICHAEL", "DOE JOHN MICHAEL", "DL01 %DL01123456789", "19850102 20300314", "M USA USA")]
         public void ReadsMachineReadableZones(string mrz, string names, string document, string dates, string sexAndCountry)

@@ -151,7 +151,7 @@ namespace SELVARIA.MRZ
         private void DocumentCode()
         {
             // + Document code
-            Match m = Regex.Match(_track2, @"^(?<documentcode>[^<]{9})(?<filler_column>.).*$");
+            Match m = Regex.Match(_track2, @"^(?<documentcode>.{9})(?<filler_column>.).*$");
             if (m.Success)
             {
                 string documentCode = m.Groups["documentcode"].Value.Trim(new[] { '<' });
