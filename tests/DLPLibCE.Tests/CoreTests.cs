@@ -57,6 +57,7 @@ namespace DLPLibCE.Tests
         {
             Assert.Throws<ArgumentNullException>(() => CommonParser.Parse(""));
             Assert.Null(CommonParser.Parse("HELLO WORLD, NOTHING TO SEE HERE"));
+            Assert.Null(CommonParser.ParseCardOnly("HELLO WORLD, NOTHING TO SEE HERE"));
         }
 
         [Fact]

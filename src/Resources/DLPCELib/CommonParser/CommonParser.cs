@@ -232,6 +232,8 @@ namespace SELVARIA
 
 		/// <summary>
 		/// Parses scanned_text text and return AamvaCard data structure filled with values.
+		///
+		/// Returns null when no parser recognizes the data.
 		/// </summary>
 		/// <param name="scanned_text">Data that comes from barcode reader.</param>
 		/// <returns></returns>
@@ -239,7 +241,7 @@ namespace SELVARIA
 		public static AamvaCard ParseCardOnly(string scanned_text)
 		{
 			var res = Parse(scanned_text);
-			return SmartCopy.CopyProperties<AamvaCard>(res.IdentityCardPresenter);
+			return res == null ? null : SmartCopy.CopyProperties<AamvaCard>(res.IdentityCardPresenter);
 		}
 
 		/// <summary>
