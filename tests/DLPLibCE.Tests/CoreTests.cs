@@ -10,7 +10,7 @@ namespace DLPLibCE.Tests
     public class CoreTests
     {
         internal static string Aamva2009(string jc = "CA", string iin = "636014") =>
-            "@\n\u001e\rANSI " + iin + "040002DL00410270ZC03110008DLDAQD1234562\nDCSPUBLIC\nDDEN\nDACJOHN\nDDFN\nDADQUINCY\nDDGN\nDCAD\nDCBNONE\nDCDNONE\n" +
+            "@\n\u001e\rANSI " + iin + "040002DL00410267ZC03080008DLDAQD1234562\nDCSPUBLIC\nDDEN\nDACJOHN\nDDFN\nDADQUINCY\nDDGN\nDCAD\nDCBB\nDCDNONE\n" +
             "DBD08242015\nDBB01311970\nDBA01312030\nDBC1\nDAU069 IN\nDAYBRO\nDAG789 E OAK ST\nDAIANYTOWN\nDAJ" + jc + "\nDAK902230000\n" +
             "DCF83D9BN217QO983B1\nDCGUSA\nDAW180\nDAZBRO\nDCK12345678900000000000\nDDAF\nDDB06062008\nDDK1\n\rZCZCAA\n\r";
 
@@ -38,6 +38,7 @@ namespace DLPLibCE.Tests
             Assert.Equal(FieldValueTrait.Encoded, card.IIN.ValueTrait);
             Assert.Equal("CA", card.IssuedBy.ToString());
             Assert.Equal("USA", card.CountryCode.ToString());
+            Assert.Equal("B", card.RestrictionCode.ToString());
         }
 
         [Fact]

@@ -1104,7 +1104,7 @@ namespace SELVARIA
         {
             get
             {
-                string val = this.GetAnyValue("DCD", "DCB", "RestrictionCode");
+                string val = this.GetAnyValue("DCB", "RestrictionCode");
                 return IDCardHelper.AsEncodedOrEmpty(val);
             }
         }
