@@ -39,6 +39,7 @@ namespace DLPLibCE.Tests
             Assert.Equal("CA", card.IssuedBy.ToString());
             Assert.Equal("USA", card.CountryCode.ToString());
             Assert.Equal("B", card.RestrictionCode.ToString());
+            Assert.Equal(180 / 2.2 + " kg", card.WeightKG.ToString());
         }
 
         [Fact]

@@ -1191,7 +1191,7 @@ namespace SELVARIA
                     string block = this.GetAnyValue("DAW");
                     if (!string.IsNullOrEmpty(block))
                     {
-                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} lbs", Convert.ToInt32(block) / 2.2));
+                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} kg", Convert.ToInt32(block) / 2.2));
                     }
                     block = this.GetAnyValue("DAW_KG", "WeightKG");
                     if (!string.IsNullOrEmpty(block))
