@@ -1250,7 +1250,7 @@ namespace SELVARIA
                     block = this.GetAnyValue("DAW_KG");
                     if (!string.IsNullOrEmpty(block))
                     {
-                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} kg", Convert.ToInt32(block) * 2.2));
+                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} lbs", Convert.ToInt32(block) * 2.2));
                     }
                     block = this.GetAnyValue("DAW_RANGE");
                     if (!string.IsNullOrEmpty(block))
