@@ -1225,6 +1225,7 @@ namespace SELVARIA
                     switch (Convert.ToInt32(code))
                     {
                         case 0: return "90+ kg (>200 lbs)";
+                        case 1:
                         case 2:
                         case 3:
                         case 4:
