@@ -609,7 +609,7 @@ namespace SELVARIA
         {
             get
             {
-                string fieldValue = this.GetAnyValue("DBB", "DBD", "Birthdate", "DateOfBirth");
+                string fieldValue = this.GetAnyValue("DBB", "Birthdate", "DateOfBirth");
                 DateTime? dt = Parse(fieldValue);
                 if (dt == null)
                     return IDCardField<DateTime?>.Nothing();
