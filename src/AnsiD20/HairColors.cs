@@ -79,7 +79,7 @@ namespace SELVARIA.AnsiD20
 				},
 				{
 					"UNK",
-					"Brown"
+					"Unknown"
 				},
 				{
 					"BRN",
