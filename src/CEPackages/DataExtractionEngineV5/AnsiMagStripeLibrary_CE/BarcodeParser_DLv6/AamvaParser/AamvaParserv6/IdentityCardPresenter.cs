@@ -609,7 +609,7 @@ namespace SELVARIA
         {
             get
             {
-                string fieldValue = this.GetAnyValue("DBB", "DBD", "Birthdate", "DateOfBirth");
+                string fieldValue = this.GetAnyValue("DBB", "Birthdate", "DateOfBirth");
                 DateTime? dt = Parse(fieldValue);
                 if (dt == null)
                     return IDCardField<DateTime?>.Nothing();
@@ -1104,7 +1104,7 @@ namespace SELVARIA
         {
             get
             {
-                string val = this.GetAnyValue("DCD", "DCB", "RestrictionCode");
+                string val = this.GetAnyValue("DCB", "RestrictionCode");
                 return IDCardHelper.AsEncodedOrEmpty(val);
             }
         }
@@ -1191,7 +1191,7 @@ namespace SELVARIA
                     string block = this.GetAnyValue("DAW");
                     if (!string.IsNullOrEmpty(block))
                     {
-                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} lbs", Convert.ToInt32(block) / 2.2));
+                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} kg", Convert.ToInt32(block) / 2.2));
                     }
                     block = this.GetAnyValue("DAW_KG", "WeightKG");
                     if (!string.IsNullOrEmpty(block))
@@ -1225,6 +1225,7 @@ namespace SELVARIA
                     switch (Convert.ToInt32(code))
                     {
                         case 0: return "90+ kg (>200 lbs)";
+                        case 1:
                         case 2:
                         case 3:
                         case 4:
@@ -1250,7 +1251,7 @@ namespace SELVARIA
                     block = this.GetAnyValue("DAW_KG");
                     if (!string.IsNullOrEmpty(block))
                     {
-                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} kg", Convert.ToInt32(block) * 2.2));
+                        return IDCardHelper.AsEncodedOrEmpty(string.Format("{0} lbs", Convert.ToInt32(block) * 2.2));
                     }
                     block = this.GetAnyValue("DAW_RANGE");
                     if (!string.IsNullOrEmpty(block))
