@@ -15,6 +15,11 @@ namespace DLPLibCE.Tests
             "7F5356D8-0AEB-40FA-AD73-9916337A21B1", "JUAN", "CARLOS", "PEREZ LOPEZ", "G123456", "19850715", "20300314", "GTM")]
         [InlineData("PUERTO RICO\nPDL7654321 CLASE 3\nEXP : DEC 30/12\nNOMB:JUAN,APEL:DEL PUEBLO\nDL#7654321 NOMB:JUAN APEL:RIVERA\nFNAC:01/02/1985\nFNAC:01/02/1985\nSEXO:M",
             "3514F605-395C-47AB-AC79-ABAB67E3DB0D", "JUAN", "DEL PUEBLO", "RIVERA", "7654321", "", "DECLLL30", "PRI")]
+        // A reader that ends its lines with CR alone: the parsers read the normalised scan.
+        [InlineData("1 JUAN\r2 CARLOS\r3 PEREZ LOPEZ\rFNAC.07.15.1985\rVENCE.03.14.2030\r000DL-G123456\r",
+            "7F5356D8-0AEB-40FA-AD73-9916337A21B1", "JUAN", "CARLOS", "PEREZ LOPEZ", "G123456", "19850715", "20300314", "GTM")]
+        [InlineData("PUERTO RICO\rPDL7654321 CLASE 3\rEXP : DEC 30/12\rNOMB:JUAN,APEL:DEL PUEBLO\rDL#7654321 NOMB:JUAN APEL:RIVERA\rFNAC:01/02/1985\rFNAC:01/02/1985\rSEXO:M\r",
+            "3514F605-395C-47AB-AC79-ABAB67E3DB0D", "JUAN", "DEL PUEBLO", "RIVERA", "7654321", "", "DECLLL30", "PRI")]
         public void ParsesACountryCard(string text, string parserId, string first, string middle, string last,
             string licence, string birth, string expires, string country)
         {

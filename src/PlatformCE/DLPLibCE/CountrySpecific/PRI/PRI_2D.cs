@@ -176,7 +176,7 @@ namespace SELVARIA.CountrySpecial.PRI
         {
             try 
 	        {
-                for (var func = new FuncT(LicenseFormat); func != null; func = func(data))
+                for (var func = new FuncT(LicenseFormat); func != null; func = func(file))
                     ;
 
                 var idCardPresenter = new IdentityCardPresenter(_fields);

@@ -118,7 +118,7 @@ namespace SELVARIA.CountrySpecial.GTM
         {
             try
             {
-                for (var sm = new FuncT(E0T); sm != null; sm = sm(filename)) ;
+                for (var sm = new FuncT(E0T); sm != null; sm = sm(source)) ;
                 var pres = new IdentityCardPresenter(_fields);
                 var ret = new ParserResult(pres, _fields.Keys.ToArray(), new string[] { });
                 return ret;
