@@ -24,7 +24,7 @@ namespace SELVARIA.CountrySpecial.MEX
             (e) =>
             {
                 var java_els = Regex.Match(e, @"(^((?:(?!\s(DE|DEL|LA|LAS)\s).)+)(\s(DE|DEL|LA|LAS)\s)+((?!.+\s(DE|DEL|LA|LAS)\s).+$))", RegexOptions.Compiled | RegexOptions.IgnoreCase);
-                var ds = java_els.Groups[8].Value;
+                var ds = java_els.Groups[4].Value;
                 if (!java_els.Success)
                     return new Result { Success = false };
                 var repl = ds.Replace(" ", @"\s");
