@@ -18,7 +18,7 @@ namespace SELVARIA.Schemas
 
     static class NameConverter
     {       
-        const string suffix = @"^(?<suffix>JR|SR|JR\.|SR\.|III|II|IV|MD|PHD|PH\.D|M\.D\.|4TH|2ND|3RD|1ST|4TH|IV|5TH|6TH|7TH|VIII|VII|8TH|VI|9TH)$";
+        const string suffix = @"\s(?<suffix>JR|SR|JR\.|SR\.|III|II|IV|MD|PHD|PH\.D|M\.D\.|4TH|2ND|3RD|1ST|4TH|IV|5TH|6TH|7TH|VIII|VII|8TH|VI|9TH)$";
      
         public static FullName Default(string fullName)
         {
@@ -41,7 +41,7 @@ namespace SELVARIA.Schemas
                 return arrayNames[0];
             }
 
-            if (string.IsNullOrEmpty(fullName))
+            if (string.IsNullOrWhiteSpace(fullName))
                 return string.Empty;
 
             arrayNames = StringExtention.Split(fullName, new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -57,6 +57,7 @@ namespace SELVARIA.Schemas
                 arrayNames = StringExtention.Split(arrayNames[1].Trim(), new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
                 if (arrayNames.Length > 1)
                     return arrayNames[arrayNames.Length - 1];
+                return string.Empty;
             }
 
             if (string.IsNullOrEmpty(fullName))
