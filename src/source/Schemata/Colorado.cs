@@ -47,7 +47,7 @@ namespace SELVARIA.Schemas
             switch(e.ParserType)
             {
                 case ParserType.AamvaPDF417:
-                    firstName=e.GetAnyValue("DCT").Trim();
+                    firstName=e.GetAnyValue("DAD").Trim();
                     lastName=IdentityCardPresenter.RemoveSuffix(e.GetAnyValue("DAA").Trim())
                         .Trim(IdentityCardPresenter.nameSeparators);
                     if(string.IsNullOrEmpty(firstName))
@@ -69,7 +69,7 @@ namespace SELVARIA.Schemas
             switch(e.ParserType)
             {
                 case ParserType.AamvaPDF417:
-                    firstName=e.GetAnyValue("DCS").Trim();
+                    firstName=e.GetAnyValue("DAE").Trim();
                     lastName=IdentityCardPresenter.RemoveSuffix(e.GetAnyValue("DAA").Trim())
                         .Trim(IdentityCardPresenter.nameSeparators);
                     // DAA can contain middle initial too, so split is INEVITABLE
