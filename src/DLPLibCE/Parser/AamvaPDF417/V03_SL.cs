@@ -37,7 +37,7 @@ namespace SELVARIA.AamvaPDF417 {
 
             // The subfile type is followed by four bytes giving the offset to the start of the
             // subfile, followed by four bytes for the length of the subfile.
-            var index = Convert.ToInt32(source.Substring(segment_start_position + 2, 4)) + segment_start_position + "DL".Length;
+            var index = Convert.ToInt32(source.Substring(segment_start_position + 2, 4)) + "DL".Length;
 
             var file_length = Convert.ToInt32(source.Substring(segment_start_position + 6, 4));
 
