@@ -47,6 +47,7 @@ namespace DLPLibCE.Tests
         [Theory]
         [InlineData("@\n\u001e\rANSI 6360000101ID00290147ID", "VA", "636000", "18F65553-5CC7-4fc0-A3F1-EEAD2FB9690A", FieldValueTrait.Encoded)] // V01
         [InlineData("@\n\u001e\rANSI6360000101DL00290147DL", "VA", "636000", "A1438884-A988-49AF-BE83-1192170A656F", FieldValueTrait.Encoded)]  // V01_1
+        [InlineData("@\n\u001e\rANSI6360000101ID00290147ID", "VA", "636000", "A1438884-A988-49AF-BE83-1192170A656F", FieldValueTrait.Encoded)]  // V01_1, ID card
         [InlineData("@\n\u001cANSI 6360100101DL00290147DL", "FL", "636010", "F30C6B20-FC0A-4dff-B2E5-53B8A0E4435D", FieldValueTrait.Encoded)]   // V01_woRS
         [InlineData("@\n\u001e\rANSI 636012010001DL00310147DL", "ON", "636012", "CFD5A65E-BF67-4990-803F-BF60F1F313B4", FieldValueTrait.Encoded)] // V01_CAN
         [InlineData("@\n\u001e\rANSI 13602101DL00270147DL", "AR", "636021", "73322AF3-15AC-4ED3-9B2B-22B89C875FF4", FieldValueTrait.Inferred)]   // V01_Aamva10_AR

@@ -83,7 +83,7 @@ namespace SELVARIA.AamvaPDF417
             {
                 string strc = source.Substring(i, 2);
 
-                if (strc == "ZC" || strc == "DL")//is it mandatory subfile designator(DL) or jurisdiction-specific subfile designator(ZC)
+                if (strc == "ZC" || strc == "DL" || strc == "ID")//is it mandatory subfile designator(DL or ID) or jurisdiction-specific subfile designator(ZC)
                 {
                     _fields["FILE_ID"] = strc;
                     break;
@@ -100,7 +100,7 @@ namespace SELVARIA.AamvaPDF417
 
             string data = source.Substring(start, len);
 
-            if (data.StartsWith("ZC") || data.StartsWith("DL"))
+            if (data.StartsWith("ZC") || data.StartsWith("DL") || data.StartsWith("ID"))
                 data = data.Substring(2);
 
             string[] pairs = data.Split(new char[] { data_element_separator, segment_terminator });
