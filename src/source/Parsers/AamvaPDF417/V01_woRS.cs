@@ -67,7 +67,7 @@ namespace SELVARIA.AamvaPDF417 {
             string original_id_code = null;
             for (int i = 0; i < number_of_entries; i++) {
                 original_id_code = source.Substring(pos, 2);
-                if (original_id_code == "ZF" || original_id_code == "DL") {
+                if (original_id_code == "ZF" || original_id_code == "DL" || original_id_code == "ID") {
                     _fields["OriginalID"] = original_id_code;
                     break;
                 }
