@@ -369,6 +369,8 @@ namespace SELVARIA.AamvaPDF417
                     if (!_fields.ContainsKey(key))
                         _fields.Add(key, res);
                 }
+                else if (fail_flag)
+                    AddFailed(codes[k]);
             }
         }
         #endregion

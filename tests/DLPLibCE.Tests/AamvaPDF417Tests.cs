@@ -93,6 +93,13 @@ namespace DLPLibCE.Tests
             Assert.Equal("070 IN", Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA").Height.ToString());
         }
 
+        // The 2009 card carries no restriction, endorsement or document discriminator: V04_1 names those mandatory elements.
+        [Fact]
+        public void ListsTheMandatoryElementsACardLacks()
+        {
+            Assert.Equal(new[] { "DCB", "DCD", "DCF" }, CommonParser.Parse("@\n\u001cANSI 636000040001DL00310144DL" + V4("VA")).FailedFields);
+        }
+
         // V03_1_AB's layout (one byte before the subfile) is also read by V03: the Alberta parser takes an Alberta card
         // and loses a card of another jurisdiction, even one of its own country. The reader sends CR LF.
         [Theory]

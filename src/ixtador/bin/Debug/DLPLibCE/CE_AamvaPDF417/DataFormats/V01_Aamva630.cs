@@ -53,6 +53,10 @@ internal sealed class V01_Aamva630 : BaseV01, IParser
 				string key2 = codes[key];
 				_fields.Add(key2, value);
 			}
+			else if (checkFail)
+			{
+				AddFailed(codes[key]);
+			}
 		}
 	}
 
