@@ -78,6 +78,8 @@ namespace SELVARIA.AamvaPDF417
                     if(!_fields.ContainsKey(key))
                         _fields.Add(key, val);
                 }
+                else if (required)
+                    AddFailed(codes[code]);
             }
         }
 

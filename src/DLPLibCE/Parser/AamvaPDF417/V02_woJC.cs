@@ -78,6 +78,9 @@ namespace SELVARIA.AamvaPDF417 {
                     var readable_key = codes[key];
                     _fields.Add(readable_key, key_value);
                 }
+                else if (report_error) {
+                    AddFailed(codes[key]);
+                }
             }
         }
 

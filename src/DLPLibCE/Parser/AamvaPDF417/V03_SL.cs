@@ -141,6 +141,9 @@ namespace SELVARIA.AamvaPDF417 {
                     // Insert the readable key and value into the base fields
                     this._fields.Add(readable_key, key_value);
                 }
+                else if (report_error) {
+                    AddFailed(codes[key]);
+                }
             }
             
         }

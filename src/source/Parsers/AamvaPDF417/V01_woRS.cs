@@ -60,6 +60,9 @@ namespace SELVARIA.AamvaPDF417 {
                     var field_key = codes[key];
                     _fields.Add(field_key, s);
                 }
+                else if (is_mandatory) {
+                    AddFailed(codes[key]);
+                }
             }
         }
         protected override void CreateDictionary() {

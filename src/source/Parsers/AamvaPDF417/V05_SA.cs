@@ -72,6 +72,9 @@ namespace SELVARIA.AamvaPDF417 {
                         _fields.Add(field_key, s);
                     }
                 }
+                else if (mendatory) {
+                    AddFailed(codes[key]);
+                }
             }
         }
 

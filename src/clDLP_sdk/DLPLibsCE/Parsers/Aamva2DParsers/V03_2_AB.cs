@@ -124,6 +124,8 @@ namespace SELVARIA.AamvaPDF417
                         _fields.Add(field, v);
                     }
                 }
+                else if (mandatory)
+                    AddFailed(codes[code]);
             }
         }
 
