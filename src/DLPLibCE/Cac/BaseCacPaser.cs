@@ -229,7 +229,10 @@ namespace SELVARIA.CAC
                 ParseText();
 
                 if (IsSponsor())
+                {
+                    Debug.IndentLevel = debugIndentLevel;
                     return null;
+                }
 
                 ModifyHeight();
                 FixOrganDonor();

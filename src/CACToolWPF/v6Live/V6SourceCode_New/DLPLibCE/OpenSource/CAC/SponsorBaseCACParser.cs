@@ -44,7 +44,7 @@ namespace SELVARIA.CAC
 
                 Debug.IndentLevel++;
                 ParseText();
-                if (!IsSponsor()) { return null; }
+                if (!IsSponsor()) { Debug.IndentLevel = dblevel; return null; }
                 ModifyHeight();
                 Debug.IndentLevel--;
                 var pres = new IdentityCardPresenter(_fields);
