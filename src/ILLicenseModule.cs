@@ -366,8 +366,7 @@ namespace SELVARIA.AamvaPDF417
                 if (found_bar_codes.ContainsKey(k) && found_bar_codes.TryGetValue(k, out res))
                 {
                     string key = codes[k];
-                    if (!_fields.ContainsKey(key))
-                        _fields.Add(key, res);
+                    _fields[key] = res;
                 }
                 else if (fail_flag)
                     AddFailed(codes[k]);

@@ -15,8 +15,8 @@ namespace DLPLibCE.Tests
         static string V3(string jc, string cc) => "DAQ123456789\nDCSPUBLIC\nDCTJOHN\nDAG123 MAIN ST\nDAIRICHMOND\nDAJ" + jc +
             "\nDAK232690000\nDBA20260115\nDBB19800115\nDBC1\nDBD20180115\nDCAD\nDCG" + cc + "\r";
 
-        static string V4(string jc) => "DAQT64235789\nDCSPUBLIC\nDACJOHN\nDADQ\nDAG123 MAIN ST\nDAIRICHMOND\nDAJ" + jc +
-            "\nDAK232690000\nDBA01152026\nDBB01151980\nDBC1\nDBD01152018\nDAU070 IN\nDAYBRO\nDCAD\nDCGUSA\r";
+        static string V4(string jc, string cc = "USA") => "DAQT64235789\nDCSPUBLIC\nDACJOHN\nDADQ\nDAG123 MAIN ST\nDAIRICHMOND\nDAJ" + jc +
+            "\nDAK232690000\nDBA01152026\nDBB01151980\nDBC1\nDBD01152018\nDAU070 IN\nDAYBRO\nDCAD\nDCG" + cc + "\r";
 
         static IdentityCardPresenter Check(string scan, string guid, string license, string middle, string jc, string iin, string cc,
             FieldValueTrait iinTrait = FieldValueTrait.Encoded)
@@ -82,15 +82,16 @@ namespace DLPLibCE.Tests
 
         [Theory]
         [InlineData("@\n\u001cANSI 636000040001DL00310144DL", "VA", "636000", "97AA10FA-318C-425D-B59F-54423A2C1BF9")]   // V04_1
+        [InlineData("@\n\u001cANSI 636012040001DL00310144DL", "ON", "636012", "97AA10FA-318C-425D-B59F-54423A2C1BF9", "CAN")] // V04_1, Ontario
         [InlineData("@\n\u001e\rANSI 636000050001DL00310144DL", "VA", "636000", "50939890-9F36-4DB0-BE4B-1450CA39C04A")] // V05_Generic
         [InlineData("@\n\u001e\rANSI 6360050001DL00290144DL", "SC", "636005", "C9D3E112-9B11-4E8A-92A7-EE54B3ACF421")]   // V05_SA
         [InlineData("@\n\u001e\rANSI 636000060001DL00310144DL", "VA", "636000", "76AEE826-FC11-4A1F-9247-1127F9C26932")] // V06
         [InlineData("@\n\u001e\rANSI 636000070001DL00310144DL", "VA", "636000", "EECEF276-100D-40AD-8E91-BC3CEF1DCCE8")] // V08
         [InlineData("@\n\u001e\rANSI 6360000801DL00290144DL", "VA", "636000", "4B1047F3-D32E-414B-A84C-9AC929E27A22")]   // V08_2_ND
         [InlineData("@\n\u001cANSI 636000080001DL00310144DL", "VA", "636000", "35D2E324-FE70-4536-BEA0-106B394F5060")]   // V08_1
-        public void ParsesAamva2009To2013Layouts(string head, string jc, string iin, string guid)
+        public void ParsesAamva2009To2013Layouts(string head, string jc, string iin, string guid, string cc = "USA")
         {
-            Assert.Equal("070 IN", Check(head + V4(jc), guid, "T64235789", "Q", jc, iin, "USA").Height.ToString());
+            Assert.Equal("070 IN", Check(head + V4(jc, cc), guid, "T64235789", "Q", jc, iin, cc).Height.ToString());
         }
 
         // The 2009 card carries no restriction, endorsement or document discriminator: V04_1 names those mandatory elements.
