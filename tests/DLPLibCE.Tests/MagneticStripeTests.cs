@@ -54,6 +54,7 @@ namespace DLPLibCE.Tests
         [InlineData("%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?\x1C;6360121234567=281219790512=?\x1C%00K1A0B1      G2              M510180BRNBLU?",
             "7A9D047E-6169-4268-BDD6-8E5D93957CFE", ";6360121234567281219790512=", "%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?", "ON", "636012", "20281212", "")]
         [InlineData("%" + T1 + "?\n%" + T3 + "            D12345678901?", "A135477F-75A7-48DC-A9F1-82843CF97FC6", "D12345678901", "%" + Name, "CA", "636014", "", "94101")]
+        [InlineData("%" + T1 + "?\n%" + T3 + "            D1234567?", "A135477F-75A7-48DC-A9F1-82843CF97FC6", "D1234567", "%" + Name, "CA", "636014", "", "94101")]
         public void ReadsTrackThreeByPosition(string swipe, string parserId, string licence, string name, string jc, string iin, string expires, string postal)
         {
             var card = Parse(swipe, parserId).IdentityCardPresenter;

@@ -74,7 +74,7 @@ internal sealed class AamvaStripe017_2T : AamvaStipeBase, IParser
 			int num = 41 + _offset;
 			if (value.Length > num)
 			{
-				string text = value.Substring(num, 12);
+				string text = value.Substring(num, Math.Min(12, value.Length - num)).TrimEnd('?');
 				if (!string.IsNullOrEmpty(text))
 				{
 					_fields.Add(AamvaFields.LicenseNumber, text);
