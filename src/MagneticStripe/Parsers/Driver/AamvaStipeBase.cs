@@ -575,7 +575,7 @@ namespace SELVARIA.MagneticStripe
         /// </summary>
         protected virtual void ParseBirthdate()
         {
-            var m = Regex.Match(_track2, "=(?<a>(?:19[2-9][0-9]|20[0-2][0-9])(?:0[1-9]|1[012])(?:0[1-9]|[12][0-9]|3[01]))(?<b>(?<mm>(?:1[3-9]))(?<d>(?:0[1-9]|[12][0-9]|3[01])))");
+            var m = Regex.Match(_track2, "=\\d{4}(?<year>\\d{4})(?<month>\\d{2})(?<altmonth>(?<day>\\d{2}))");
             if (m.Success)
             {
                 DateTime date;
