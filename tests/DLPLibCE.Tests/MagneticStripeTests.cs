@@ -53,7 +53,7 @@ namespace DLPLibCE.Tests
         [Theory]
         [InlineData("%" + T1 + "?\r\r\n" + T2 + "\r\r\n" + T3 + "?", "3D45BADE-FE3B-4c1e-B6AB-7EEA350B9B20", "1234567", "%" + T1 + "?", "CA", "636014", "20281212", "94101")]
         [InlineData("%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?\x1C;6360121234567=281219790512=?\x1C%00K1A0B1      G2              M510180BRNBLU?",
-            "7A9D047E-6169-4268-BDD6-8E5D93957CFE", ";6360121234567281219790512=", "%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?", "ON", "636012", "20281212", "")]
+            "7A9D047E-6169-4268-BDD6-8E5D93957CFE", ";6360121234567281219790512=", "%ABON12345678901234567/123 MAIN ST^DOE$JOHN^?", "ON", "636012", "20281212", "K1A 0B1")]
         [InlineData("%" + T1 + "?\n%" + T3 + "            D12345678901?", "A135477F-75A7-48DC-A9F1-82843CF97FC6", "D12345678901", "%" + Name, "CA", "636014", "", "94101")]
         [InlineData("%" + T1 + "?\n%" + T3 + "            D1234567?", "A135477F-75A7-48DC-A9F1-82843CF97FC6", "D1234567", "%" + Name, "CA", "636014", "", "94101")]
         public void ReadsTrackThreeByPosition(string swipe, string parserId, string licence, string name, string jc, string iin, string expires, string postal)

@@ -184,7 +184,7 @@ namespace SELVARIA.MagneticStripe
 
         protected override void ParsePostalCode()
         {
-            var match = Regex.Match(_track3, @"^\w{15}(\w{6})");
+            var match = Regex.Match(_track3, @"^%\w{2}(\w{6})");
             if (match.Success)
             {
                 string postalCode = match.Groups[1].Value.Trim();
