@@ -78,7 +78,7 @@ namespace SELVARIA.MagneticStripe
 
         protected override void ParsePostalCode()
         {
-            Match match = Regex.Match(this._track3, "^(\\w{5,10})");
+            Match match = Regex.Match(this._track3, "^\\w{2}(\\w{5,10})");
             if (match.Success)
             {
                 string value = match.Groups[1].Value.Trim();

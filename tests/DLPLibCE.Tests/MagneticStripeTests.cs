@@ -28,17 +28,17 @@ namespace DLPLibCE.Tests
 
         // The parsers that read their tracks with the base's field rules: each its own framing, the same fields.
         [Theory]
-        [InlineData("%" + T1 + "?\r\n" + T2 + "\r\n%" + T3 + "?\r\n", "008D85A7-EA17-4AC5-9D0C-96F12557AB5D", "", Name, ";6360141234567", "20281212", "19790512")]
-        [InlineData("%CAANYTOWN^DOE/JOHN/Q^123 MAIN ST^?" + T2 + "%" + T3 + "?", "225176B4-75D0-4bcf-A374-3B49F02C94D8", Number, "CAANYTOWN^DOE/JOHN/Q^123 MAIN ST", ";6360141234567", "20281212", "19790512")]
-        [InlineData("%" + T1 + "?" + T2 + "+" + T3 + "?", "A9DBD346-0CF0-4eae-95A2-2222DC807DED", "", Name, ";6360141234567", "20281212", "19790512")]
-        [InlineData("%" + T1 + "?" + T2 + ";" + T3 + "?", "ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B", "", Name, ";6360141234567", "", "")]
-        [InlineData("\x01" + T1 + "\x1E" + T2 + "\x1C\x0B\x1D" + T3 + "\x1C\x10\x08\"", "40062604-E4AE-40F2-9496-BAF1AEBFA272", Number, Name, ";6360141234567", "20281212", "19790512")]
-        [InlineData("+" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "D41A226D-F666-445f-BFC0-A0BCEE0841E8", Number, "%" + T1 + "?", ";6360141234567", "20281212", "19790512")]
-        [InlineData("1" + T1 + "\0" + T2, "4017DE15-34C9-4e00-9D0B-EF8AE629B4D6", Number, "1" + Name, ";6360141234567", "20281212", "19790512")]
-        [InlineData(Ar1 + "\n" + Ar2 + "?\n%" + Ar3, "A502641B-34A5-46BF-BC71-B55E81450069", ArNumber, Ar1, ";636021123456789", "20281212", "19790512")]
-        [InlineData(Ar1 + Ar2 + "??" + Ar3, "63D25EC2-A3E7-41FE-BACA-809FC2FF36C9", ArNumber, Ar1, ";636021123456789", "20281212", "19790512")]
-        [InlineData(T2, "8838BE87-228A-40C3-A537-47F78549E794", "", "", ";6360141234567", "20281212", "19790512")]
-        public void ReadsTheTracksOfItsFraming(string swipe, string parserId, string licence, string name, string iin, string expires, string born)
+        [InlineData("%" + T1 + "?\r\n" + T2 + "\r\n%" + T3 + "?\r\n", "008D85A7-EA17-4AC5-9D0C-96F12557AB5D", "", Name, ";6360141234567", "20281212", "19790512", "")]
+        [InlineData("%CAANYTOWN^DOE/JOHN/Q^123 MAIN ST^?" + T2 + "%" + T3 + "?", "225176B4-75D0-4bcf-A374-3B49F02C94D8", Number, "CAANYTOWN^DOE/JOHN/Q^123 MAIN ST", ";6360141234567", "20281212", "19790512", "")]
+        [InlineData("%" + T1 + "?" + T2 + "+" + T3 + "?", "A9DBD346-0CF0-4eae-95A2-2222DC807DED", "", Name, ";6360141234567", "20281212", "19790512", "94101")]
+        [InlineData("%" + T1 + "?" + T2 + ";" + T3 + "?", "ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B", "", Name, ";6360141234567", "", "", "94101")]
+        [InlineData("\x01" + T1 + "\x1E" + T2 + "\x1C\x0B\x1D" + T3 + "\x1C\x10\x08\"", "40062604-E4AE-40F2-9496-BAF1AEBFA272", Number, Name, ";6360141234567", "20281212", "19790512", "")]
+        [InlineData("+" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "D41A226D-F666-445f-BFC0-A0BCEE0841E8", Number, "%" + T1 + "?", ";6360141234567", "20281212", "19790512", "")]
+        [InlineData("1" + T1 + "\0" + T2, "4017DE15-34C9-4e00-9D0B-EF8AE629B4D6", Number, "1" + Name, ";6360141234567", "20281212", "19790512", "")]
+        [InlineData(Ar1 + "\n" + Ar2 + "?\n%" + Ar3, "A502641B-34A5-46BF-BC71-B55E81450069", ArNumber, Ar1, ";636021123456789", "20281212", "19790512", "")]
+        [InlineData(Ar1 + Ar2 + "??" + Ar3, "63D25EC2-A3E7-41FE-BACA-809FC2FF36C9", ArNumber, Ar1, ";636021123456789", "20281212", "19790512", "")]
+        [InlineData(T2, "8838BE87-228A-40C3-A537-47F78549E794", "", "", ";6360141234567", "20281212", "19790512", "")]
+        public void ReadsTheTracksOfItsFraming(string swipe, string parserId, string licence, string name, string iin, string expires, string born, string postal)
         {
             var card = Parse(swipe, parserId).IdentityCardPresenter;
 
@@ -47,6 +47,7 @@ namespace DLPLibCE.Tests
             Assert.Equal(iin, card.ParsedFields[AamvaFields.IIN]);
             Assert.Equal(expires, card.ExpirationDate.ToString());
             Assert.Equal(born, card.Birthdate.ToString());
+            Assert.Equal(postal, card.PostalCode.ToString());
         }
 
         // Parsers that read track 3 by position and the jurisdiction from track 1; the presenter infers IIN and issuer from it.

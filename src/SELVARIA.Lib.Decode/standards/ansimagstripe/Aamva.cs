@@ -89,7 +89,7 @@ namespace SELVARIA.MagneticStripe
 
         protected override void ParsePostalCode()
         {
-            Match match = Regex.Match(_track3, @"\?\+(?<code>.*)[\?\s]");
+            Match match = Regex.Match(_track3, @"^.{2}(?<code>.{11})");
             if (match.Success)
             {
                 var pc = match.Groups["code"].Value.Trim();
