@@ -109,7 +109,7 @@ namespace SELVARIA.MagneticStripe
         }
         protected override void ParseBirthdate()
         {
-            Match m = Regex.Match(_track2, @"DBB(\d{4})(\d{2})(1|2)");
+            Match m = Regex.Match(_track2, @"DBB(\d{4})(\d{2})((\d{2}))");
             if (m.Success)
             {
                 var strMonth = m.Groups[2].Value;//Месяц
@@ -144,7 +144,7 @@ namespace SELVARIA.MagneticStripe
 
         protected override void ParseExpirationDate()
         {
-            Match m = Regex.Match(_track2, @"DBA(\d{4})(\d{2})(\d{2})");
+            Match m = Regex.Match(_track2, @"DBA\d{2}(\d{2})(\d{2})((\d{2}))");
             if (m.Success)
             {
                 var date = m.Groups[1].Value;//Для записи как есть
@@ -163,12 +163,12 @@ namespace SELVARIA.MagneticStripe
                 date = Convert.ToString(DateNow, CultureInfo.InvariantCulture) + date;
                 switch (str)
                 {
-                    case "00":
+                    case "77":
                         _fields.Add(AamvaFields.ExpirationDate, DateTime.MaxValue.ToString("yyyyMMdd"));
                         return;
-                    case "01":
+                    case "88":
                         {
-                            string dateTmp = date + tmpDay + 1;
+                            string dateTmp = date + tmpDay + "01";
                             DateTime fDate;
                             if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd",
                                 null, DateTimeStyles.None, out fDate))
