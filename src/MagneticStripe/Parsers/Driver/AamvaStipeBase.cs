@@ -310,7 +310,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = mm.Groups["gender"].Value;
                 int d = 17 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3);
                     if (!string.IsNullOrEmpty(v) && ValidateHeigth(v))
@@ -332,7 +332,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 20 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3);
                     if (!string.IsNullOrEmpty(v) && ValidateWeight(v))
@@ -359,7 +359,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 26 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3).Trim();
                     if (!string.IsNullOrEmpty(v) && ValidateEyeColor(v))
@@ -380,7 +380,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 23 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3).Trim();
                     if (!string.IsNullOrEmpty(v) && ValidateHairColor(v))
@@ -401,7 +401,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 12 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 4)
                 {
                     string v = r.Substring(d, 4).Trim();
                     if (!string.IsNullOrEmpty(v))
@@ -422,7 +422,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 2 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 10)
                 {
                     string v = r.Substring(d, 10).Trim();
                     if (!string.IsNullOrEmpty(v))
@@ -443,7 +443,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 2)
                 {
                     string v = r.Substring(d, 2).Trim();
                     if (!string.IsNullOrEmpty(v))

@@ -80,7 +80,7 @@ namespace SELVARIA.MagneticStripe
             if (m.Success)
             {
                 string rr = m.Groups["gender"].Value;
-                if (rr.Length > 1)
+                if (rr.Length > 2)
                 {
                     string v = rr.Substring(1, 2).Trim();
                     if (!string.IsNullOrEmpty(v))
