@@ -78,6 +78,8 @@ namespace SELVARIA.MagneticStripe
         protected virtual bool ValidateFormat(params string[] e)
         {
             // Check the tracks exist
+            if (e.Length < 3 || e[1].Length < 4)
+                return false;
             if (e[1][0] != ';')
                 return false;
             // Check the issuer ID => AAMVA Card Design Standard version 6
@@ -86,8 +88,6 @@ namespace SELVARIA.MagneticStripe
             if (e[1].Substring(1, 3) != "636")
                 return false;
             // Check file type indicator
-            if (e.Length < 3)
-                return false;
             var m = Regex.Match(e[0], "TRACK1_FORMAT_PATTERN");
             if (!m.Success)
                 return false;
