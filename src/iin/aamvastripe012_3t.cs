@@ -311,8 +311,7 @@ namespace SELVARIA.MagneticStripe
                     return;
                 }
             }
-            else
-                AddFailed(AamvaFields.Birthdate);
+            AddFailed(AamvaFields.Birthdate);
         }
 
         protected override void ParseJurisdictionCode()

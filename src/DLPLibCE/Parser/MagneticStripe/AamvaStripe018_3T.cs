@@ -71,10 +71,11 @@ namespace SELVARIA.MagneticStripe
 
             // track2
             if (
+                segments.Length < 3 ||
+                segments[1].Length < 5 ||
                 segments[1][0] != ';' ||
                 segments[1][2] != '6' ||
-                segments[1].Substring(2, 3) != "636" ||
-                segments.Length < 3) {
+                segments[1].Substring(2, 3) != "636") {
                 return false;
             }
 
