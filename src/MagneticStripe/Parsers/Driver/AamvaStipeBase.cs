@@ -78,6 +78,8 @@ namespace SELVARIA.MagneticStripe
         protected virtual bool ValidateFormat(params string[] e)
         {
             // Check the tracks exist
+            if (e.Length < 3 || e[1].Length < 4)
+                return false;
             if (e[1][0] != ';')
                 return false;
             // Check the issuer ID => AAMVA Card Design Standard version 6
@@ -86,8 +88,6 @@ namespace SELVARIA.MagneticStripe
             if (e[1].Substring(1, 3) != "636")
                 return false;
             // Check file type indicator
-            if (e.Length < 3)
-                return false;
             var m = Regex.Match(e[0], "TRACK1_FORMAT_PATTERN");
             if (!m.Success)
                 return false;
@@ -310,7 +310,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = mm.Groups["gender"].Value;
                 int d = 17 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3);
                     if (!string.IsNullOrEmpty(v) && ValidateHeigth(v))
@@ -332,7 +332,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 20 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3);
                     if (!string.IsNullOrEmpty(v) && ValidateWeight(v))
@@ -359,7 +359,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 26 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3).Trim();
                     if (!string.IsNullOrEmpty(v) && ValidateEyeColor(v))
@@ -380,7 +380,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 23 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 3)
                 {
                     string v = r.Substring(d, 3).Trim();
                     if (!string.IsNullOrEmpty(v) && ValidateHairColor(v))
@@ -401,7 +401,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 12 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 4)
                 {
                     string v = r.Substring(d, 4).Trim();
                     if (!string.IsNullOrEmpty(v))
@@ -422,7 +422,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = 2 + _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 10)
                 {
                     string v = r.Substring(d, 10).Trim();
                     if (!string.IsNullOrEmpty(v))
@@ -443,7 +443,7 @@ namespace SELVARIA.MagneticStripe
             {
                 string r = m.Groups["gender"].Value;
                 int d = _offset;
-                if (r.Length > d)
+                if (r.Length >= d + 2)
                 {
                     string v = r.Substring(d, 2).Trim();
                     if (!string.IsNullOrEmpty(v))
@@ -575,7 +575,7 @@ namespace SELVARIA.MagneticStripe
         /// </summary>
         protected virtual void ParseBirthdate()
         {
-            var m = Regex.Match(_track2, "=(?<a>(?:19[2-9][0-9]|20[0-2][0-9])(?:0[1-9]|1[012])(?:0[1-9]|[12][0-9]|3[01]))(?<b>(?<mm>(?:1[3-9]))(?<d>(?:0[1-9]|[12][0-9]|3[01])))");
+            var m = Regex.Match(_track2, "=\\d{4}(?<year>\\d{4})(?<month>\\d{2})(?<altmonth>(?<day>\\d{2}))");
             if (m.Success)
             {
                 DateTime date;
