@@ -101,6 +101,8 @@ namespace SELVARIA.AamvaPDF417
               _fields.Add(dictionary_translated_code, value);
           }
         }
+        else if (_add)
+          AddFailed(codes[end_char]);
       }
     }
 

@@ -95,7 +95,11 @@ namespace SELVARIA.AamvaPDF417
             foreach (string key in codes.Keys)
             {
                 if (found_bar_codes.ContainsKey(key) == false)
+                {
+                    if (IsMandatoryCodes)
+                        AddFailed(codes[key]);
                     continue;
+                }
                 if (found_bar_codes.TryGetValue(key, out value) == false)
                     continue;
                 key_value = codes[key];

@@ -94,11 +94,14 @@ namespace DLPLibCE.Tests
             Assert.Equal("070 IN", Check(head + V4(jc, cc), guid, "T64235789", "Q", jc, iin, cc).Height.ToString());
         }
 
-        // The 2009 card carries no restriction, endorsement or document discriminator: V04_1 names those mandatory elements.
-        [Fact]
-        public void ListsTheMandatoryElementsACardLacks()
+        // The 2009 card (V04_1) carries no restriction, endorsement or document discriminator, the 2005 card (V03) no eye
+        // colour or height either: the parser names those mandatory elements.
+        [Theory]
+        [InlineData("@\n\u001cANSI 636000040001DL00310144DL", 4, "DCB DCD DCF")]
+        [InlineData("@\n\u001e\rANSI 636000030001DL00310132DL", 3, "DCB DCD DAY DAU DCF")]
+        public void ListsTheMandatoryElementsACardLacks(string head, int version, string lacks)
         {
-            Assert.Equal(new[] { "DCB", "DCD", "DCF" }, CommonParser.Parse("@\n\u001cANSI 636000040001DL00310144DL" + V4("VA")).FailedFields);
+            Assert.Equal(lacks, string.Join(" ", CommonParser.Parse(head + (version == 4 ? V4("VA") : V3("VA", "USA"))).FailedFields));
         }
 
         // V03_1_AB's layout (one byte before the subfile) is also read by V03: the Alberta parser takes an Alberta card

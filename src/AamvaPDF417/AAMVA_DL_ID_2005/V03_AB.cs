@@ -102,6 +102,8 @@ namespace SELVARIA.AamvaPDF417
                     var key = codes[code];
                     _fields.Add(key, val);
                 }
+                else if (required)
+                    AddFailed(codes[code]);
             }
         }
 

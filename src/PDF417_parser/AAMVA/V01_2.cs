@@ -143,6 +143,8 @@ namespace SELVARIA.AamvaPDF417
                     var desc = codes[key];
                     _fields.Add(desc, field);
                 }
+                else if (check)
+                    AddFailed(codes[key]);
             }
         }
 

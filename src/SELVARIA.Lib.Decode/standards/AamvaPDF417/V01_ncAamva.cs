@@ -165,6 +165,8 @@ namespace SELVARIA.AamvaPDF417
                     string name = codes[c];
                     _fields.Add(name, found_description);
                 }
+                else if (mandatory)
+                    AddFailed(codes[c]);
             }
         }
 

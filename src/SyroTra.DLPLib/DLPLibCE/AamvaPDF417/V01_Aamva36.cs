@@ -83,6 +83,8 @@ namespace SELVARIA.AamvaPDF417
 
                     _fields.Add(key, val);
                 }
+                else if (force)
+                    AddFailed(codes[name]);
             }
         }
 

@@ -86,6 +86,8 @@ namespace SELVARIA.AamvaPDF417
                     string n=codes[k];
                     _fields[n] = v;
                 }
+                else if (mandatory)
+                    AddFailed(codes[k]);
             }
         }
 

@@ -81,6 +81,8 @@ namespace SELVARIA.AamvaPDF417
                     var key = codes[code];
                     _fields.Add(key, value);
                 }
+                else if (mandatory)
+                    AddFailed(codes[code]);
             }
         }
 

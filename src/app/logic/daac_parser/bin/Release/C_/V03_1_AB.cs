@@ -153,6 +153,10 @@ namespace SELVARIA.AamvaPDF417
                         this._fields.Add(name, value);
                     }
                 }
+                else if (mandatory_or_optional)
+                {
+                    this.AddFailed(codes[key]);
+                }
             }
         }
 
