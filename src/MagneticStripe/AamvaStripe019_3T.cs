@@ -121,7 +121,7 @@ namespace SELVARIA.MagneticStripe
                 if (Convert.ToInt32(strMonth) > 12
                     && Convert.ToInt32(strTothDay) <= 12)
                 {
-                    dateTmp = date + strTothDay + tmpDay;
+                    dateTmp = date + strTothDay + strMonth;
                 }
 
                 DateTime fDate;

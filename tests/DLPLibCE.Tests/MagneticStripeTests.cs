@@ -33,12 +33,14 @@ namespace DLPLibCE.Tests
         [InlineData("%" + T1 + "?" + T2 + "+" + T3 + "?", "A9DBD346-0CF0-4eae-95A2-2222DC807DED", "", Name, ";6360141234567", "20281212", "19790512", "94101")]
         [InlineData("%" + T1 + "?" + T2 + ";" + T3 + "?", "ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B", "", Name, ";6360141234567", "", "", "94101")]
         [InlineData("%" + T1 + "?;6360141234567=DBA20280131DBB19790512?;" + T3 + "?", "ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B", "", Name, ";6360141234567", "20280131", "19790512", "94101")]
+        [InlineData("%" + T1 + "?;6360141234567=DBA20280131DBB19792505?;" + T3 + "?", "ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B", "", Name, ";6360141234567", "20280131", "19790525", "94101")]
         [InlineData("\x01" + T1 + "\x1E" + T2 + "\x1C\x0B\x1D" + T3 + "\x1C\x10\x08\"", "40062604-E4AE-40F2-9496-BAF1AEBFA272", Number, Name, ";6360141234567", "20281212", "19790512", "")]
         [InlineData("+" + T3 + "?\n" + T2 + "\n%" + T1 + "?", "D41A226D-F666-445f-BFC0-A0BCEE0841E8", Number, "%" + T1 + "?", ";6360141234567", "20281212", "19790512", "")]
         [InlineData("1" + T1 + "\0" + T2, "4017DE15-34C9-4e00-9D0B-EF8AE629B4D6", Number, "1" + Name, ";6360141234567", "20281212", "19790512", "")]
         [InlineData(Ar1 + "\n" + Ar2 + "?\n%" + Ar3, "A502641B-34A5-46BF-BC71-B55E81450069", ArNumber, Ar1, ";636021123456789", "20281212", "19790512", "")]
         [InlineData(Ar1 + Ar2 + "??" + Ar3, "63D25EC2-A3E7-41FE-BACA-809FC2FF36C9", ArNumber, Ar1, ";636021123456789", "20281212", "19790512", "")]
         [InlineData(T2, "8838BE87-228A-40C3-A537-47F78549E794", "", "", ";6360141234567", "20281212", "19790512", "")]
+        [InlineData(";6360141234567=287719792505=?", "8838BE87-228A-40C3-A537-47F78549E794", "", "", ";6360141234567", "99991231", "19790525", "")]
         public void ReadsTheTracksOfItsFraming(string swipe, string parserId, string licence, string name, string iin, string expires, string born, string postal)
         {
             var card = Parse(swipe, parserId).IdentityCardPresenter;

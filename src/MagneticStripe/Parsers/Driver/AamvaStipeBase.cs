@@ -586,7 +586,7 @@ namespace SELVARIA.MagneticStripe
                 string s = y + mt + d;
                 if (int.Parse(mt) > 12 && int.Parse(mo) <= 12)
                 {
-                    s = y + mo + d;
+                    s = y + mo + mt;
                 }
                 if (DateTimeExtension.TryParseExact(s, "yyyyMMdd", null, DateTimeStyles.None, out date))
                 {
