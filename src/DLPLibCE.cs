@@ -248,10 +248,10 @@ namespace IntelliLock.Licensing
 
         public static byte[] EncryptData(byte[] Data) {
             byte[] result = Data;
-            using (var deviceID = CryptoUtil.CreateCipher())
+            using (var engine = CryptoUtil.CreateCipher())
             {
-                deviceID.Mode = System.Security.Cryptography.CipherMode.CBC;
-                var create = deviceID.CreateEncryptor(LicenseCore.CipherKey, LicenseCore.CipherIV);
+                engine.Mode = System.Security.Cryptography.CipherMode.CBC;
+                var create = engine.CreateEncryptor(LicenseCore.CipherKey, LicenseCore.CipherIV);
                 using (var stream = new System.IO.MemoryStream())
                 using (var stream2 = new System.Security.Cryptography.CryptoStream(stream, create, System.Security.Cryptography.CryptoStreamMode.Write))
                 {

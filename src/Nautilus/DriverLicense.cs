@@ -118,13 +118,13 @@ namespace Nautilus
         public string WeightLBS { get { return IsLicensed() ? _presenter.With(e => e.WeightLBS).EncodedOrInferred().Return(string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
 
         [DataElement(DataElementCategory.CustomerInfo)]
-        public string Veteran { get { return IsLicensed() ? _presenter.With(e => e.Veteran).EncodedOrInferred().Get(x => string.Format(new TS(), "{0}", x.Value), string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
+        public string Veteran { get { return IsLicensed() ? _presenter.With(e => e.Veteran).EncodedOrInferred().Get(x => string.Format(new BooleanFormatter(), "{0}", x.Value), string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
 
         [DataElement(DataElementCategory.CustomerInfo)]
-        public string OrganDonor { get { return IsLicensed() ? _presenter.With(e => e.OrganDonor).EncodedOrInferred().Get(x => string.Format(new TS(), "{0}", x.Value), string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
+        public string OrganDonor { get { return IsLicensed() ? _presenter.With(e => e.OrganDonor).EncodedOrInferred().Get(x => string.Format(new BooleanFormatter(), "{0}", x.Value), string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
       
         [DataElement(DataElementCategory.DocumentInfo)]
-        public string LimitedDurationDocument { get { return IsLicensed() ? _presenter.With(e => e.LimitedDurationDocument).EncodedOrInferred().Get(x => string.Format(new TS(), "{0}", x.Value), string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
+        public string LimitedDurationDocument { get { return IsLicensed() ? _presenter.With(e => e.LimitedDurationDocument).EncodedOrInferred().Get(x => string.Format(new BooleanFormatter(), "{0}", x.Value), string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
         
         [DataElement(DataElementCategory.DocumentInfo)]
         public string HAZMATExpDate { get { return IsLicensed() ? _presenter.With(e => e.HAZMATExpDate).EncodedOrInferred().Get(x => x.Value.ToString("d"), string.Empty) : DLPLibCE.Properties.Resources.TrialVersion; } }
@@ -171,8 +171,7 @@ namespace Nautilus
         public static DriverLicense ParseText(string decodeString)
         {
             var license = new DriverLicense();
-            bool rc = license.ExtractInfo(decodeString);
-            if (!rc) return null;
+            if (!license.ExtractInfo(decodeString)) return null;
             return license;
         }
 
@@ -204,12 +203,12 @@ namespace Nautilus
             return Licensing.GetLicensingStatus() == Licensing.LicensingStatus.Licensed;
         }
 
-        private class TS : IFormatProvider, ICustomFormatter
+        private class BooleanFormatter : IFormatProvider, ICustomFormatter
         {
             public string Format(string format, object param, IFormatProvider fmtProvider)
             {
-                if ((bool)param) return format = "True";
-                return format = "False";
+                if ((bool)param) return "True";
+                return "False";
             }
 
             public object GetFormat(Type t)

@@ -10,8 +10,7 @@ namespace Nautilus
 		{
 			if (field != null)
 			{
-				IDCardField<T> obj = field;
-				return If(obj, delegate(IDCardField<T> x)
+				return If(field, delegate(IDCardField<T> x)
 				{
 					return x.ValueTrait == FieldValueTrait.Encoded;
 				});
@@ -23,8 +22,7 @@ namespace Nautilus
 		{
 			if (field != null)
 			{
-				IDCardField<T> obj = field;
-				return If(obj, delegate(IDCardField<T> x)
+				return If(field, delegate(IDCardField<T> x)
 				{
 					return x.ValueTrait != FieldValueTrait.Nothing;
 				});
