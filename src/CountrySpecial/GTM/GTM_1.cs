@@ -18,16 +18,16 @@ namespace SELVARIA.CountrySpecial.GTM
             _fields = new Dictionary<string, string>();
         }
 
-        private FuncT E0T(string line)
+        private FuncT Start(string line)
         {
             Match m = Regex.Match(line, @"(?s)^\s*(?<Line>.*)\s*$");
             if (!m.Success)
                 return null;
             string nextLine = m.Groups["Line"].Value;
-            return s => T0Y(nextLine);
+            return s => FirstName(nextLine);
         }
 
-        private FuncT d04(string line)
+        private FuncT LicenseNumber(string line)
         {
             Match m = Regex.Match(line, @"^\s*0+DL-(?<License>.*)\s*$");
             if (!m.Success)
@@ -35,23 +35,23 @@ namespace SELVARIA.CountrySpecial.GTM
             string license = m.Groups["License"].Value;
             string nextLine = m.Groups["Line"].Value;
             _fields.Add(AamvaFields.LicenseNumber, license);
-            return s => f0Q(nextLine);
+            return s => Country(nextLine);
         }
 
-        private FuncT N0V(string rawStr)
+        private FuncT ExpirationDate(string rawStr)
         {
             Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})(?<Line>[\s\S]*)");
             if (!m.Success)
                 return null;
             string year = m.Groups["year"].Value;
-            string month = v0q(m.Groups["month"].Value);
-            string day = v0q(m.Groups["day"].Value);           
+            string month = AddZeroIfNeed(m.Groups["month"].Value);
+            string day = AddZeroIfNeed(m.Groups["day"].Value);           
             _fields.Add(AamvaFields.ExpirationDate, year + month + day);
             string nextLine = m.Groups["Line"].Value;
-            return s => d04(nextLine);
+            return s => LicenseNumber(nextLine);
         }
 
-        private FuncT T0Y(string line)
+        private FuncT FirstName(string line)
         {
             Match m = Regex.Match(line, @"^\s*(?:1[\s-]?)(?<FirstName>.*\b)\s*(?<Line>[\s\S]*)");
             if (!m.Success)
@@ -59,10 +59,10 @@ namespace SELVARIA.CountrySpecial.GTM
             string firstName = m.Groups["FirstName"].Value;
             _fields.Add(AamvaFields.FirstName, firstName); 
             string nextLine = m.Groups["Line"].Value;
-            return s => w02(nextLine);
+            return s => MiddleName(nextLine);
         }
 
-        private FuncT w02(string line)
+        private FuncT MiddleName(string line)
         {
             Match m = Regex.Match(line, @"^\s*(?:2[\s-])?(?<MiddleName>.*\b)\s*(?<Line>[\s\S]*)");
             if (!m.Success)
@@ -71,10 +71,10 @@ namespace SELVARIA.CountrySpecial.GTM
             middlename = Regex.Replace(middlename, @"^(-|\s)*", "", RegexOptions.IgnoreCase);
             _fields.Add(AamvaFields.MiddleName, middlename);
             string nextLine = m.Groups["Line"].Value;
-            return s => c0I(nextLine);
+            return s => LastName(nextLine);
         }
 
-        private FuncT c0I(string line)
+        private FuncT LastName(string line)
         {
             Match m = Regex.Match(line, @"^\s*(?:3[\s-]?)(?<LastName>.*\b)\s*(?<Line>[\s\S]*)", RegexOptions.IgnoreCase);
             if (!m.Success)
@@ -83,23 +83,23 @@ namespace SELVARIA.CountrySpecial.GTM
             lastname = lastname.Replace("(-|\\s)*$", string.Empty).Trim();
             _fields.Add(AamvaFields.LastName, lastname);
             string nextLine = m.Groups["Line"].Value;
-            return s => O0K(nextLine);
+            return s => Birthdate(nextLine);
         }
 
-        private FuncT O0K(string rawStr)
+        private FuncT Birthdate(string rawStr)
         {
             Match m = Regex.Match(rawStr, @"\.(?<month>\d{2})\.(?<day>\d{2})\.(?<year>\d{4})(?<Line>[\s\S]*)");
             if (!m.Success)
                 return null;
             string year = m.Groups["year"].Value;
-            string month = v0q(m.Groups["month"].Value);
-            string day = v0q(m.Groups["day"].Value);
+            string month = AddZeroIfNeed(m.Groups["month"].Value);
+            string day = AddZeroIfNeed(m.Groups["day"].Value);
             _fields.Add(AamvaFields.Birthdate, year + month + day);
             string nextLine = m.Groups["Line"].Value;
-            return s => N0V(nextLine);
+            return s => ExpirationDate(nextLine);
         }
 
-        private string v0q(string v)
+        private string AddZeroIfNeed(string v)
         {
             if (v.Length != 2)
                 return "0" + v;
@@ -107,18 +107,18 @@ namespace SELVARIA.CountrySpecial.GTM
                 return v;
         }
 
-        private FuncT f0Q(string v)
+        private FuncT Country(string v)
         {
             _fields.Add(AamvaFields.Country, "GTM");
             _fields.Add("IIN", "636010");
             return null;
         }
 
-        public ParserResult Parse(string source, string filename)
+        public ParserResult Parse(string source, string scannedText)
         {
             try
             {
-                for (var sm = new FuncT(E0T); sm != null; sm = sm(source)) ;
+                for (var sm = new FuncT(Start); sm != null; sm = sm(source)) ;
                 var pres = new IdentityCardPresenter(_fields);
                 var ret = new ParserResult(pres, _fields.Keys.ToArray(), new string[] { });
                 return ret;
