@@ -120,8 +120,7 @@ namespace SELVARIA.CountrySpecial.GTM
             {
                 for (var sm = new FuncT(Start); sm != null; sm = sm(source)) ;
                 var pres = new IdentityCardPresenter(_fields);
-                var ret = new ParserResult(pres, _fields.Keys.ToArray(), new string[] { });
-                return ret;
+                return new ParserResult(pres, _fields.Keys.ToArray(), new string[] { });
             }
             catch (Exception)
             {
