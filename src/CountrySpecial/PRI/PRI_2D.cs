@@ -34,9 +34,9 @@ namespace SELVARIA.CountrySpecial.PRI
             if (!match.Success)
                 return null;
 
-            var value7 = match.Groups[1].Value;
+            var licenseNumber = match.Groups[1].Value;
             var nextLine = match.Groups[2].Value;
-            _fields.Add(AamvaFields.LicenseNumber, value7);
+            _fields.Add(AamvaFields.LicenseNumber, licenseNumber);
 
             return unused =>
             {
@@ -172,11 +172,11 @@ namespace SELVARIA.CountrySpecial.PRI
             return null;
         }
 
-        public ParserResult Parse(string file, string data)
+        public ParserResult Parse(string normalizedText, string scannedText)
         {
             try 
 	        {
-                for (var func = new FuncT(LicenseFormat); func != null; func = func(file))
+                for (var func = new FuncT(LicenseFormat); func != null; func = func(normalizedText))
                     ;
 
                 var idCardPresenter = new IdentityCardPresenter(_fields);
