@@ -19,13 +19,13 @@ namespace SELVARIA.CountrySpecial.MEX
 
         protected Dictionary<string, string> _fields = new Dictionary<string, string>();
 
-        private static readonly List<Func<string, Result>> sepFnArr = new List<Func<string, Result>>()
+        private static readonly List<Func<string, Result>> nameSplitters = new List<Func<string, Result>>()
         {
             (e) =>
             {
-                var java_els = Regex.Match(e, @"(^((?:(?!\s(DE|DEL|LA|LAS)\s).)+)(\s(DE|DEL|LA|LAS)\s)+((?!.+\s(DE|DEL|LA|LAS)\s).+$))", RegexOptions.Compiled | RegexOptions.IgnoreCase);
-                var ds = java_els.Groups[4].Value;
-                if (!java_els.Success)
+                var match = Regex.Match(e, @"(^((?:(?!\s(DE|DEL|LA|LAS)\s).)+)(\s(DE|DEL|LA|LAS)\s)+((?!.+\s(DE|DEL|LA|LAS)\s).+$))", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+                var ds = match.Groups[4].Value;
+                if (!match.Success)
                     return new Result { Success = false };
                 var repl = ds.Replace(" ", @"\s");
                 var parts = Regex.Split(e, repl);
@@ -44,13 +44,13 @@ namespace SELVARIA.CountrySpecial.MEX
 
              (e) =>
              {
-                 var regex = Regex.Match(e, @"^((\w+)\s((\w+)(\s(DE|DEL|LA|LAS)?\s)?(\w+))\s(M|H))$", RegexOptions.Compiled);
-                 if (regex.Success)
+                 var match = Regex.Match(e, @"^((\w+)\s((\w+)(\s(DE|DEL|LA|LAS)?\s)?(\w+))\s(M|H))$", RegexOptions.Compiled);
+                 if (match.Success)
                      return new Result
                      {
-                         FirstName = regex.Groups[2].Value,
-                         MiddleName = regex.Groups[4].Value,
-                         LastName = regex.Groups[7].Value,
+                         FirstName = match.Groups[2].Value,
+                         MiddleName = match.Groups[4].Value,
+                         LastName = match.Groups[7].Value,
                          Success = true
                      };
 
@@ -76,9 +76,9 @@ namespace SELVARIA.CountrySpecial.MEX
         public Matricula_1()
         { }
 
-        private void getName(string name)
+        private void SplitName(string name)
         {
-            var matches = sepFnArr.Select(fn => fn.Invoke(name)).Where(e => e.Success);
+            var matches = nameSplitters.Select(fn => fn.Invoke(name)).Where(e => e.Success);
             foreach (var m in matches)
             {
                 _fields.Add(AamvaFields.LastName, m.LastName);
@@ -92,17 +92,17 @@ namespace SELVARIA.CountrySpecial.MEX
 
         private FuncT ParseNameAndBirthdate(string readerZone)
         {
-            var regex = Regex.Match(readerZone, @"(\d{2})(\d{2})(\d{4})(\s)?(((\w+)\s)?((\w+)\s)?((\w+)$))");
-            if (!regex.Success)
+            var match = Regex.Match(readerZone, @"(\d{2})(\d{2})(\d{4})(\s)?(((\w+)\s)?((\w+)\s)?((\w+)$))");
+            if (!match.Success)
                 return null;
 
-            var name = regex.Groups[5].Value;
+            var name = match.Groups[5].Value;
             _fields.Add(AamvaFields.Name, name);
-            getName(name);
+            SplitName(name);
 
-            var dd = AddZeroIfNeed(regex.Groups[2].Value);
-            var mm = regex.Groups[1].Value;
-            var yyyy = regex.Groups[3].Value;
+            var dd = AddZeroIfNeed(match.Groups[2].Value);
+            var mm = match.Groups[1].Value;
+            var yyyy = match.Groups[3].Value;
             _fields.Add(AamvaFields.Birthdate, mm + dd + yyyy);
 
             return ParseCityAndLicense;
@@ -110,11 +110,11 @@ namespace SELVARIA.CountrySpecial.MEX
 
         FuncT ParseCityAndLicense(string readerZone)
         {
-            var regex = Regex.Match(readerZone, @"\s(M|R)\s+(\w+)\s+(CDMX)[A-Z]+");
-            if (regex.Success)
+            var match = Regex.Match(readerZone, @"\s(M|R)\s+(\w+)\s+(CDMX)[A-Z]+");
+            if (match.Success)
             {
-                _fields.Add(AamvaFields.MailingCity, regex.Groups[3].Value);
-                _fields.Add(AamvaFields.LicenseNumber, regex.Groups[2].Value);
+                _fields.Add(AamvaFields.MailingCity, match.Groups[3].Value);
+                _fields.Add(AamvaFields.LicenseNumber, match.Groups[2].Value);
             }
 
             return SetCountry;
@@ -135,7 +135,7 @@ namespace SELVARIA.CountrySpecial.MEX
             return null;
         }
 
-        public ParserResult Parse(string fileContents, string readerZone)
+        public ParserResult Parse(string normalizedText, string readerZone)
         {
             try
             {
