@@ -94,8 +94,3 @@ namespace SELVARIA.Schemas
         }
     }
 }
-
-namespace SELVARIA.CountrySpecial
-{
-    delegate FuncT FuncT(string line);
-}

@@ -1,0 +1,4 @@
+namespace SELVARIA.CountrySpecial
+{
+    delegate FuncT FuncT(string line);
+}
