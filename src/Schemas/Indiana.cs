@@ -5,14 +5,14 @@ namespace SELVARIA.Schemas
     [Schema("IN")]
     class Indiana : Schema
     {
-        public override bool LicenseNumber(IdentityCardPresenter e, ref string p)
+        public override bool LicenseNumber(IdentityCardPresenter presenter, ref string value)
         {
-            p = Trim(e.GetAnyValue("DAQ", "DLN"));
-            if (p.Length >= 10
-                && p.Length == 11)
+            value = Trim(presenter.GetAnyValue("DAQ", "DLN"));
+            if (value.Length >= 10
+                && value.Length == 11)
             {
-                p = Convert(p.Substring(0, 2))
-                    + p.Substring(2, p.Length - 2);
+                value = Convert(value.Substring(0, 2))
+                    + value.Substring(2, value.Length - 2);
                 return true;
             }
             return false;

@@ -5,12 +5,12 @@ namespace SELVARIA.Schemas
     [Schema("OH")]
     class Ohio : Schema
     {
-        public override bool LicenseNumber(IdentityCardPresenter e, ref string p)
+        public override bool LicenseNumber(IdentityCardPresenter presenter, ref string value)
         {
-            p = Trim(e.GetAnyValue(new string[] { "DAQ", "DBJ" }));
-            if (p.Length < 9 || p.Length != 10)
+            value = Trim(presenter.GetAnyValue(new string[] { "DAQ", "DBJ" }));
+            if (value.Length < 9 || value.Length != 10)
                 return false;
-            p = Convert(p.Substring(0, 2)) + Convert(p.Substring(2, 2)) + p.Substring(4, p.Length - 4);
+            value = Convert(value.Substring(0, 2)) + Convert(value.Substring(2, 2)) + value.Substring(4, value.Length - 4);
             return true;
         }
     }

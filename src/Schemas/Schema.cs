@@ -8,69 +8,69 @@ namespace SELVARIA.Schemas
     {
         protected static readonly string DocumentNumber = SELVARIA.MRZ.MrzFields.DocumentNumber;
 
-        public virtual bool LicenseNumber(IdentityCardPresenter e, ref string p)
+        public virtual bool LicenseNumber(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        public virtual bool FullName(IdentityCardPresenter e, ref string p)
+        public virtual bool FullName(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        public virtual bool FirstName(IdentityCardPresenter e, ref string p)
+        public virtual bool FirstName(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        public virtual bool LastName(IdentityCardPresenter e, ref string p)
+        public virtual bool LastName(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        public virtual bool MiddleName(IdentityCardPresenter e, ref string p)
+        public virtual bool MiddleName(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        public virtual bool NameSuffix(IdentityCardPresenter e, ref string p)
+        public virtual bool NameSuffix(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        public virtual bool NamePrefix(IdentityCardPresenter e, ref string p)
+        public virtual bool NamePrefix(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        protected string Convert(string e)
+        protected string Convert(string value)
         {
-            if (e.Length < 2)
+            if (value.Length < 2)
             {
-                return e;
+                return value;
             }
             int i;
-            if (IntExtension.TryParseInt(e, out i) && i >= 1 && i <= 26)
+            if (IntExtension.TryParseInt(value, out i) && i >= 1 && i <= 26)
             {
-                e = System.Convert.ToChar(i + 64).ToString();
-                return e;
+                value = System.Convert.ToChar(i + 64).ToString();
+                return value;
             }
-            return e;
+            return value;
         }
 
-        protected string Trim(string e)
+        protected string Trim(string value)
         {
-            return Regex.Replace(e, "^[0]*", "");
+            return Regex.Replace(value, "^[0]*", "");
         }
 
-               public virtual bool Address(IdentityCardPresenter e, ref string p)
+               public virtual bool Address(IdentityCardPresenter presenter, ref string value)
         {
             return false;
         }
 
-        public virtual FullName ParseFullName(string e)
+        public virtual FullName ParseFullName(string value)
         {
-            return NameConverter.Default(e);
+            return NameConverter.Default(value);
         }
     }
 }
