@@ -6,9 +6,9 @@ namespace SELVARIA.Schemas
     [Schema("AZ")]
     class Arizona : Schema
     {
-        public override bool LicenseNumber(IdentityCardPresenter parcer, ref string value)
+        public override bool LicenseNumber(IdentityCardPresenter presenter, ref string value)
         {
-            value = Trim(parcer.GetAnyValue("LicenseNumber", "LicenseNo"));
+            value = Trim(presenter.GetAnyValue("LicenseNumber", "LicenseNo"));
             if (value.Length < 9)
                 return false;
             if (value.Length == 10)

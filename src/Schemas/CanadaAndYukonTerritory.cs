@@ -4,21 +4,21 @@ namespace SELVARIA.Schemas
 {
     class Canada : Schema
     {
-        public override bool Address(IdentityCardPresenter parcer, ref string value)
+        public override bool Address(IdentityCardPresenter presenter, ref string value)
         {
-            value = CleanUpAddress(parcer, value);
+            value = CleanUpAddress(presenter, value);
             return true;
         }
 
 
-        protected string CleanUpAddress(IdentityCardPresenter parcer, string value)
+        protected string CleanUpAddress(IdentityCardPresenter presenter, string value)
         {
             if (value == null)
                 throw new ArgumentNullException("value");
-            var result = value.Replace(", " + parcer.City + ", " + parcer.JurisdictionCode + ", " + parcer.PostalCode, "");
+            var result = value.Replace(", " + presenter.City + ", " + presenter.JurisdictionCode + ", " + presenter.PostalCode, "");
 
-            return result.Replace(", " + parcer.City + ", " + parcer.JurisdictionCode, "")
-                .Replace(", " + parcer.City, "").Trim(IdentityCardPresenter.nameSeparators);
+            return result.Replace(", " + presenter.City + ", " + presenter.JurisdictionCode, "")
+                .Replace(", " + presenter.City, "").Trim(IdentityCardPresenter.nameSeparators);
         }
     }
 

@@ -5,9 +5,9 @@ namespace SELVARIA.Schemas
   [SchemaAttribute("FL")]
   class Florida : Schema
   {
-    public override bool LicenseNumber(IdentityCardPresenter res, ref string licenseNumber)
+    public override bool LicenseNumber(IdentityCardPresenter presenter, ref string licenseNumber)
     {
-      licenseNumber = Trim(res.GetAnyValue(new string[] { "DAJ", "DAQ" }));
+      licenseNumber = Trim(presenter.GetAnyValue(new string[] { "DAJ", "DAQ" }));
       if (licenseNumber.Length < 13)
         return false;
 

@@ -5,14 +5,14 @@ namespace SELVARIA.Schemas
 	[Schema("MI")]
 	class Michigan : Schema
 	{
-		public override bool LicenseNumber(IdentityCardPresenter presenter, ref string n)
+		public override bool LicenseNumber(IdentityCardPresenter presenter, ref string value)
 		{
-			n = this.Trim(presenter.GetAnyValue(new string[] { "\r\nDAQ", "DAQ" }));
+			value = this.Trim(presenter.GetAnyValue(new string[] { "\r\nDAQ", "DAQ" }));
 
-			if (n.Length < 13)
+			if (value.Length < 13)
 				return false;
 
-			n = this.Convert(n.Substring(0, 2)) + n.Substring(2, n.Length - 2);
+			value = this.Convert(value.Substring(0, 2)) + value.Substring(2, value.Length - 2);
 			return true;
 		}
 	}
