@@ -19,13 +19,13 @@ namespace SELVARIA.Schemas
 
         public override bool FirstName(IdentityCardPresenter presenter, ref string value)
         {
-            string firstName=default(string),lastName=default(string);
+            string firstName=default(string),fullName=default(string);
             
             switch(presenter.ParserType)
             {
                 case ParserType.AamvaPDF417:
                     firstName=presenter.GetAnyValue("DAC").Trim();
-                    lastName=IdentityCardPresenter.RemoveSuffix(presenter.GetAnyValue("DAA").Trim());
+                    fullName=IdentityCardPresenter.RemoveSuffix(presenter.GetAnyValue("DAA").Trim());
                     break;
                 default:
                     return base.FirstName(presenter,ref value);
@@ -33,8 +33,8 @@ namespace SELVARIA.Schemas
             // An additional parsing techniques.
             if(String.IsNullOrEmpty(firstName))
             {
-                var n=StringExtention.Split(lastName,new[]{',','$','@',' '},3,StringSplitOptions.RemoveEmptyEntries);
-                if(n.Length>0)firstName=n[0].Trim(IdentityCardPresenter.nameSeparators);
+                var names=StringExtention.Split(fullName,new[]{',','$','@',' '},3,StringSplitOptions.RemoveEmptyEntries);
+                if(names.Length>0)firstName=names[0].Trim(IdentityCardPresenter.nameSeparators);
             }
             value=firstName;
             return true;
@@ -42,20 +42,20 @@ namespace SELVARIA.Schemas
 
         public override bool LastName(IdentityCardPresenter presenter, ref string value)
         {
-            string firstName=default(string),lastName=default(string);
+            string lastName=default(string),fullName=default(string);
             
             switch(presenter.ParserType)
             {
                 case ParserType.AamvaPDF417:
-                    firstName=presenter.GetAnyValue("DAD").Trim();
-                    lastName=IdentityCardPresenter.RemoveSuffix(presenter.GetAnyValue("DAA").Trim())
+                    lastName=presenter.GetAnyValue("DAD").Trim();
+                    fullName=IdentityCardPresenter.RemoveSuffix(presenter.GetAnyValue("DAA").Trim())
                         .Trim(IdentityCardPresenter.nameSeparators);
-                    if(string.IsNullOrEmpty(firstName))
+                    if(string.IsNullOrEmpty(lastName))
                     {
-                        var n=StringExtention.Split(lastName,new[]{',','$','@',' '},3,StringSplitOptions.RemoveEmptyEntries);
-                        if(n.Length>0)firstName=n[n.Length-1].Trim(IdentityCardPresenter.nameSeparators);
+                        var names=StringExtention.Split(fullName,new[]{',','$','@',' '},3,StringSplitOptions.RemoveEmptyEntries);
+                        if(names.Length>0)lastName=names[names.Length-1].Trim(IdentityCardPresenter.nameSeparators);
                     }
-                    value=firstName;
+                    value=lastName;
                     return true;
                 default:
                     return base.LastName(presenter,ref value);
@@ -64,21 +64,21 @@ namespace SELVARIA.Schemas
 
         public override bool MiddleName(IdentityCardPresenter presenter, ref string value)
         {
-            string firstName=default(string),lastName=default(string);
+            string middleName=default(string),fullName=default(string);
             
             switch(presenter.ParserType)
             {
                 case ParserType.AamvaPDF417:
-                    firstName=presenter.GetAnyValue("DAE").Trim();
-                    lastName=IdentityCardPresenter.RemoveSuffix(presenter.GetAnyValue("DAA").Trim())
+                    middleName=presenter.GetAnyValue("DAE").Trim();
+                    fullName=IdentityCardPresenter.RemoveSuffix(presenter.GetAnyValue("DAA").Trim())
                         .Trim(IdentityCardPresenter.nameSeparators);
                     // DAA can contain middle initial too, so split is INEVITABLE
-                    if(string.IsNullOrEmpty(firstName))
+                    if(string.IsNullOrEmpty(middleName))
                     {
-                        var n=StringExtention.Split(lastName,new[]{',','$','@',' '},3,StringSplitOptions.RemoveEmptyEntries);
-                        if(n.Length>2)firstName=n[1].Trim(IdentityCardPresenter.nameSeparators);
+                        var names=StringExtention.Split(fullName,new[]{',','$','@',' '},3,StringSplitOptions.RemoveEmptyEntries);
+                        if(names.Length>2)middleName=names[1].Trim(IdentityCardPresenter.nameSeparators);
                     }
-                    value=firstName;
+                    value=middleName;
                     return true;
                 default:
                     return base.MiddleName(presenter,ref value);
