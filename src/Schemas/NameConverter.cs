@@ -27,8 +27,7 @@ namespace SELVARIA.Schemas
             string middleName = MiddleName(arrayNames, fullName);
             string lastName = LastName(arrayNames, fullName);
 
-            var converter = new FullName() { FirstName = firstName, MiddleName = middleName, LastName = lastName };
-            return converter;
+            return new FullName() { FirstName = firstName, MiddleName = middleName, LastName = lastName };
         }
 
         internal static string FirstName(string[] arrayNames, string fullName)
@@ -89,8 +88,7 @@ namespace SELVARIA.Schemas
 
         internal static string RemoveSuffix(string NameParam)
         {           
-            NameParam = Regex.Replace(NameParam, suffix, "", RegexOptions.IgnoreCase);
-            return NameParam;
+            return Regex.Replace(NameParam, suffix, "", RegexOptions.IgnoreCase);
         }
     }
 }

@@ -52,8 +52,7 @@ namespace SELVARIA.Schemas
             int i;
             if (IntExtension.TryParseInt(value, out i) && i >= 1 && i <= 26)
             {
-                value = System.Convert.ToChar(i + 64).ToString();
-                return value;
+                return System.Convert.ToChar(i + 64).ToString();
             }
             return value;
         }
