@@ -3,19 +3,19 @@ using SELVARIA.aamva_parser;
 
 namespace SELVARIA.Schemas
 {
-    [Schema("HI")]
-    class Hawaii : Schema
+    [Schema("AZ")]
+    class Arizona : Schema
     {
-        public override bool LicenseNumber(IdentityCardPresenter parcer, ref string value)
+        public override bool LicenseNumber(IdentityCardPresenter presenter, ref string value)
         {
-            value = Trim(parcer.GetAnyValue("LicenseNumber", "LicenseNo"));
-            
+            value = Trim(presenter.GetAnyValue("LicenseNumber", "LicenseNo"));
             if (value.Length < 9)
                 return false;
-            if (value.Length == value.Length && value.Length == 10)
+            if (value.Length == 10)
             {
                 value = Convert(value.Substring(0, 2)) + value.Substring(2, value.Length - 2);
                 return true;
+
             }
             else
             {
