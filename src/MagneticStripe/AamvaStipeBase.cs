@@ -45,11 +45,11 @@ namespace SELVARIA.MagneticStripe
         /// <summary>
         /// Notify errors
         /// </summary>
-        /// <param name="e">The indent offset.</param>
-        /// <param name="p">The exception.</param>
-        protected static void Error(int e, Exception p)
+        /// <param name="indentLevel">The indent offset.</param>
+        /// <param name="exception">The exception.</param>
+        protected static void Error(int indentLevel, Exception exception)
         {
-            Debug.IndentLevel = e;
+            Debug.IndentLevel = indentLevel;
         }
 
         /// <summary>
@@ -64,35 +64,35 @@ namespace SELVARIA.MagneticStripe
         /// <summary>
         /// Add a failed field
         /// </summary>
-        /// <param name="e">The failed field name</param>
-        protected virtual void AddFailed(string e)
+        /// <param name="field">The failed field name</param>
+        protected virtual void AddFailed(string field)
         {
-            _failed.Add(e);
+            _failed.Add(field);
         }
 
         /// <summary>
         /// Validate the AAMVA format
         /// </summary>
-        /// <param name="e">The tracks string array</param>
+        /// <param name="tracks">The tracks string array</param>
         /// <returns>Returns true if the AAMVA format is valid</returns>
-        protected virtual bool ValidateFormat(params string[] e)
+        protected virtual bool ValidateFormat(params string[] tracks)
         {
             // Check the tracks exist
-            if (e.Length < 3 || e[1].Length < 4)
+            if (tracks.Length < 3 || tracks[1].Length < 4)
                 return false;
-            if (e[1][0] != ';')
+            if (tracks[1][0] != ';')
                 return false;
             // Check the issuer ID => AAMVA Card Design Standard version 6
-            if (e[1][1] != '6')
+            if (tracks[1][1] != '6')
                 return false;
-            if (e[1].Substring(1, 3) != "636")
+            if (tracks[1].Substring(1, 3) != "636")
                 return false;
             // Check file type indicator
-            var m = Regex.Match(e[0], "TRACK1_FORMAT_PATTERN");
+            var m = Regex.Match(tracks[0], "TRACK1_FORMAT_PATTERN");
             if (!m.Success)
                 return false;
             // Check format of track 1
-            m = Regex.Match(e[0], "TRACK1_REJECT_PATTERN");
+            m = Regex.Match(tracks[0], "TRACK1_REJECT_PATTERN");
             return !m.Success;
         }
 
@@ -117,28 +117,28 @@ namespace SELVARIA.MagneticStripe
         /// <summary>
         /// Extract the names
         /// </summary>
-        /// <param name="e">The names</param>
-        protected void ExtractNames(string[] e)
+        /// <param name="names">The names</param>
+        protected void ExtractNames(string[] names)
         {
-            if (e.Length > 0)
+            if (names.Length > 0)
             {
-                _fields.Add(AamvaFields.LastName, Regex.Replace(e[0], "[^\\x20-\\x7A]", " "));
+                _fields.Add(AamvaFields.LastName, Regex.Replace(names[0], "[^\\x20-\\x7A]", " "));
             }
             else
             {
                 AddFailed(AamvaFields.LastName);
             }
-            if (e.Length > 1)
+            if (names.Length > 1)
             {
-                _fields.Add(AamvaFields.FirstName, Regex.Replace(e[1], "[^\\x20-\\x7A]", " "));
+                _fields.Add(AamvaFields.FirstName, Regex.Replace(names[1], "[^\\x20-\\x7A]", " "));
             }
             else
             {
                 AddFailed(AamvaFields.FirstName);
             }
-            if (e.Length > 2)
+            if (names.Length > 2)
             {
-                _fields.Add(AamvaFields.MiddleName, Regex.Replace(e[2], "[^\\x20-\\x7A]", " "));
+                _fields.Add(AamvaFields.MiddleName, Regex.Replace(names[2], "[^\\x20-\\x7A]", " "));
             }
         }
 
@@ -152,12 +152,12 @@ namespace SELVARIA.MagneticStripe
             {
                 string y = m.Groups[1].Value;
                 string mm = m.Groups[2].Value;
-                string d = m.Groups[3].Value;
-                string z = m.Groups[4].Value;
+                string birthMonth = m.Groups[3].Value;
+                string birthDay = m.Groups[4].Value;
 
                 DateTime date;
-                int c = DateTime.Now.Year / 100;
-                y = c.ToString(CultureInfo.InvariantCulture) + y;
+                int century = DateTime.Now.Year / 100;
+                y = century.ToString(CultureInfo.InvariantCulture) + y;
                 var mi = int.Parse(mm);
                 if (int.Parse(mm) == 0 || int.Parse(y) == 0 || ((mi > 12) && (mi != 77 && mi != 88 && mi != 99)))
                 {
@@ -173,7 +173,7 @@ namespace SELVARIA.MagneticStripe
                         }
                     case "88":
                         {
-                            string s = y + d + "01";
+                            string s = y + birthMonth + "01";
                             if (DateTimeExtension.TryParseExact(s, "yyyyMMdd", null, DateTimeStyles.None, out date))
                             {
                                 date = date.AddMonths(1);
@@ -184,8 +184,8 @@ namespace SELVARIA.MagneticStripe
                         break;
                     case "99":
                         {
-                            z = DateTimeExtension.ValidateDaysInMonth(y, d, z);
-                            string s = y + d + z;
+                            birthDay = DateTimeExtension.ValidateDaysInMonth(y, birthMonth, birthDay);
+                            string s = y + birthMonth + birthDay;
                             if (DateTimeExtension.TryParseExact(s, "yyyyMMdd", null, DateTimeStyles.None, out date))
                             {
                                 _fields.Add(AamvaFields.ExpirationDate, date.ToString("yyyyMMdd"));
@@ -195,8 +195,8 @@ namespace SELVARIA.MagneticStripe
                         break;
                     default:
                         {
-                            z = DateTimeExtension.ValidateDaysInMonth(y, mm, z);
-                            string s = y + mm + z;
+                            birthDay = DateTimeExtension.ValidateDaysInMonth(y, mm, birthDay);
+                            string s = y + mm + birthDay;
                             if (DateTimeExtension.TryParseExact(s, "yyyyMMdd", null, DateTimeStyles.None, out date))
                             {
                                 _fields.Add(AamvaFields.ExpirationDate, date.ToString("yyyyMMdd"));
@@ -253,51 +253,51 @@ namespace SELVARIA.MagneticStripe
         /// <summary>
         /// Validate the gender
         /// </summary>
-        /// <param name="e">The value</param>
+        /// <param name="value">The value</param>
         /// <returns>Returns true if the gender is valid</returns>
-        protected virtual bool ValidateGender(string e)
+        protected virtual bool ValidateGender(string value)
         {
-            return Regex.Match(e, "^[M,F,X]$").Success;
+            return Regex.Match(value, "^[M,F,X]$").Success;
         }
 
         /// <summary>
         /// Validate the height
         /// </summary>
-        /// <param name="e">The value</param>
+        /// <param name="value">The value</param>
         /// <returns>Returns true if the height is valid</returns>
-        protected virtual bool ValidateHeigth(string e)
+        protected virtual bool ValidateHeigth(string value)
         {
-            return Regex.Match(e, "^\\d{3}$").Success;
+            return Regex.Match(value, "^\\d{3}$").Success;
         }
 
         /// <summary>
         /// Validate the weight
         /// </summary>
-        /// <param name="e">The value</param>
+        /// <param name="value">The value</param>
         /// <returns>Returns true if the weight is valid</returns>
-        protected virtual bool ValidateWeight(string e)
+        protected virtual bool ValidateWeight(string value)
         {
-            return Regex.Match(e, "^\\d{3}$").Success;
+            return Regex.Match(value, "^\\d{3}$").Success;
         }
 
         /// <summary>
         /// Validate the hair color
         /// </summary>
-        /// <param name="e">The value</param>
+        /// <param name="value">The value</param>
         /// <returns>Returns true if the hair color is valid</returns>
-        protected virtual bool ValidateHairColor(string e)
+        protected virtual bool ValidateHairColor(string value)
         {
-            return Regex.Match(e, "^[\\w*]{3}$").Success;
+            return Regex.Match(value, "^[\\w*]{3}$").Success;
         }
 
         /// <summary>
         /// Validate the eye color
         /// </summary>
-        /// <param name="e">The value</param>
+        /// <param name="value">The value</param>
         /// <returns>Returns true if the eye color is valid</returns>
-        protected virtual bool ValidateEyeColor(string e)
+        protected virtual bool ValidateEyeColor(string value)
         {
-            return Regex.Match(e, "^[\\w*]{3}$").Success;
+            return Regex.Match(value, "^[\\w*]{3}$").Success;
         }
 
         /// <summary>
