@@ -12,11 +12,9 @@ namespace SELVARIA.MagneticStripe
         #region Protected fields
 
         protected const string IIN = "636";
-        protected const string IIN_1 = IIN;
         protected const string MRZ = "77";
         protected const string UNLIMITED_AAMVA_2006_EXPIRATION = "88";
         protected const string UNLIMITED = "99";
-        protected static readonly string FIELD_ID = AamvaFields.LicenseNumber;
         protected bool RemainingValidationsIgnored;
         protected List<string> _failed;
         protected string _track1;

@@ -130,7 +130,7 @@ namespace SELVARIA.MagneticStripe
         {
             if (tracks[1][0] != ';') return false;
             if (tracks[1][1] != '6') return false;
-            if (tracks[1].Substring(1, 3) != IIN_1) return false;
+            if (tracks[1].Substring(1, 3) != IIN) return false;
             if (Regex.Match(tracks[0], RegExp.DATE_7).Success)
                 return false;
             return true;

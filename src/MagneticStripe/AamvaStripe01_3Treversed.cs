@@ -61,7 +61,7 @@ namespace SELVARIA.MagneticStripe
             if (tracks.Length < 3) return false;
             if (tracks[1][0] != ';') return false;
             if (tracks[1][1] != '6') return false;
-            if (tracks[1].Substring(1, 3) != IIN_1) return false;
+            if (tracks[1].Substring(1, 3) != IIN) return false;
             if ((Regex.Match(tracks[0], RegExp.DATE_6).Success == false))
                 return false;
 

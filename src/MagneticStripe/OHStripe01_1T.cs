@@ -321,7 +321,7 @@ namespace SELVARIA.MagneticStripe
 
 				if (!string.IsNullOrEmpty(DL_Number))
 				{
-					_fields.Add(FIELD_ID, DL_Number);
+					_fields.Add(AamvaFields.LicenseNumber, DL_Number);
 					return;
 				}
 			}
