@@ -12,9 +12,9 @@ namespace SELVARIA.MagneticStripe
         #region Protected fields
 
         protected const string IIN = "636";
-        protected const string MRZ = "77";
-        protected const string UNLIMITED_AAMVA_2006_EXPIRATION = "88";
-        protected const string UNLIMITED = "99";
+        protected const string NON_EXPIRING = "77";
+        protected const string EXPIRES_END_OF_BIRTH_MONTH = "88";
+        protected const string EXPIRES_ON_BIRTHDAY = "99";
         protected bool RemainingValidationsIgnored;
         protected List<string> _failed;
         protected string _track1;
@@ -83,7 +83,7 @@ namespace SELVARIA.MagneticStripe
             // Check the issuer ID => AAMVA Card Design Standard version 6
             if (tracks[1][1] != '6')
                 return false;
-            if (tracks[1].Substring(1, 3) != "636")
+            if (tracks[1].Substring(1, 3) != IIN)
                 return false;
             // Check file type indicator
             var m = Regex.Match(tracks[0], "TRACK1_FORMAT_PATTERN");
@@ -164,12 +164,12 @@ namespace SELVARIA.MagneticStripe
                 }
                 switch (mm)
                 {
-                    case "77":
+                    case NON_EXPIRING:
                         {
                             _fields.Add(AamvaFields.ExpirationDate, DateTime.MaxValue.ToString("yyyyMMdd"));
                             return;
                         }
-                    case "88":
+                    case EXPIRES_END_OF_BIRTH_MONTH:
                         {
                             string s = y + birthMonth + "01";
                             if (DateTimeExtension.TryParseExact(s, "yyyyMMdd", null, DateTimeStyles.None, out date))
@@ -180,7 +180,7 @@ namespace SELVARIA.MagneticStripe
                             }
                         }
                         break;
-                    case "99":
+                    case EXPIRES_ON_BIRTHDAY:
                         {
                             birthDay = DateTimeExtension.ValidateDaysInMonth(y, birthMonth, birthDay);
                             string s = y + birthMonth + birthDay;

@@ -74,7 +74,7 @@ namespace SELVARIA.MagneticStripe
             if (
                 segments[1][0] != ';' ||
                 segments[1][1] != '6' ||
-                segments[1].Substring(1, 3) != "636" ||
+                segments[1].Substring(1, 3) != IIN ||
                 segments.Length < 3)
             {
                 return false;

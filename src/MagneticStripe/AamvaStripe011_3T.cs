@@ -76,7 +76,7 @@ namespace SELVARIA.MagneticStripe
             // ANSI 636007
             string issuer_identity = trackdata[1].Substring(1, 3);
 
-            if (issuer_identity != "636")
+            if (issuer_identity != IIN)
                 return false;
 
             Match m = Regex.Match(trackdata[0], @"%(?<code>[^\^]{2})[^\^]+\^[^\^]+\^[^\^]+\?(?=$)");

@@ -84,10 +84,10 @@ namespace SELVARIA.MagneticStripe
 
                 switch (dayOfBirth)
                 {
-                    case MRZ:
+                    case NON_EXPIRING:
                         _fields.Add(AamvaFields.ExpirationDate, DateTime.MaxValue.ToString("yyyyMMdd"));
                         return;
-                    case UNLIMITED_AAMVA_2006_EXPIRATION:
+                    case EXPIRES_END_OF_BIRTH_MONTH:
                         {
                             string storeMonth = dateOfArrival + dateOfBith + "01";
                             DateTime dya;
@@ -99,7 +99,7 @@ namespace SELVARIA.MagneticStripe
                             }
                             break;
                         }
-                    case UNLIMITED:
+                    case EXPIRES_ON_BIRTHDAY:
                         {
                             certainCode = DateTimeExtension.ValidateDaysInMonth(dateOfArrival, dateOfBith, certainCode);
                             string storeMonth = dateOfArrival + dateOfBith + certainCode;

@@ -71,7 +71,7 @@ namespace SELVARIA.MagneticStripe
 
             if (mydecodedtracks[1][0] != ';') { return false; }
             if (mydecodedtracks[1][1] != '6') { return false; }
-            if (mydecodedtracks[1].Substring(1, 3) != "636") { return false; }
+            if (mydecodedtracks[1].Substring(1, 3) != IIN) { return false; }
             return true;
         }
 

@@ -101,7 +101,7 @@ namespace SELVARIA.MagneticStripe
             // Check the issuer ID => AAMVA Card Design Standard version 6
             if (e[1][1] != '6')
                 return false;
-            if (e[1].Substring(1, 3) != "636")
+            if (e[1].Substring(1, 3) != IIN)
                 return false;
             // Check format of track 1
             var m = Regex.Match(e[0], "TRACK1_REJECT_PATTERN");

@@ -75,7 +75,7 @@ namespace SELVARIA.MagneticStripe
                 segments[1].Length < 5 ||
                 segments[1][0] != ';' ||
                 segments[1][2] != '6' ||
-                segments[1].Substring(2, 3) != "636") {
+                segments[1].Substring(2, 3) != IIN) {
                 return false;
             }
 

@@ -66,7 +66,7 @@ namespace SELVARIA.MagneticStripe
             //индификатор
             string flag = parametrs[1].Substring(1, 3);
             //DL - drivers license
-            if (flag != "636") { return false; }
+            if (flag != IIN) { return false; }
             //Проверка версии формата: 05 / 06 / 08 / 09 / 10
             Match m = Regex.Match(parametrs[0], @"^[^%]*(05|06|08|09|10)[BCDHLMNPS PJ TW][DP]"); //2000 // drivers license
             if (m.Success)
@@ -163,10 +163,10 @@ namespace SELVARIA.MagneticStripe
                 date = Convert.ToString(DateNow, CultureInfo.InvariantCulture) + date;
                 switch (str)
                 {
-                    case "77":
+                    case NON_EXPIRING:
                         _fields.Add(AamvaFields.ExpirationDate, DateTime.MaxValue.ToString("yyyyMMdd"));
                         return;
-                    case "88":
+                    case EXPIRES_END_OF_BIRTH_MONTH:
                         {
                             string dateTmp = date + tmpDay + "01";
                             DateTime fDate;
@@ -184,7 +184,7 @@ namespace SELVARIA.MagneticStripe
                             }
                         }
                         break;
-                    case "99":
+                    case EXPIRES_ON_BIRTHDAY:
                         {
                             strTothDay = DateTimeExtension.ValidateDaysInMonth(date, tmpDay, strTothDay);
 

@@ -46,7 +46,7 @@ namespace SELVARIA.MagneticStripe
                 return false;
             if (tracks[1][1] != '6')
                 return false;
-            if (tracks[1].Substring(1, 3) != "636")
+            if (tracks[1].Substring(1, 3) != IIN)
                 return false;
 
             m = Regex.Match(tracks[0], @"([^B]|.B(?>(?>\d{6}|\d{8})))/{1,2}[^/]+");

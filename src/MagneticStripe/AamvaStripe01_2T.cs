@@ -53,7 +53,7 @@ namespace SELVARIA.MagneticStripe
 
 			var iin = payloads[1].Substring(1, 3);
 
-			if (iin != "636") return false;
+			if (iin != IIN) return false;
 
             // general format begins with digits
             var match = Regex.Match(payloads[0], @"^[0-9]+");

@@ -78,10 +78,10 @@ namespace SELVARIA.MagneticStripe
 
 				switch (month)
 				{
-					case "77":
+					case NON_EXPIRING:
 						_fields.Add(AamvaFields.ExpirationDate, System.DateTime.MaxValue.ToString("yyyyMMdd"));
 						return;
-					case "88":
+					case EXPIRES_END_OF_BIRTH_MONTH:
 						{
 							var exp_date_88 = safety_year + alt_month + "01";
 							if (exp_date_88.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date))
@@ -93,7 +93,7 @@ namespace SELVARIA.MagneticStripe
 						}
 						AddFailed(AamvaFields.ExpirationDate);
 						return;
-					case "99":
+					case EXPIRES_ON_BIRTHDAY:
 						{
 							days = DateTimeExtension.ValidateDaysInMonth(safety_year, alt_month, days);
 							var exp_date_99 = safety_year + alt_month + days;
