@@ -50,9 +50,7 @@ namespace SELVARIA.MagneticStripe
 				ParseEyeColor();
 				ParseHairColor();
 
-				var presenter = CreateResult();
-
-				return presenter;
+				return CreateResult();
 			}
 			catch (Exception ex)
             {

@@ -26,8 +26,7 @@ namespace SELVARIA.MagneticStripe
                     return null;
                 }
                 //Проверка на формат.
-                bool chec = this.ValidateFormat(new string[] { _track1, _track2, _track3 });
-                if (chec == false)
+                if (!this.ValidateFormat(new string[] { _track1, _track2, _track3 }))
                 {
                     return null;
                 }

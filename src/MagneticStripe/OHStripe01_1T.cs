@@ -370,8 +370,7 @@ namespace SELVARIA.MagneticStripe
 		{
 			if (_track1.StartsWith("%O"))
 			{
-				string state = "OH";
-				_fields.Add(AamvaFields.MailingJurisdictionCode, state);
+				_fields.Add(AamvaFields.MailingJurisdictionCode, "OH");
 				return;
 			}
 
