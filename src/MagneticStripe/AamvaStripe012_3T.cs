@@ -11,12 +11,12 @@ namespace SELVARIA.MagneticStripe
     internal sealed class AamvaStripe012_3T : AamvaStipeBase, IParser
     {
 
-        public ParserResult Parse(string e, string p)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
             try
             {
-                var m = Regex.Match(e, @"^()([^\x0d\x0a]*)\x0a\x0a()([^\x0d\x0a]*)\x0a\x0a([\s\S]*)", RegexOptions.Compiled);
+                var m = Regex.Match(source, @"^()([^\x0d\x0a]*)\x0a\x0a()([^\x0d\x0a]*)\x0a\x0a([\s\S]*)", RegexOptions.Compiled);
                 if (m.Success)
                 {
                     _track1 = m.Groups[2].Value;
@@ -68,30 +68,29 @@ namespace SELVARIA.MagneticStripe
 
             if (m.Success)
             {
-                var dateOfArrival = m.Groups[1].Value;
-                var dayOfBirth = m.Groups[2].Value;
-                var dateOfBith = m.Groups[3].Value;
-                var certainCode = m.Groups[4].Value;
+                var year = m.Groups[1].Value;
+                var month = m.Groups[2].Value;
+                var birthMonth = m.Groups[3].Value;
+                var birthDay = m.Groups[4].Value;
 
-                var d1 = int.Parse(dayOfBirth);
-                var d2 = int.Parse(dayOfBirth);
-                if (int.Parse(dayOfBirth) == 0 || int.Parse(dateOfArrival) == 0 || (d1 > 12 && d2 != 77 && d2 != 88 && d2 != 99))
+                var monthNumber = int.Parse(month);
+                if (int.Parse(month) == 0 || int.Parse(year) == 0 || (monthNumber > 12 && monthNumber != 77 && monthNumber != 88 && monthNumber != 99))
                     return;
 
-                int yearTwinDigit = DateTime.Now.Year / 100;
+                int century = DateTime.Now.Year / 100;
 
-                dateOfArrival = yearTwinDigit + dateOfArrival;
+                year = century + year;
 
-                switch (dayOfBirth)
+                switch (month)
                 {
                     case NON_EXPIRING:
                         _fields.Add(AamvaFields.ExpirationDate, DateTime.MaxValue.ToString("yyyyMMdd"));
                         return;
                     case EXPIRES_END_OF_BIRTH_MONTH:
                         {
-                            string storeMonth = dateOfArrival + dateOfBith + "01";
+                            string dateText = year + birthMonth + "01";
                             DateTime dya;
-                            if (DateTimeExtension.TryParseExact(storeMonth, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out dya))
+                            if (DateTimeExtension.TryParseExact(dateText, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out dya))
                             {
                                 dya = dya.AddMonths(1);
                                 _fields.Add(AamvaFields.ExpirationDate, dya.ToString("yyyyMMdd"));
@@ -101,10 +100,10 @@ namespace SELVARIA.MagneticStripe
                         }
                     case EXPIRES_ON_BIRTHDAY:
                         {
-                            certainCode = DateTimeExtension.ValidateDaysInMonth(dateOfArrival, dateOfBith, certainCode);
-                            string storeMonth = dateOfArrival + dateOfBith + certainCode;
+                            birthDay = DateTimeExtension.ValidateDaysInMonth(year, birthMonth, birthDay);
+                            string dateText = year + birthMonth + birthDay;
                             DateTime dyaa;
-                            if (DateTimeExtension.TryParseExact(storeMonth, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out dyaa))
+                            if (DateTimeExtension.TryParseExact(dateText, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out dyaa))
                             {
                                 _fields.Add(AamvaFields.ExpirationDate, dyaa.ToString("yyyyMMdd"));
                                 return;
@@ -112,9 +111,9 @@ namespace SELVARIA.MagneticStripe
                             break;
                         }
                     default:
-                        certainCode = DateTimeExtension.ValidateDaysInMonth(dateOfArrival, dayOfBirth, certainCode);
+                        birthDay = DateTimeExtension.ValidateDaysInMonth(year, month, birthDay);
                         DateTime dt;
-                        if (DateTimeExtension.TryParseExact(dateOfArrival + dayOfBirth + certainCode, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out dt))
+                        if (DateTimeExtension.TryParseExact(year + month + birthDay, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out dt))
                         {
                             _fields.Add(AamvaFields.ExpirationDate, dt.ToString("yyyyMMdd"));
                             return;
@@ -155,10 +154,10 @@ namespace SELVARIA.MagneticStripe
         {
             if (_track3.Length >= 30)
             {
-                string gendersus = _track3.Substring(29, 1).Trim();
-                if (!string.IsNullOrEmpty(gendersus) && ValidateGender(gendersus))
+                string gender = _track3.Substring(29, 1).Trim();
+                if (!string.IsNullOrEmpty(gender) && ValidateGender(gender))
                 {
-                    _fields.Add(AamvaFields.Gender, gendersus);
+                    _fields.Add(AamvaFields.Gender, gender);
                     return;
                 }
             }
@@ -231,10 +230,10 @@ namespace SELVARIA.MagneticStripe
         {
             if (_track3.Length >= 15)
             {
-                string cof = _track3.Substring(13, 2).Trim();
-                if (!string.IsNullOrEmpty(cof))
+                string classification = _track3.Substring(13, 2).Trim();
+                if (!string.IsNullOrEmpty(classification))
                 {
-                    _fields.Add(AamvaFields.ClassificationCode, cof);
+                    _fields.Add(AamvaFields.ClassificationCode, classification);
                     return;
                 }
             }
@@ -260,10 +259,10 @@ namespace SELVARIA.MagneticStripe
             var m = Regex.Match(_track2, RegExp.DL_NUMBER);
             if (m.Success)
             {
-                string DL_NUMBER = (m.Groups[1].Value + m.Groups[2].Value).Trim();
-                if (!string.IsNullOrEmpty(DL_NUMBER))
+                string licenseNumber = (m.Groups[1].Value + m.Groups[2].Value).Trim();
+                if (!string.IsNullOrEmpty(licenseNumber))
                 {
-                    _fields.Add(AamvaFields.LicenseNumber, DL_NUMBER);
+                    _fields.Add(AamvaFields.LicenseNumber, licenseNumber);
                     return;
                 }
             }
@@ -275,10 +274,10 @@ namespace SELVARIA.MagneticStripe
             var m = Regex.Match(_track2, RegExp.IIN);
             if (m.Success)
             {
-                string IIN = m.Groups[1].Value.Trim();
-                if (!string.IsNullOrEmpty(IIN))
+                string iin = m.Groups[1].Value.Trim();
+                if (!string.IsNullOrEmpty(iin))
                 {
-                    _fields.Add(AamvaFields.IIN, IIN);
+                    _fields.Add(AamvaFields.IIN, iin);
                     return;
                 }
             }
@@ -293,19 +292,19 @@ namespace SELVARIA.MagneticStripe
             var m = Regex.Match(_track2, RegExp.DATE_3);
             if (m.Success)
             {
-                var monthNext = m.Groups[2].Value;
-                var runLate = m.Groups[3].Value;
+                var month = m.Groups[2].Value;
+                var day = m.Groups[3].Value;
                 var year = m.Groups[4].Value;
 
-                var storeMonth = year + monthNext + runLate;
+                var dateText = year + month + day;
 
-                if (Int32.Parse(monthNext) > 12 && (Int32.Parse(runLate) <= 12))
+                if (Int32.Parse(month) > 12 && (Int32.Parse(day) <= 12))
                 {
-                    storeMonth = year + runLate + monthNext;
+                    dateText = year + day + month;
                 }
 
                 DateTime store;
-                if (DateTimeExtension.TryParseExact(storeMonth, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out store))
+                if (DateTimeExtension.TryParseExact(dateText, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out store))
                 {
                     _fields.Add(AamvaFields.Birthdate, store.ToString("yyyyMMdd"));
                     return;

@@ -23,15 +23,15 @@ namespace SELVARIA.MagneticStripe
         /// <summary>
         /// Parse tracks 1, 2 and/or 3
         /// </summary>
-        /// <param name="track1">The track 1</param>
-        /// <param name="track2">The track 2</param>
+        /// <param name="source">The scanned text, normalized, holding the tracks</param>
+        /// <param name="scannedText">The scanned text as read (not used)</param>
         /// <returns>Returns a <see cref="ParserResult"/></returns>
-        public ParserResult Parse(string track1, string track2)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
             try
             {
-                var m = Regex.Match(track1, "^\x01(?<track1>.+?)\x1E?(?<track2>;.+?)\x1C\x0B\x1D(?<track3>.+?)\x1C\x10\x08\"", RegexOptions.Compiled);
+                var m = Regex.Match(source, "^\x01(?<track1>.+?)\x1E?(?<track2>;.+?)\x1C\x0B\x1D(?<track3>.+?)\x1C\x10\x08\"", RegexOptions.Compiled);
                 if (m.Success)
                 {
                     this._track1 = m.Groups[1].Value;
@@ -93,18 +93,18 @@ namespace SELVARIA.MagneticStripe
             AddFailed(AamvaFields.ClassificationCode);
         }
 
-        protected override bool ValidateFormat(string[] e)
+        protected override bool ValidateFormat(string[] tracks)
         {
             // Check the tracks exist
-            if (e[1][0] != ';')
+            if (tracks[1][0] != ';')
                 return false;
             // Check the issuer ID => AAMVA Card Design Standard version 6
-            if (e[1][1] != '6')
+            if (tracks[1][1] != '6')
                 return false;
-            if (e[1].Substring(1, 3) != IIN)
+            if (tracks[1].Substring(1, 3) != IIN)
                 return false;
             // Check format of track 1
-            var m = Regex.Match(e[0], "TRACK1_REJECT_PATTERN");
+            var m = Regex.Match(tracks[0], "TRACK1_REJECT_PATTERN");
             return !m.Success;
         }
 

@@ -7,7 +7,7 @@ namespace SELVARIA.MagneticStripe;
 [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 3, Guid = "{A135477F-75A7-48DC-A9F1-82843CF97FC6}")]
 internal sealed class AamvaStripe017_2T : AamvaStipeBase, IParser
 {
-	public ParserResult Parse(string input, string help2)
+	public ParserResult Parse(string input, string scannedText)
 	{
 		Init();
 		try
@@ -50,14 +50,14 @@ internal sealed class AamvaStripe017_2T : AamvaStipeBase, IParser
 		}
 	}
 
-	protected override bool ValidateFormat(params string[] fields)
+	protected override bool ValidateFormat(params string[] tracks)
 	{
-		Match match = Regex.Match(fields[0], StringTable.Get(10498));
+		Match match = Regex.Match(tracks[0], StringTable.Get(10498));
 		if (!match.Success)
 		{
 			return false;
 		}
-		match = Regex.Match(fields[0], StringTable.Get(7226));
+		match = Regex.Match(tracks[0], StringTable.Get(7226));
 		if (match.Success)
 		{
 			return false;
@@ -71,10 +71,10 @@ internal sealed class AamvaStripe017_2T : AamvaStipeBase, IParser
 		if (match.Success)
 		{
 			string value = match.Groups[StringTable.Get(7874)].Value;
-			int num = 41 + _offset;
-			if (value.Length > num)
+			int start = 41 + _offset;
+			if (value.Length > start)
 			{
-				string text = value.Substring(num, Math.Min(12, value.Length - num)).TrimEnd('?');
+				string text = value.Substring(start, Math.Min(12, value.Length - start)).TrimEnd('?');
 				if (!string.IsNullOrEmpty(text))
 				{
 					_fields.Add(AamvaFields.LicenseNumber, text);

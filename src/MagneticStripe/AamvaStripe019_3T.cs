@@ -9,12 +9,12 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 1, Guid = "{ECD9C723-B41D-4CB7-B09F-F46B9DCC2C5B}")]
     internal sealed class AamvaStripe019_3T : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string _for, string _name)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
             try
             {
-                Match m = Regex.Match(_for, "%(.+)\\?(;.+)\\?;(.*)\\?", RegexOptions.Compiled);
+                Match m = Regex.Match(source, "%(.+)\\?(;.+)\\?;(.*)\\?", RegexOptions.Compiled);
                 if (m.Success)
                 {
                     this._track1 = m.Groups[1].Value;
@@ -57,17 +57,17 @@ namespace SELVARIA.MagneticStripe
             }
         }
 
-        protected override bool ValidateFormat(string[] parametrs)
+        protected override bool ValidateFormat(string[] tracks)
         {
             //версия формата
-            if (parametrs[1][0] != ';') { return false; }
-            if (parametrs[1][1] != '6') { return false; }
+            if (tracks[1][0] != ';') { return false; }
+            if (tracks[1][1] != '6') { return false; }
             //индификатор
-            string flag = parametrs[1].Substring(1, 3);
+            string iin = tracks[1].Substring(1, 3);
             //DL - drivers license
-            if (flag != IIN) { return false; }
+            if (iin != IIN) { return false; }
             //Проверка версии формата: 05 / 06 / 08 / 09 / 10
-            Match m = Regex.Match(parametrs[0], @"^[^%]*(05|06|08|09|10)[BCDHLMNPS PJ TW][DP]"); //2000 // drivers license
+            Match m = Regex.Match(tracks[0], @"^[^%]*(05|06|08|09|10)[BCDHLMNPS PJ TW][DP]"); //2000 // drivers license
             if (m.Success)
             { return false; }
             else
@@ -97,10 +97,10 @@ namespace SELVARIA.MagneticStripe
             Match match = Regex.Match(this._track2, "^%?(.+)(?=\\^)\\^(.*)");
             if (match.Success)
             {
-                string str = (match.Groups[1].Value + match.Groups[2].Value).Trim();
-                if (!string.IsNullOrEmpty(str))
+                string licenseNumber = (match.Groups[1].Value + match.Groups[2].Value).Trim();
+                if (!string.IsNullOrEmpty(licenseNumber))
                 {
-                    this._fields.Add(AamvaFields.LicenseNumber, str);
+                    this._fields.Add(AamvaFields.LicenseNumber, licenseNumber);
                     return;
                 }
             }
@@ -113,14 +113,14 @@ namespace SELVARIA.MagneticStripe
             {
                 var strMonth = m.Groups[2].Value;//Месяц
                 var tmpDay = m.Groups[4].Value;//День
-                var date = m.Groups[1].Value;//год
+                var year = m.Groups[1].Value;//год
                 var strTothDay = m.Groups[3].Value;
-                string dateTmp = date + strMonth + tmpDay;
+                string dateTmp = year + strMonth + tmpDay;
 
                 if (Convert.ToInt32(strMonth) > 12
                     && Convert.ToInt32(strTothDay) <= 12)
                 {
-                    dateTmp = date + strTothDay + strMonth;
+                    dateTmp = year + strTothDay + strMonth;
                 }
 
                 DateTime fDate;
@@ -146,28 +146,28 @@ namespace SELVARIA.MagneticStripe
             Match m = Regex.Match(_track2, @"DBA\d{2}(\d{2})(\d{2})((\d{2}))");
             if (m.Success)
             {
-                var date = m.Groups[1].Value;//Для записи как есть
-                var str = m.Groups[2].Value;//Для определения
+                var year = m.Groups[1].Value;//Для записи как есть
+                var month = m.Groups[2].Value;//Для определения
                 var tmpDay = m.Groups[3].Value;//Для записи как есть
                 var strTothDay = m.Groups[4].Value;//Для записи как есть
 
-                if (Convert.ToInt32(str) == 0
-                    || Convert.ToInt32(date) == 0
-                    || Convert.ToInt32(str) > 12
-                    && Convert.ToInt32(str) != 77
-                    && Convert.ToInt32(str) != 88
-                    && Convert.ToInt32(str) != 99)
+                if (Convert.ToInt32(month) == 0
+                    || Convert.ToInt32(year) == 0
+                    || Convert.ToInt32(month) > 12
+                    && Convert.ToInt32(month) != 77
+                    && Convert.ToInt32(month) != 88
+                    && Convert.ToInt32(month) != 99)
                     return;
-                int DateNow = (DateTime.Now.Year) / 100;
-                date = Convert.ToString(DateNow, CultureInfo.InvariantCulture) + date;
-                switch (str)
+                int century = (DateTime.Now.Year) / 100;
+                year = Convert.ToString(century, CultureInfo.InvariantCulture) + year;
+                switch (month)
                 {
                     case NON_EXPIRING:
                         _fields.Add(AamvaFields.ExpirationDate, DateTime.MaxValue.ToString("yyyyMMdd"));
                         return;
                     case EXPIRES_END_OF_BIRTH_MONTH:
                         {
-                            string dateTmp = date + tmpDay + "01";
+                            string dateTmp = year + tmpDay + "01";
                             DateTime fDate;
                             if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd",
                                 null, DateTimeStyles.None, out fDate))
@@ -185,9 +185,9 @@ namespace SELVARIA.MagneticStripe
                         break;
                     case EXPIRES_ON_BIRTHDAY:
                         {
-                            strTothDay = DateTimeExtension.ValidateDaysInMonth(date, tmpDay, strTothDay);
+                            strTothDay = DateTimeExtension.ValidateDaysInMonth(year, tmpDay, strTothDay);
 
-                            string dateTmp = date + tmpDay + strTothDay;
+                            string dateTmp = year + tmpDay + strTothDay;
                             DateTime fDate;
                             if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd",
                                 null, DateTimeStyles.None, out fDate))
@@ -204,10 +204,10 @@ namespace SELVARIA.MagneticStripe
                         break;
                     default:
                         {
-                            strTothDay = DateTimeExtension.ValidateDaysInMonth(date, str, strTothDay);
+                            strTothDay = DateTimeExtension.ValidateDaysInMonth(year, month, strTothDay);
                             DateTime fDate;
 
-                            string dateTmp = date + str + strTothDay;
+                            string dateTmp = year + month + strTothDay;
                             if (DateTimeExtension.TryParseExact(dateTmp, "yyyyMMdd", null,
                                 DateTimeStyles.None, out fDate))
                             {

@@ -17,20 +17,20 @@ namespace SELVARIA.MagneticStripe
             this.Init();
             try
             {
-                string[] track1X = Regex.Split(source, @"[\?]*\%\z");
-                var track1Y = track1X.Where(e => e.Length > 1);
-                var track1Z =
-                    track1Y.Where(
+                string[] segments = Regex.Split(source, @"[\?]*\%\z");
+                var longSegments = segments.Where(e => e.Length > 1);
+                var nonBlankSegments =
+                    longSegments.Where(
                         e => !string.IsNullOrEmpty(e.Replace(AamvaParserResources.LineFeed, "").Replace("\r", "").Trim()));
-                string[] track1 = track1Z.Select(e => e.Trim(new Char[] { ' ', '"' })).ToArray();
-                if (!this.ValidateFormat(track1))
+                string[] tracks = nonBlankSegments.Select(e => e.Trim(new Char[] { ' ', '"' })).ToArray();
+                if (!this.ValidateFormat(tracks))
                 {
                     return null;
                 }
 
-                this._track1 = track1[0];
-                this._track2 = track1[1];
-                this._track3 = track1[2];
+                this._track1 = tracks[0];
+                this._track2 = tracks[1];
+                this._track3 = tracks[2];
                 this.ParseLicenseNumber();
                 this.ParseName();
                 this.ParseGender();

@@ -12,13 +12,13 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 2, Guid = "{D41A226D-F666-445f-BFC0-A0BCEE0841E8}")]
     internal sealed class AamvaStripe01_3Treversed : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string e, string p)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
 
             try
             {
-                string[] tracks = Regex.Split(e, "\n|\r|\r\n")
+                string[] tracks = Regex.Split(source, "\n|\r|\r\n")
                                        .Where(track => track.Length > 1)
                                        .Where(track => !string.IsNullOrEmpty(track.Replace("\n", string.Empty).Replace("\r", string.Empty)))
                                        .ToArray();

@@ -10,12 +10,12 @@ namespace SELVARIA.MagneticStripe
     {
         #region IParser Members
 
-        public ParserResult Parse(string trackOne, string trackTwo)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
             try
             {
-                _track2 = trackOne;
+                _track2 = source;
 
                 if (!ValidateFormat(new[] { null, _track2, null }))
                     return null;
@@ -36,11 +36,11 @@ namespace SELVARIA.MagneticStripe
 
         #endregion
 
-        #region AamvaPaserBase Members
+        #region AamvaStipeBase Members
 
-        protected override bool ValidateFormat(string[] source)
+        protected override bool ValidateFormat(string[] tracks)
         {
-            if (source[1][1] != '6')
+            if (tracks[1][1] != '6')
                 return false;
 
             return true;

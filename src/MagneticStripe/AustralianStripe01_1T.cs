@@ -9,7 +9,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("Australian DL", Priority = 1, Guid = "{3A00C27C-D864-4E57-B484-1F9CFA472619}", CountryCode = "AUS")]
     sealed internal class AustralianStripe01_1T : IParser
     {
-        List<string> retrieved_fields;
+        List<string> failed_fields;
 
         string rawData = string.Empty;
         Dictionary<string, string> fields;
@@ -22,11 +22,11 @@ namespace SELVARIA.MagneticStripe
         private void Init()
         {
             fields = new Dictionary<string, string>();
-            retrieved_fields = new List<string>();
+            failed_fields = new List<string>();
         }
-        private void RetrieveField(string name)
+        private void AddFailed(string name)
         {
-            retrieved_fields.Add(name);
+            failed_fields.Add(name);
         }
         private bool ValidateFormat(string data)
         {
@@ -51,7 +51,7 @@ namespace SELVARIA.MagneticStripe
                     return;
                 }
             }
-            RetrieveField(AamvaFields.Name);
+            AddFailed(AamvaFields.Name);
         }
         private void ParseLicenseNumber()
         {
@@ -65,16 +65,16 @@ namespace SELVARIA.MagneticStripe
                     return;
                 }
             }
-            RetrieveField(AamvaFields.LicenseNumber);
+            AddFailed(AamvaFields.LicenseNumber);
         }
 
         private ParserResult CreateResult()
         {
             IdentityCardPresenter card = new IdentityCardPresenter(fields);
             string[] fields1 = fields.Keys.ToArray();
-            string[] retrieved_fields1 = retrieved_fields.ToArray();
+            string[] failed_fields1 = failed_fields.ToArray();
 
-            return new ParserResult(card, fields1, retrieved_fields1);
+            return new ParserResult(card, fields1, failed_fields1);
         }
         public ParserResult Parse(string data, string fileName)
         {
@@ -87,7 +87,7 @@ namespace SELVARIA.MagneticStripe
                     return null;
                 ParseLicenseNumber();
                 ParseName();
-                FillDummyLicenseExpisationDate();
+                FillCountry();
                 return CreateResult();
             }
             catch (Exception e)
@@ -96,7 +96,7 @@ namespace SELVARIA.MagneticStripe
                 return null;
             }
         }
-        void FillDummyLicenseExpisationDate()
+        void FillCountry()
         {
             fields.Add(AamvaFields.Country, "AUS");
         }

@@ -61,20 +61,20 @@ namespace SELVARIA.MagneticStripe
 
 			if (match.Success)
 			{
-				var safety_year = match.Groups[1].Value;
+				var year = match.Groups[1].Value;
 				var month = match.Groups[2].Value;
 				var alt_month = match.Groups[3].Value;
 				var days = match.Groups[4].Value;
 
 				var month2 = int.Parse(month);
 
-				if ((int.Parse(month) == 0) || (int.Parse(safety_year) == 0) || (month2 > 12 && month2 != 77 && month2 != 88 && month2 != 99))
+				if ((int.Parse(month) == 0) || (int.Parse(year) == 0) || (month2 > 12 && month2 != 77 && month2 != 88 && month2 != 99))
 					return;
 
 				System.DateTime nowDate = System.DateTime.Now;
 
-				int now_year = nowDate.Year / 100;
-				safety_year = now_year + safety_year;
+				int century = nowDate.Year / 100;
+				year = century + year;
 
 				switch (month)
 				{
@@ -83,7 +83,7 @@ namespace SELVARIA.MagneticStripe
 						return;
 					case EXPIRES_END_OF_BIRTH_MONTH:
 						{
-							var exp_date_88 = safety_year + alt_month + "01";
+							var exp_date_88 = year + alt_month + "01";
 							if (exp_date_88.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date))
 							{
 								out_date = out_date.AddMonths(1);
@@ -95,8 +95,8 @@ namespace SELVARIA.MagneticStripe
 						return;
 					case EXPIRES_ON_BIRTHDAY:
 						{
-							days = DateTimeExtension.ValidateDaysInMonth(safety_year, alt_month, days);
-							var exp_date_99 = safety_year + alt_month + days;
+							days = DateTimeExtension.ValidateDaysInMonth(year, alt_month, days);
+							var exp_date_99 = year + alt_month + days;
 
 							if (exp_date_99.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date))
 							{
@@ -107,9 +107,9 @@ namespace SELVARIA.MagneticStripe
 						AddFailed(AamvaFields.ExpirationDate);
 						return;
 				}
-				days = DateTimeExtension.ValidateDaysInMonth(safety_year, month, days);
+				days = DateTimeExtension.ValidateDaysInMonth(year, month, days);
 
-				var exp_date = (safety_year + month + days);
+				var exp_date = (year + month + days);
 
 				if (exp_date.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date_2))
 				{
