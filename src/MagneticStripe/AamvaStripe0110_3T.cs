@@ -12,7 +12,7 @@ namespace SELVARIA.MagneticStripe
     {
 	    #region Implementation of IParser
 
-	    public ParserResult Parse(string source, string locale)
+	    public ParserResult Parse(string source, string scannedText)
 	    {
 	        Init();
 

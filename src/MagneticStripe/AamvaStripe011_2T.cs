@@ -6,7 +6,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 2, Guid = "{008D85A7-EA17-4AC5-9D0C-96F12557AB5D}")]
     internal sealed class AamvaStripe011_2T : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string source, string reservedForFutureUse)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
             try

@@ -10,7 +10,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 1, Guid = "{A9DBD346-0CF0-4eae-95A2-2222DC807DED}")]
     internal sealed class AamvaStripe011_3T : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string source, string rawHexDump)
+        public ParserResult Parse(string source, string scannedText)
         {
 			Init();
 			try

@@ -10,7 +10,7 @@ namespace SELVARIA.MagneticStripe
     internal sealed class AamvaStripe014_3T : AamvaStipeBase, IParser
     {
 
-        public ParserResult Parse(string cardData, string dataSource)
+        public ParserResult Parse(string cardData, string scannedText)
         {
             Init();
 

@@ -7,7 +7,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 2, Guid="{225176B4-75D0-4bcf-A374-3B49F02C94D8}")]
     sealed internal class AamvaStripe01_1T : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string data, string fileName)
+        public ParserResult Parse(string data, string scannedText)
         {
             Init();
 

@@ -6,7 +6,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 2, Guid = "{4017DE15-34C9-4e00-9D0B-EF8AE629B4D6}")]
     internal sealed class AamvaStripe01_2T : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string source, string type)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
 

@@ -12,7 +12,7 @@ namespace SELVARIA.MagneticStripe
     {
         #region Public Methods and Operators
 
-        public ParserResult Parse(string source, string other = null)
+        public ParserResult Parse(string source, string scannedText = null)
         {
             this.Init();
             try

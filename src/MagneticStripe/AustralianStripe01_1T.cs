@@ -76,7 +76,7 @@ namespace SELVARIA.MagneticStripe
 
             return new ParserResult(card, fields1, failed_fields1);
         }
-        public ParserResult Parse(string data, string fileName)
+        public ParserResult Parse(string data, string scannedText)
         {
             Init();
             

@@ -6,7 +6,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 2, Guid = "{C6314828-E84B-4DEC-AD3D-59E0242E085F}")]
 	internal sealed class OHStripe01_1T : AamvaStipeBase, IParser
 	{
-		public ParserResult Parse(string source, string type)
+		public ParserResult Parse(string source, string scannedText)
 		{
 			Init();
 
