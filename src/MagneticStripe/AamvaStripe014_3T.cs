@@ -10,7 +10,7 @@ namespace SELVARIA.MagneticStripe
     internal sealed class AamvaStripe014_3T : AamvaStipeBase, IParser
     {
 
-        public ParserResult Parse(string cardData, string dataSource)
+        public ParserResult Parse(string cardData, string scannedText)
         {
             Init();
 
@@ -71,7 +71,7 @@ namespace SELVARIA.MagneticStripe
 
             if (mydecodedtracks[1][0] != ';') { return false; }
             if (mydecodedtracks[1][1] != '6') { return false; }
-            if (mydecodedtracks[1].Substring(1, 3) != "636") { return false; }
+            if (mydecodedtracks[1].Substring(1, 3) != IIN) { return false; }
             return true;
         }
 

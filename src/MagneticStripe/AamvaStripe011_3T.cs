@@ -10,7 +10,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 1, Guid = "{A9DBD346-0CF0-4eae-95A2-2222DC807DED}")]
     internal sealed class AamvaStripe011_3T : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string source, string rawHexDump)
+        public ParserResult Parse(string source, string scannedText)
         {
 			Init();
 			try
@@ -50,9 +50,7 @@ namespace SELVARIA.MagneticStripe
 				ParseEyeColor();
 				ParseHairColor();
 
-				var presenter = CreateResult();
-
-				return presenter;
+				return CreateResult();
 			}
 			catch (Exception ex)
             {
@@ -76,7 +74,7 @@ namespace SELVARIA.MagneticStripe
             // ANSI 636007
             string issuer_identity = trackdata[1].Substring(1, 3);
 
-            if (issuer_identity != "636")
+            if (issuer_identity != IIN)
                 return false;
 
             Match m = Regex.Match(trackdata[0], @"%(?<code>[^\^]{2})[^\^]+\^[^\^]+\^[^\^]+\?(?=$)");

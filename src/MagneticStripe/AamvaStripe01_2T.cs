@@ -6,7 +6,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 2, Guid = "{4017DE15-34C9-4e00-9D0B-EF8AE629B4D6}")]
     internal sealed class AamvaStripe01_2T : AamvaStipeBase, IParser
     {
-        public ParserResult Parse(string source, string type)
+        public ParserResult Parse(string source, string scannedText)
         {
             Init();
 
@@ -53,7 +53,7 @@ namespace SELVARIA.MagneticStripe
 
 			var iin = payloads[1].Substring(1, 3);
 
-			if (iin != "636") return false;
+			if (iin != IIN) return false;
 
             // general format begins with digits
             var match = Regex.Match(payloads[0], @"^[0-9]+");

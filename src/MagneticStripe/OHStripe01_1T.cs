@@ -6,7 +6,7 @@ namespace SELVARIA.MagneticStripe
     [MagneticStripeParser("AAMVA DL/ID 2000", Priority = 2, Guid = "{C6314828-E84B-4DEC-AD3D-59E0242E085F}")]
 	internal sealed class OHStripe01_1T : AamvaStipeBase, IParser
 	{
-		public ParserResult Parse(string source, string type)
+		public ParserResult Parse(string source, string scannedText)
 		{
 			Init();
 
@@ -61,29 +61,29 @@ namespace SELVARIA.MagneticStripe
 
 			if (match.Success)
 			{
-				var safety_year = match.Groups[1].Value;
+				var year = match.Groups[1].Value;
 				var month = match.Groups[2].Value;
 				var alt_month = match.Groups[3].Value;
 				var days = match.Groups[4].Value;
 
 				var month2 = int.Parse(month);
 
-				if ((int.Parse(month) == 0) || (int.Parse(safety_year) == 0) || (month2 > 12 && month2 != 77 && month2 != 88 && month2 != 99))
+				if ((int.Parse(month) == 0) || (int.Parse(year) == 0) || (month2 > 12 && month2 != 77 && month2 != 88 && month2 != 99))
 					return;
 
 				System.DateTime nowDate = System.DateTime.Now;
 
-				int now_year = nowDate.Year / 100;
-				safety_year = now_year + safety_year;
+				int century = nowDate.Year / 100;
+				year = century + year;
 
 				switch (month)
 				{
-					case "77":
+					case NON_EXPIRING:
 						_fields.Add(AamvaFields.ExpirationDate, System.DateTime.MaxValue.ToString("yyyyMMdd"));
 						return;
-					case "88":
+					case EXPIRES_END_OF_BIRTH_MONTH:
 						{
-							var exp_date_88 = safety_year + alt_month + "01";
+							var exp_date_88 = year + alt_month + "01";
 							if (exp_date_88.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date))
 							{
 								out_date = out_date.AddMonths(1);
@@ -93,10 +93,10 @@ namespace SELVARIA.MagneticStripe
 						}
 						AddFailed(AamvaFields.ExpirationDate);
 						return;
-					case "99":
+					case EXPIRES_ON_BIRTHDAY:
 						{
-							days = DateTimeExtension.ValidateDaysInMonth(safety_year, alt_month, days);
-							var exp_date_99 = safety_year + alt_month + days;
+							days = DateTimeExtension.ValidateDaysInMonth(year, alt_month, days);
+							var exp_date_99 = year + alt_month + days;
 
 							if (exp_date_99.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date))
 							{
@@ -107,9 +107,9 @@ namespace SELVARIA.MagneticStripe
 						AddFailed(AamvaFields.ExpirationDate);
 						return;
 				}
-				days = DateTimeExtension.ValidateDaysInMonth(safety_year, month, days);
+				days = DateTimeExtension.ValidateDaysInMonth(year, month, days);
 
-				var exp_date = (safety_year + month + days);
+				var exp_date = (year + month + days);
 
 				if (exp_date.TryParseExact("yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out System.DateTime out_date_2))
 				{
@@ -321,7 +321,7 @@ namespace SELVARIA.MagneticStripe
 
 				if (!string.IsNullOrEmpty(DL_Number))
 				{
-					_fields.Add(FIELD_ID, DL_Number);
+					_fields.Add(AamvaFields.LicenseNumber, DL_Number);
 					return;
 				}
 			}
@@ -370,8 +370,7 @@ namespace SELVARIA.MagneticStripe
 		{
 			if (_track1.StartsWith("%O"))
 			{
-				string state = "OH";
-				_fields.Add(AamvaFields.MailingJurisdictionCode, state);
+				_fields.Add(AamvaFields.MailingJurisdictionCode, "OH");
 				return;
 			}
 
