@@ -11,7 +11,7 @@ namespace SELVARIA.MRZ
 
         protected bool RemainingValidationsIgnored { get; set; }
 
-        public abstract ParserResult Parse(string source, string fileName);
+        public abstract ParserResult Parse(string normalizedText, string scannedText);
 
         protected static string[] SplitTracks(string source)
         {

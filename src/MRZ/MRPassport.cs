@@ -14,11 +14,11 @@ namespace SELVARIA.MRZ
 
         protected string _track2;
 
-        public override ParserResult Parse(string info, string parserName)
+        public override ParserResult Parse(string normalizedText, string scannedText)
         {
             try
             {
-                string[] tracks = SplitTracks(parserName);
+                string[] tracks = SplitTracks(scannedText);
                 if (!CharactersValidator.IsValid(tracks))
                 {
                     return null;

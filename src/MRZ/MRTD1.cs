@@ -12,11 +12,11 @@ namespace SELVARIA.MRZ
         protected string _track1;
         protected string _track2;
         protected string _track3;
-        public override ParserResult Parse(string e, string p)
+        public override ParserResult Parse(string normalizedText, string scannedText)
         {
             try
             {
-                var tracks = SplitTracks(p);
+                var tracks = SplitTracks(scannedText);
                 if (!CharactersValidator.IsValid(tracks))
                     return null;
                 if (tracks.Length < 3)

@@ -19,14 +19,14 @@ namespace SELVARIA.MRZ
         /// <summary>
         /// Parser of MRZ 2-lines.
         /// </summary>
-        /// <param name="source">Source data.</param>
-        /// <param name="rawHexDump">Raw hex dump holding the tracks.</param>
+        /// <param name="normalizedText">The scan as CommonParser normalizes it (not used).</param>
+        /// <param name="scannedText">The scanned text holding the tracks.</param>
         /// <returns>Parsing result.</returns>
-        public override ParserResult Parse(string source, String rawHexDump)
+        public override ParserResult Parse(string normalizedText, string scannedText)
         {
             try
             {
-                var tracks = SplitTracks(rawHexDump);
+                var tracks = SplitTracks(scannedText);
 
                 if (!CharactersValidator.IsValid(tracks))
                     return null;

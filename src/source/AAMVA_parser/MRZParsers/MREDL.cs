@@ -15,11 +15,11 @@ namespace SELVARIA.MRZ
     protected string _track2;
     protected string _track3;
 
-    public override ParserResult Parse(string s, string s2)
+    public override ParserResult Parse(string normalizedText, string scannedText)
     {
       try
       {
-        string[] tracks = SplitTracks(s2);
+        string[] tracks = SplitTracks(scannedText);
 
         if (!CharactersValidator.IsValid(tracks))
           return null;

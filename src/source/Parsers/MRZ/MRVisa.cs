@@ -10,9 +10,9 @@ namespace SELVARIA.MRZ {
         protected string _track1;
         protected string _track2;
 
-        public override ParserResult Parse(string s_data, string raw_data) {
+        public override ParserResult Parse(string normalizedText, string scannedText) {
             try {
-                var tracks = SplitTracks(raw_data);
+                var tracks = SplitTracks(scannedText);
                 if (!(CharactersValidator.IsValid(tracks)))
                     return null;
 
