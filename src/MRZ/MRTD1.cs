@@ -131,14 +131,14 @@ namespace SELVARIA.MRZ
 
             if(m.Success)
             {
-                int yearByte = int.Parse(m.Groups["yy"].Value);
+                int yearDigits = int.Parse(m.Groups["yy"].Value);
                 string month = m.Groups["mm"].Value;
                 string day = m.Groups["dd"].Value;
-                int year = 1900 + yearByte;
+                int year = 1900 + yearDigits;
 
                 if (DateTime.Now.Year - year > 100)
                 {
-                    year = 2000 + yearByte;
+                    year = 2000 + yearDigits;
                 }
 
                 string DOB = year + month + day;
@@ -162,26 +162,26 @@ namespace SELVARIA.MRZ
             if (RemainingValidationsIgnored)
                 return;
 
-            var m = Regex.Match(_track1, "^.{5}(?<docotype>.{9})(?<checm>.)");
+            var m = Regex.Match(_track1, "^.{5}(?<number>.{9})(?<check>.)");
 
             if(m.Success)
             {
-                string mrzDococumentNumbere = m.Groups["docotype"].Value.Trim('<');
-                string checkDigit = m.Groups["checm"].Value;
+                string documentNumber = m.Groups["number"].Value.Trim('<');
+                string checkDigit = m.Groups["check"].Value;
 
                 if (checkDigit == AamvaFields.Filler)
                 {
-                    m = Regex.Match(_track1, "^.{15}(?<sub>[^<]*?)(?<checm>.)<");
+                    m = Regex.Match(_track1, "^.{15}(?<sub>[^<]*?)(?<check>.)<");
 
                     if (m.Success)
                     {
-                        string docoNumberSub = m.Groups["sub"].Value.Trim('<');
-                        checkDigit = m.Groups["checm"].Value;
+                        string documentNumberPart = m.Groups["sub"].Value.Trim('<');
+                        checkDigit = m.Groups["check"].Value;
 
-                        mrzDococumentNumbere += docoNumberSub;
+                        documentNumber += documentNumberPart;
                     }
                 }
-                _fields.Add(MrzFields.DocumentNumber, mrzDococumentNumbere);
+                _fields.Add(MrzFields.DocumentNumber, documentNumber);
             }
         }
 
