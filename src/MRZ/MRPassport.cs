@@ -107,12 +107,12 @@ namespace SELVARIA.MRZ
                 string year = m.Groups[2].Value;
                 string month = m.Groups[3].Value;
                 string day = m.Groups[4].Value;
-                int num = 1900 + int.Parse(year);
-                if (DateTime.Now.Year - num > 100)
+                int birthYear = 1900 + int.Parse(year);
+                if (DateTime.Now.Year - birthYear > 100)
                 {
-                    num = 2000 + int.Parse(year);
+                    birthYear = 2000 + int.Parse(year);
                 }
-                string date = Convert.ToString(num) + month + day;
+                string date = Convert.ToString(birthYear) + month + day;
                 _fields.Add(MrzFields.DateOfBirth, date);
             }
         }

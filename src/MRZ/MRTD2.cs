@@ -139,11 +139,11 @@ namespace SELVARIA.MRZ
                 int year = int.Parse(m.Groups["year"].Value);
                 string month = m.Groups["month"].Value;
                 string day = m.Groups["day"].Value;
-                int century = 1900 + year;
-                if ((now.Year - century) > 100)
-                    century = 2000 + year;
+                int birthYear = 1900 + year;
+                if ((now.Year - birthYear) > 100)
+                    birthYear = 2000 + year;
 
-                string result = century + month + day;
+                string result = birthYear + month + day;
                 _fields.Add(MrzFields.DateOfBirth, result);
             }
         }

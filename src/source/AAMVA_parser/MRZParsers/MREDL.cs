@@ -145,11 +145,11 @@ namespace SELVARIA.MRZ
         string month = match.Groups[2].Value;
         string day = match.Groups[3].Value;
 
-        int y=1900+yy;
-        if (DateTime.Now.Year - y > 100)
-          y = 2000 + yy;
+        int year=1900+yy;
+        if (DateTime.Now.Year - year > 100)
+          year = 2000 + yy;
 
-        string val = y + month + day;
+        string val = year + month + day;
         _fields.Add(MrzFields.DateOfBirth, val);
       }
     }
@@ -169,9 +169,9 @@ namespace SELVARIA.MRZ
           match = Regex.Match(_track1, @"(\d{6})\<(\d{2})$");
           if (match.Success)
           {
-            string ZZ = match.Groups[2].Value.Trim(new char[] { '<' });
+            string suffix = match.Groups[2].Value.Trim(new char[] { '<' });
             cc = match.Groups[2].Value;
-            val += ZZ;
+            val += suffix;
           }
         }
         _fields.Add(MrzFields.DocumentNumber, val);
