@@ -21,9 +21,9 @@ namespace SELVARIA.MRZ
                 .ToArray();
         }
 
-        protected static void Error(int id, Exception ex)
+        protected static void Error(int indentLevel, Exception ex)
         {
-            System.Diagnostics.Debug.IndentLevel = id;
+            System.Diagnostics.Debug.IndentLevel = indentLevel;
         }
 
         protected MRBase()
