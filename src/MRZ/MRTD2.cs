@@ -19,14 +19,14 @@ namespace SELVARIA.MRZ
         /// <summary>
         /// Parser of MRZ 2-lines.
         /// </summary>
-        /// <param name="source">Source data.</param>
-        /// <param name="rawHexDump">Raw hex dump holding the tracks.</param>
+        /// <param name="normalizedText">The scan as CommonParser normalizes it (not used).</param>
+        /// <param name="scannedText">The scanned text holding the tracks.</param>
         /// <returns>Parsing result.</returns>
-        public override ParserResult Parse(string source, String rawHexDump)
+        public override ParserResult Parse(string normalizedText, string scannedText)
         {
             try
             {
-                var tracks = SplitTracks(rawHexDump);
+                var tracks = SplitTracks(scannedText);
 
                 if (!CharactersValidator.IsValid(tracks))
                     return null;
@@ -139,11 +139,11 @@ namespace SELVARIA.MRZ
                 int year = int.Parse(m.Groups["year"].Value);
                 string month = m.Groups["month"].Value;
                 string day = m.Groups["day"].Value;
-                int century = 1900 + year;
-                if ((now.Year - century) > 100)
-                    century = 2000 + year;
+                int birthYear = 1900 + year;
+                if ((now.Year - birthYear) > 100)
+                    birthYear = 2000 + year;
 
-                string result = century + month + day;
+                string result = birthYear + month + day;
                 _fields.Add(MrzFields.DateOfBirth, result);
             }
         }

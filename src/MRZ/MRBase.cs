@@ -11,7 +11,7 @@ namespace SELVARIA.MRZ
 
         protected bool RemainingValidationsIgnored { get; set; }
 
-        public abstract ParserResult Parse(string source, string fileName);
+        public abstract ParserResult Parse(string normalizedText, string scannedText);
 
         protected static string[] SplitTracks(string source)
         {
@@ -21,9 +21,9 @@ namespace SELVARIA.MRZ
                 .ToArray();
         }
 
-        protected static void Error(int id, Exception ex)
+        protected static void Error(int indentLevel, Exception ex)
         {
-            System.Diagnostics.Debug.IndentLevel = id;
+            System.Diagnostics.Debug.IndentLevel = indentLevel;
         }
 
         protected MRBase()
