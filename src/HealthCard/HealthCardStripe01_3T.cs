@@ -8,7 +8,7 @@ namespace SELVARIA.HealthCard;
 [HealthCardParserAttribute("Health Card", Priority = 1, Guid = "{388C5B41-3587-49DA-AFE3-FC24B2EBBDFB}")]
 internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 {
-	public ParserResult Parse(string input, string help2)
+	public ParserResult Parse(string input, string scannedText)
 	{
 		Init();
 		try
@@ -44,9 +44,9 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 		}
 	}
 
-	protected override bool ValidateFormat(params string[] fields)
+	protected override bool ValidateFormat(params string[] tracks)
 	{
-		Match match = Regex.Match(fields[0], StringTable.Get(7226));
+		Match match = Regex.Match(tracks[0], StringTable.Get(7226));
 		return match.Success;
 	}
 
@@ -55,10 +55,10 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 		Match match = Regex.Match(_track1, StringTable.Get(10652), RegexOptions.IgnoreCase);
 		if (match.Success)
 		{
-			string text = match.Groups[StringTable.Get(10694)].Value.Trim();
-			if (!string.IsNullOrEmpty(text))
+			string number = match.Groups[StringTable.Get(10694)].Value.Trim();
+			if (!string.IsNullOrEmpty(number))
 			{
-				_fields.Add(StringTable.Get(172), text);
+				_fields.Add(StringTable.Get(172), number);
 				return;
 			}
 		}
@@ -70,10 +70,10 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 		Match match = Regex.Match(_track1, StringTable.Get(10704), RegexOptions.IgnoreCase);
 		if (match.Success)
 		{
-			string text = match.Groups[StringTable.Get(7366)].Value.Trim();
-			if (!string.IsNullOrEmpty(text))
+			string name = match.Groups[StringTable.Get(7366)].Value.Trim();
+			if (!string.IsNullOrEmpty(name))
 			{
-				_fields.Add(AamvaFields.Name, text.Replace(StringTable.Get(9046), StringTable.Get(9052)));
+				_fields.Add(AamvaFields.Name, name.Replace(StringTable.Get(9046), StringTable.Get(9052)));
 				return;
 			}
 		}
@@ -91,13 +91,13 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 			if (match.Success)
 			{
 				DateTime result = default(DateTime);
-				string value = match.Groups[StringTable.Get(11060)].Value;
-				string value2 = match.Groups[StringTable.Get(8432)].Value;
-				string value3 = match.Groups[StringTable.Get(11070)].Value;
-				string text = ((int.Parse(value) > 30) ? StringTable.Get(11086) : StringTable.Get(11078));
-				value = text + value;
-				value3 = DateTimeExtension.ValidateDaysInMonth(value, value2, value3);
-				if (DateTimeExtension.TryParseExact(value + value2 + value3, StringTable.Get(4128), null, DateTimeStyles.None, out result))
+				string year = match.Groups[StringTable.Get(11060)].Value;
+				string month = match.Groups[StringTable.Get(8432)].Value;
+				string day = match.Groups[StringTable.Get(11070)].Value;
+				string century = ((int.Parse(year) > 30) ? StringTable.Get(11086) : StringTable.Get(11078));
+				year = century + year;
+				day = DateTimeExtension.ValidateDaysInMonth(year, month, day);
+				if (DateTimeExtension.TryParseExact(year + month + day, StringTable.Get(4128), null, DateTimeStyles.None, out result))
 				{
 					_fields.Add(AamvaFields.ExpirationDate, result.ToString(StringTable.Get(4128)));
 					return;
@@ -118,10 +118,10 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 			if (match.Success)
 			{
 				DateTime result = default(DateTime);
-				string value = match.Groups[StringTable.Get(8412)].Value;
-				string value2 = match.Groups[StringTable.Get(8424)].Value;
-				string value3 = match.Groups[StringTable.Get(11070)].Value;
-				if (DateTimeExtension.TryParseExact(value + value2 + value3, StringTable.Get(4128), null, DateTimeStyles.None, out result))
+				string year = match.Groups[StringTable.Get(8412)].Value;
+				string month = match.Groups[StringTable.Get(8424)].Value;
+				string day = match.Groups[StringTable.Get(11070)].Value;
+				if (DateTimeExtension.TryParseExact(year + month + day, StringTable.Get(4128), null, DateTimeStyles.None, out result))
 				{
 					_fields.Add(AamvaFields.Birthdate, result.ToString(StringTable.Get(4128)));
 					return;
@@ -136,10 +136,10 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 		Match match = Regex.Match(_track1, StringTable.Get(11094));
 		if (match.Success)
 		{
-			string value = match.Groups[StringTable.Get(11354)].Value;
-			if (!string.IsNullOrEmpty(value))
+			string gender = match.Groups[StringTable.Get(11354)].Value;
+			if (!string.IsNullOrEmpty(gender))
 			{
-				_fields.Add(AamvaFields.Gender, value);
+				_fields.Add(AamvaFields.Gender, gender);
 				return;
 			}
 		}
@@ -157,12 +157,12 @@ internal sealed class HealthCardStripe01_3T : HealthCardStipeBase, IParser
 			if (match.Success)
 			{
 				DateTime result = default(DateTime);
-				string value = match.Groups[StringTable.Get(11704)].Value;
-				string value2 = match.Groups[StringTable.Get(11714)].Value;
-				string value3 = match.Groups[StringTable.Get(11724)].Value;
-				string text = ((int.Parse(value) > 30) ? StringTable.Get(11086) : StringTable.Get(11078));
-				value = text + value;
-				if (DateTimeExtension.TryParseExact(value + value2 + value3, StringTable.Get(4128), null, DateTimeStyles.None, out result))
+				string year = match.Groups[StringTable.Get(11704)].Value;
+				string month = match.Groups[StringTable.Get(11714)].Value;
+				string day = match.Groups[StringTable.Get(11724)].Value;
+				string century = ((int.Parse(year) > 30) ? StringTable.Get(11086) : StringTable.Get(11078));
+				year = century + year;
+				if (DateTimeExtension.TryParseExact(year + month + day, StringTable.Get(4128), null, DateTimeStyles.None, out result))
 				{
 					_fields.Add(AamvaFields.IssueDate, result.ToString(StringTable.Get(4128)));
 					return;
