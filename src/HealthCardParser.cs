@@ -9,15 +9,15 @@ namespace SELVARIA
 {
 	public class HealthCardParser
 	{
-    static List<IHelper> parsers;
+    static List<ParserInfo> parsers;
 
     static HealthCardParser()
     {
-      parsers = new List<IHelper>(load_parsers());
+      parsers = new List<ParserInfo>(load_parsers());
       parsers.Sort();
     }
 
-    private static IEnumerable<IHelper>
+    private static IEnumerable<ParserInfo>
     load_parsers()
     {
       var   types = Assembly.GetExecutingAssembly().GetTypes();
@@ -26,7 +26,7 @@ namespace SELVARIA
         Select(t => new { type = t, attr = (IParserAttribute)Attribute.GetCustomAttribute(t, typeof(HealthCardParserAttribute)) }).
         Where(t => t.attr != null).
         Select(t => new { attr = t.attr, parser = (IParser)Assembly.GetExecutingAssembly().CreateInstance(t.type.FullName) }).
-        Select(t => new IHelper (t.parser) {
+        Select(t => new ParserInfo (t.parser) {
           Priority    = t.attr.Priority,
           Guid        = new System.Guid(t.attr.Guid),
           Version     = t.attr.Version
@@ -45,7 +45,7 @@ namespace SELVARIA
       string normalized_text                    = normalize_input(scanned_text).ToUpper();
 
       results = (
-        parsers.Select(p => new Tuple<IHelper, ParserResult>(p, p.Parser.Parse(normalized_text, scanned_text))).
+        parsers.Select(p => new Tuple<ParserInfo, ParserResult>(p, p.Parser.Parse(normalized_text, scanned_text))).
         Where(t => t.Item2 != null).
         OrderByDescending(t => t.Item2.ParcedFields.Length).
         Select(t => new Tuple<string, System.Guid, ParserResult>(t.Item1.Version, t.Item1.Guid, t.Item2)).
@@ -83,7 +83,7 @@ namespace SELVARIA
       string normalized_text                    = normalize_input(scanned_text).ToUpper();
 
       var results = (
-        parsers.Select(p => new Tuple<IHelper, ParserResult>(p, p.Parser.Parse(normalized_text, scanned_text))).
+        parsers.Select(p => new Tuple<ParserInfo, ParserResult>(p, p.Parser.Parse(normalized_text, scanned_text))).
         Where(t => t.Item2 != null).
         OrderByDescending(t => t.Item2.ParcedFields.Length).
         Select(t => new Tuple<string, System.Guid, ParserResult>(t.Item1.Version, t.Item1.Guid, t.Item2)));
@@ -132,9 +132,9 @@ namespace SELVARIA
 			return scanned_text.StartsWith(correctHeader, StringComparison.Ordinal) ? scanned_text.Replace("DLA", "\r") : scanned_text;
     }
 
-    private class IHelper : IComparable<IHelper>
+    private class ParserInfo : IComparable<ParserInfo>
     {
-      public IHelper(IParser parser)
+      public ParserInfo(IParser parser)
       {
         if (parser == null)
           throw new System.ArgumentNullException("parser");
@@ -150,7 +150,7 @@ namespace SELVARIA
 
       internal string Version { get; set; }
 
-      public int CompareTo(IHelper other)
+      public int CompareTo(ParserInfo other)
       {
         return Priority - other.Priority;
       }
