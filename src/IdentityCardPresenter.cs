@@ -46,8 +46,8 @@ namespace SELVARIA
         private const string pattern = @"([\$\s@,])(?<suffix>JR|SR|JR\.|SR\.|III|II|IV|MD|PHD|PH\.D|M\.D\.|4TH|2ND|3RD|1ST|4TH|IV|5TH|6TH|7TH|VIII|VII|8TH|VI|9TH)([\$\s@,]|$)";
         private readonly Dictionary<string, string> fields;
         private SELVARIA.Schemas.FullName _parsedFullName;
-        private static readonly Dictionary<string, string> numberToIIN = new Dictionary<string, string>();
-        private static readonly Dictionary<string, string> iinToNumber = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> iinToJurisdictionName = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> jurisdictionCodeToIIN = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> iinToJurisdictionCode = new Dictionary<string, string>();
         private static readonly Dictionary<string, Schema> schemas = IdentityCardPresenter.CreateSchemes();
 
@@ -74,8 +74,8 @@ namespace SELVARIA
                 string[] values = item.Trim().Split(new[] { '\t', ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 if (values.Length >= 3)
                 {
-                    numberToIIN.Add(values[0], values[2]);
-                    iinToNumber.Add(values[1], values[0]);
+                    iinToJurisdictionName.Add(values[0], values[2]);
+                    jurisdictionCodeToIIN.Add(values[1], values[0]);
                     iinToJurisdictionCode.Add(values[0], values[1]);
                 }
             }
@@ -390,20 +390,20 @@ namespace SELVARIA
             foreach (PropertyInfo propertyInfo in propertyInfoArray)
             {
                 string name = propertyInfo.Name;
-                object obj = propertyInfo.GetValue(this, null) ?? (object)string.Empty;
+                object value = propertyInfo.GetValue(this, null) ?? string.Empty;
                 if (propertyInfo.GetCustomAttributes(false).OfType<DataMemberAttribute>().Any())
                 {
                     try
                     {
-                        if (obj is IDCardField<DateTime?>)
+                        if (value is IDCardField<DateTime?>)
                         {
-                            DateTime? dt = ((IDCardField<DateTime?>)obj).Value;
+                            DateTime? dt = ((IDCardField<DateTime?>)value).Value;
                             if (dt != null)
-                                output.Add(name, ((IDCardField<DateTime?>)obj).Value.Value.ToString("MM/dd/yyyy"));
+                                output.Add(name, ((IDCardField<DateTime?>)value).Value.Value.ToString("MM/dd/yyyy"));
                         }
-                        string str2 = obj.ToString();
-                        if (!string.IsNullOrEmpty(str2))
-                            output.Add(name, str2);
+                        string text = value.ToString();
+                        if (!string.IsNullOrEmpty(text))
+                            output.Add(name, text);
                     }
                     catch (Exception) { }
                 }
@@ -452,22 +452,22 @@ namespace SELVARIA
         }
         private string GetHeight()
         {
-            string value = this.GetAnyValue("DAU", "HeightFT");
-            string value2 = this.GetAnyValue("DAU_CM", "HeightCM");
-            string value3 = this.GetAnyValue("DAU_TEXT");
+            string heightFeetInches = this.GetAnyValue("DAU", "HeightFT");
+            string heightCm = this.GetAnyValue("DAU_CM", "HeightCM");
+            string heightText = this.GetAnyValue("DAU_TEXT");
 
-            if (!string.IsNullOrEmpty(value3))
-                return value3;
+            if (!string.IsNullOrEmpty(heightText))
+                return heightText;
 
-            if (!string.IsNullOrEmpty(value))
-                return value.Insert(1, "-") + "\"";
+            if (!string.IsNullOrEmpty(heightFeetInches))
+                return heightFeetInches.Insert(1, "-") + "\"";
 
-            return !string.IsNullOrEmpty(value2) ? value2 + " cm" : value3;
+            return !string.IsNullOrEmpty(heightCm) ? heightCm + " cm" : heightText;
         }
-        private bool? HasMatch(string key, string matchPattern)
+        private bool? HasMatch(string key, string expectedValue)
         {
             string value = this.GetAnyValue(key);
-            return string.IsNullOrEmpty(value) ? (bool?)null : value == matchPattern;
+            return string.IsNullOrEmpty(value) ? (bool?)null : value == expectedValue;
         }
         private bool? IsOrganDonor()
         {
@@ -850,12 +850,12 @@ namespace SELVARIA
             get
             {
                 string value = this.GetIIN();
-                if (!string.IsNullOrEmpty(value) && numberToIIN.ContainsKey(value))
+                if (!string.IsNullOrEmpty(value) && iinToJurisdictionName.ContainsKey(value))
                 {
                     return IDCardHelper.AsEncodedOrEmpty(value);
                 }
                 string jCode = GetJurisdictionCode();
-                if (!string.IsNullOrEmpty(jCode) && iinToNumber.TryGetValue(jCode, out value))
+                if (!string.IsNullOrEmpty(jCode) && jurisdictionCodeToIIN.TryGetValue(jCode, out value))
                     return IDCardHelper.AsInferredOrEmpty(value);
                 return IDCardField<string>.Nothing();
             }
@@ -907,8 +907,8 @@ namespace SELVARIA
         {
             get
             {
-                var q = GetJurisdictionAbbreviation();
-                return IDCardHelper.AsEncodedOrEmpty(q);
+                var jurisdictionCode = GetJurisdictionAbbreviation();
+                return IDCardHelper.AsEncodedOrEmpty(jurisdictionCode);
             }
         }
         /// <summary>
@@ -980,15 +980,15 @@ namespace SELVARIA
         {
             get
             {
-                var createNameSuffix = new Func<string, string>(x => { return Regex.Replace(RemoveSuffix(x).Trim(nameSeparators), @"(^,|,$)", "", RegexOptions.IgnoreCase); });
-                string other = this.GetAnyValue("DAE", "DCU", "MiddleName").Trim();
-                if (!string.IsNullOrEmpty(other))
+                var withoutSuffix = new Func<string, string>(x => { return Regex.Replace(RemoveSuffix(x).Trim(nameSeparators), @"(^,|,$)", "", RegexOptions.IgnoreCase); });
+                string encodedMiddleName = this.GetAnyValue("DAE", "DCU", "MiddleName").Trim();
+                if (!string.IsNullOrEmpty(encodedMiddleName))
                 {
-                    return IDCardHelper.AsEncodedOrEmpty(createNameSuffix(other));
+                    return IDCardHelper.AsEncodedOrEmpty(withoutSuffix(encodedMiddleName));
                 }
                 else
                 {
-                    return IDCardHelper.AsInferredOrEmpty(createNameSuffix(GetMiddleName()));
+                    return IDCardHelper.AsInferredOrEmpty(withoutSuffix(GetMiddleName()));
                 }
             }
         }
