@@ -117,8 +117,7 @@ namespace SELVARIA
         }
         private string GetJurisdictionCode()
         {
-            string result = GetAnyValue("DAJ", "DAG", "DAK", "DAI", "JurisdictionCode", "MailingJurisdictionCode");
-            return result;
+            return GetAnyValue("DAJ", "DAG", "DAK", "DAI", "JurisdictionCode", "MailingJurisdictionCode");
         }
         private string GetDocumentType()
         {
@@ -485,10 +484,10 @@ namespace SELVARIA
         {
             string value = this.GetAnyValue("DDH");
             if (string.IsNullOrEmpty(value))
-                return (char?)null;
+                return null;
             if (value.Length > 1)
-                return (char?)null;
-            return new char?(((IEnumerable<char>)value).First<char>());
+                return null;
+            return value.First();
         }
 
         /// <summary>
@@ -620,9 +619,7 @@ namespace SELVARIA
         {
             get
             {
-                DateTime? dDate;
-                dDate = Parse(this.GetAnyValue("DDI"));
-                DateTime? value = dDate;
+                DateTime? value = Parse(this.GetAnyValue("DDI"));
                 return IDCardHelper.AsEncodedOrNothing(value, dt => dt.HasValue);
             }
         }
@@ -720,8 +717,7 @@ namespace SELVARIA
             get
             {
                 DateTime? expirationDate = Parse(this.GetAnyValue("DBA", "ExpirationDate"));
-                DateTime? value = expirationDate;
-                return IDCardHelper.AsEncodedOrNothing(value, dt => dt.HasValue);
+                return IDCardHelper.AsEncodedOrNothing(expirationDate, dt => dt.HasValue);
             }
         }
         /// <summary>
@@ -817,9 +813,7 @@ namespace SELVARIA
         {
             get
             {
-                DateTime? hazExpDate;
-                hazExpDate = Parse(this.GetAnyValue("DDF"));
-                DateTime? value = hazExpDate;
+                DateTime? value = Parse(this.GetAnyValue("DDF"));
                 return IDCardHelper.AsEncodedOrNothing(value, dt => dt.HasValue);
             }
         }
@@ -872,8 +866,7 @@ namespace SELVARIA
             get
             {
                 DateTime? issueDate = Parse(this.GetAnyValue("DBD", "IssueDate"));
-                DateTime? value = issueDate;
-                return IDCardHelper.AsEncodedOrNothing(value, dt => dt.HasValue);
+                return IDCardHelper.AsEncodedOrNothing(issueDate, dt => dt.HasValue);
             }
         }
         /// <summary>
