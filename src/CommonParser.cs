@@ -111,7 +111,7 @@ namespace SELVARIA
 					version = e.lm.ll.lk.li.pr.pp.pi.ParserVersion,
 					id = e.lm.ll.lk.li.pr.pp.pi.Guid,
 					result = e.lm.ll.lk.li.pr.r,
-					parerType = e.lm.ll.lk.li.pr.pp.pi.ParserType,
+					parserType = e.lm.ll.lk.li.pr.pp.pi.ParserType,
 					countryCode =  e.lm.ll.lk.li.pr.pp.pi.CountryCode,
 					jc =  e.lm.ll.lk.li.pr.pp.pi.JC
 				}
@@ -128,7 +128,7 @@ namespace SELVARIA
 
 					result.IdentityCardPresenter.Specification = IDCardHelper.AsInferredOrEmpty(good.countryCode);	
 					result.IdentityCardPresenter.ParserGuid = IDCardHelper.AsInferred(good.id);	
-					result.IdentityCardPresenter.ParserType = good.parerType;
+					result.IdentityCardPresenter.ParserType = good.parserType;
 					result.Specification = good.countryCode;
 					
 					result.ParserId = good.id;
@@ -144,11 +144,11 @@ namespace SELVARIA
 			}
 		}
 
-		private static int ComputeWeight(int x, string pc, ParserInfo info, string jc, int tw, int cw)
+		private static int ComputeWeight(int parsedFieldCount, string countryCode, ParserInfo info, string jc, int jcWeight, int countryWeight)
 		{
 			int result = 0;
 
-			if (null != pc && null != info.CountryCode && pc == info.CountryCode )
+			if (null != countryCode && null != info.CountryCode && countryCode == info.CountryCode )
 			{
 				result = 100;
 			}
@@ -157,19 +157,19 @@ namespace SELVARIA
 				result += 50;
 			}
 
-			return x + result + tw + cw;
+			return parsedFieldCount + result + jcWeight + countryWeight;
 		}
 
-		private static int FindCountry(string pc, string infoCountryCode)
+		private static int FindCountry(string countryCode, string infoCountryCode)
 		{
-			var b = pc != null && infoCountryCode != null && pc != infoCountryCode ;
-			return b ? -1000 : 0 ;
+			var mismatch = countryCode != null && infoCountryCode != null && countryCode != infoCountryCode ;
+			return mismatch ? -1000 : 0 ;
 		}
 
 		private static int FindJC( string jc, string infoJC)
 		{
-			var b =  jc != null && infoJC != null && jc != infoJC ;
-			return b ? -500 : 0 ;
+			var mismatch =  jc != null && infoJC != null && jc != infoJC ;
+			return mismatch ? -500 : 0 ;
 		}
 
 		internal class ParserInfo : IComparable<ParserInfo>
@@ -252,27 +252,27 @@ namespace SELVARIA
 		public static String NormalizeScan(String scanned_text)
 		{
 			string[] badHeaders;
-			string scaned10Text;
-			string corretH;
+			string cleanedText;
+			string correctHeader;
 
 			badHeaders = new string[] {@"@" + "\r\n" + "\x1e" + "\r\n", @"@" + "\n" + " " + "\n", @"@" + "\n" + "\n", @"@" + "\n" + "\r", };
 
-			corretH = @"@" + "\n" + "\x1e" + "\r";
+			correctHeader = @"@" + "\n" + "\x1e" + "\r";
 
-			scaned10Text = Regex.Replace(scanned_text, @"@\n[^\x1E]{1,30}\x1E?\r(?!\n)", "");	
+			cleanedText = Regex.Replace(scanned_text, @"@\n[^\x1E]{1,30}\x1E?\r(?!\n)", "");	
 			
-			if (Regex.IsMatch(scaned10Text, @"@\x0A[\0-\x7F][^\r\x0A\x1E]{11}\x1E\x0D"))
+			if (Regex.IsMatch(cleanedText, @"@\x0A[\0-\x7F][^\r\x0A\x1E]{11}\x1E\x0D"))
 			{
-				scaned10Text = Regex.Replace(scanned_text, @"@\n[^\x1E]{1,30}\x1E?\r", "");
+				cleanedText = Regex.Replace(scanned_text, @"@\n[^\x1E]{1,30}\x1E?\r", "");
 
-				MatchEvaluator x = m => Convert.ToChar( Int32.Parse( m.Value.ToString(CultureInfo.InvariantCulture).Substring(1, 2), System.Globalization.NumberStyles.HexNumber)).ToString(CultureInfo.InvariantCulture);
+				MatchEvaluator hexToChar = m => Convert.ToChar( Int32.Parse( m.Value.ToString(CultureInfo.InvariantCulture).Substring(1, 2), System.Globalization.NumberStyles.HexNumber)).ToString(CultureInfo.InvariantCulture);
 
-				scaned10Text = Regex.Replace(scaned10Text, @"@\x0A[\0-\x7F][^\r\x0A\x1E]{11}($|\x1E\x0D)", x);
+				cleanedText = Regex.Replace(cleanedText, @"@\x0A[\0-\x7F][^\r\x0A\x1E]{11}($|\x1E\x0D)", hexToChar);
 			}
 
-			scaned10Text = scaned10Text.Replace("\x1e", "").Replace("\r\r", "\r\n").Replace("\r\n", "\n").Trim(new char[] { ' ', '\r', '\n' });
+			cleanedText = cleanedText.Replace("\x1e", "").Replace("\r\r", "\r\n").Replace("\r\n", "\n").Trim(new char[] { ' ', '\r', '\n' });
 
-			return badHeaders.Aggregate(scaned10Text, (s, bad) => s.Replace(bad, corretH)).Replace("\r", "\n");
+			return badHeaders.Aggregate(cleanedText, (s, bad) => s.Replace(bad, correctHeader)).Replace("\r", "\n");
 		}
 	}
 
