@@ -42,108 +42,108 @@ namespace SELVARIA.CF
 
   public class Tuple<T1, T2>
   {
-    private T1  __name;
-    private T2  __item;
+    private T1  __item1;
+    private T2  __item2;
 
     public T1 Item1
     {
-      get { return __name; }
-      set { __name = value; }
+      get { return __item1; }
+      set { __item1 = value; }
     }
 
     public T2 Item2
     {
-      get { return __item; }
-      set { __item = value; }
+      get { return __item2; }
+      set { __item2 = value; }
     }
   }
 
   public class Tuple<T1, T2, T3>
   {
-    private T1  __name;
-    private T2  __item;
-    private T3  __tree;
+    private T1  __item1;
+    private T2  __item2;
+    private T3  __item3;
 
     public T1 Item1
     {
-      get { return __name; }
-      set { __name = value; }
+      get { return __item1; }
+      set { __item1 = value; }
     }
 
     public T2 Item2
     {
-      get { return __item; }
-      set { __item = value; }
+      get { return __item2; }
+      set { __item2 = value; }
     }
     public T3 Item3
     {
-      get { return __tree; }
-      set { __tree = value; }
+      get { return __item3; }
+      set { __item3 = value; }
     }
   }
 
   public class Tuple<T1, T2, T3, T4>
   {
-    private T1  __name;
-    private T2  __item;
-    private T3  __tree;
-    private T4  __four;
+    private T1  __item1;
+    private T2  __item2;
+    private T3  __item3;
+    private T4  __item4;
 
     public T1 Item1
     {
-      get { return __name; }
-      set { __name = value; }
+      get { return __item1; }
+      set { __item1 = value; }
     }
 
     public T2 Item2
     {
-      get { return __item; }
-      set { __item = value; }
+      get { return __item2; }
+      set { __item2 = value; }
     }
     public T3 Item3
     {
-      get { return __tree; }
-      set { __tree = value; }
+      get { return __item3; }
+      set { __item3 = value; }
     }
     public T4 Item4
     {
-      get { return __four; }
-      set { __four = value; }
+      get { return __item4; }
+      set { __item4 = value; }
     }
   }
   public class Tuple<T1, T2, T3, T4, T5>
   {
-    private T1  __name;
-    private T2  __item;
-    private T3  __tree;
-    private T4  __four;
-    private T5  __five;
+    private T1  __item1;
+    private T2  __item2;
+    private T3  __item3;
+    private T4  __item4;
+    private T5  __item5;
 
     public T1 Item1
     {
-      get { return __name; }
-      set { __name = value; }
+      get { return __item1; }
+      set { __item1 = value; }
     }
 
     public T2 Item2
     {
-      get { return __item; }
-      set { __item = value; }
+      get { return __item2; }
+      set { __item2 = value; }
     }
     public T3 Item3
     {
-      get { return __tree; }
-      set { __tree = value; }
+      get { return __item3; }
+      set { __item3 = value; }
     }
     public T4 Item4
     {
-      get { return __four; }
-      set { __four = value; }
+      get { return __item4; }
+      set { __item4 = value; }
     }
     public T5 Item5
     {
-      get { return __five; }
-      set { __five = value; }
+      get { return __item5; }
+      set { __item5 = value; }
     }
   }
 
