@@ -4,8 +4,8 @@ using System.Globalization;
 namespace SELVARIA {
     internal static class DateTimeExtension {
         public static string ValidateDaysInMonth(string year, string month, string day) {
-            var l = DateTime.DaysInMonth(int.Parse(year), int.Parse(month));
-            day = int.Parse(day) > l ? l.ToString(CultureInfo.InvariantCulture) : day;
+            var daysInMonth = DateTime.DaysInMonth(int.Parse(year), int.Parse(month));
+            day = int.Parse(day) > daysInMonth ? daysInMonth.ToString(CultureInfo.InvariantCulture) : day;
             return day;
         }
         public static bool TryParseExact(this string value, string format, IFormatProvider provider,
