@@ -7,7 +7,7 @@ namespace AG.Helpers
         public static string LastName = "DAD";
         public static string FirstName = "DAC";
         public static string MiddleName = "DAE";
-        public static string CD = "IIN";
+        public static string IIN = "IIN";
     }
 
     static class Global

@@ -169,7 +169,7 @@ namespace SELVARIA.AamvaPDF417
             if (file_type.Trim() != "ANSI")
                 throw new ParserException("Wrong file type identifier");
 
-            _fields.Add(Schema.CD, source.Substring(9, 6));
+            _fields.Add(Schema.IIN, source.Substring(9, 6));
 
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
