@@ -131,7 +131,7 @@ namespace SELVARIA.MagneticStripe
             if (tracks[1][0] != ';') return false;
             if (tracks[1][1] != '6') return false;
             if (tracks[1].Substring(1, 3) != IIN_1) return false;
-            if (Regex.Match(tracks[0], RegExp.DATE_7).Success)
+            if (Regex.Match(tracks[0], RegExp.FORMAT_B_TRACK1).Success)
                 return false;
             return true;
         }
@@ -317,7 +317,7 @@ namespace SELVARIA.MagneticStripe
         protected override void ParseJurisdictionCode()
         {
             //JurisdictionCode
-            var m = Regex.Match(_track1, RegExp.JURISTICTION);
+            var m = Regex.Match(_track1, RegExp.JURISDICTION);
             if (m.Success)
             {
                 string JurisdictionCode = m.Groups[1].Value.Trim();

@@ -62,10 +62,10 @@ namespace SELVARIA.MagneticStripe
             if (tracks[1][0] != ';') return false;
             if (tracks[1][1] != '6') return false;
             if (tracks[1].Substring(1, 3) != IIN_1) return false;
-            if ((Regex.Match(tracks[0], RegExp.DATE_6).Success == false))
+            if ((Regex.Match(tracks[0], RegExp.TRACK3_LINE).Success == false))
                 return false;
 
-            if (Regex.Match(tracks[0], RegExp.DATE_7).Success)
+            if (Regex.Match(tracks[0], RegExp.FORMAT_B_TRACK1).Success)
                 return false;
             
 

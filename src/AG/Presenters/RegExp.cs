@@ -13,10 +13,10 @@ namespace AG.Presenters
         // group 1 expiration year, group 2 expiration month, group 3 birth month, group 4 birth day
         public const string DATE_5 = @"=(\d{2})(\d{2})\d{4}(\d{2})(\d{2})";
         // a track 3 line
-        public const string DATE_6 = @"^[%+#][^^]*\?$";
+        public const string TRACK3_LINE = @"^[%+#][^^]*\?$";
         // a format B track 1 (financial or health card)
-        public const string DATE_7 = @"^%?B\d";
+        public const string FORMAT_B_TRACK1 = @"^%?B\d";
         // track 1: the jurisdiction code
-        public const string JURISTICTION = @"^%?([A-Z]{2})";
+        public const string JURISDICTION = @"^%?([A-Z]{2})";
     }
 }
