@@ -27,7 +27,7 @@ namespace SELVARIA
         public static string IssueDate = "IssueDate";
         public static string Country = "Country";
         public static string JurisdictionCode = "JurisdictionCode";
-        public static string CountryCode = "DocumentType";
+        public static string DocumentType = "DocumentType";
         public static string IINNumber = "IIN";
         public static string IssuerIdentificationNumber = "IIN";
         public static string ZoneIndicator = "ZoneIndicator";

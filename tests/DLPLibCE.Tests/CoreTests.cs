@@ -89,7 +89,7 @@ namespace DLPLibCE.Tests
         [Fact]
         public void SubfileTypeIsNoCountry()
         {
-            // V01_AB keeps the subfile type under AamvaFields.CountryCode: an Alberta card without DCG stays with it.
+            // V01_AB keeps the subfile type under AamvaFields.DocumentType: an Alberta card without DCG stays with it.
             var result = CommonParser.Parse("@\n\u001e\rANSI 6044320102DL00390132ZA01710007DLDAQ123456789\nDAAPUBLIC,JOHN,Q\nDAG123 MAIN ST\n" +
                 "DAIRICHMOND\nDAJAB\nDAK232690000\nDBA20260115\nDBB19800115\nDBC1\nDBD20180115\r");
 

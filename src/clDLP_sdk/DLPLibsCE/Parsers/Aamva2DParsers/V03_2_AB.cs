@@ -72,7 +72,7 @@ namespace SELVARIA.AamvaPDF417
                 string sub_type = this.source.Substring(pos, 2);
                 if (sub_type == "ZA" || sub_type == "DL")
                 {
-                    _fields[AamvaFields.CountryCode] = sub_type;
+                    _fields[AamvaFields.DocumentType] = sub_type;
                     break;
                 }
                 i++;

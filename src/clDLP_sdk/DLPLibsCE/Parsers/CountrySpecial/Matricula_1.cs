@@ -130,7 +130,7 @@ namespace SELVARIA.CountrySpecial.MEX
         FuncT SetCountry(string readerZone)
         {
             _fields.Add(AamvaFields.Country, "MEX");
-            _fields.Add(AamvaFields.CountryCode, "DL");
+            _fields.Add(AamvaFields.DocumentType, "DL");
 
             return null;
         }
