@@ -23,7 +23,7 @@ namespace DLPLibCE.Properties
             {
                 if (ReferenceEquals(ResourceMan, null))
                 {
-                    ResourceManager resourceMan = ResourceMan = new ResourceManager("DLPLibCE.Properties.Resources", typeof(Resources).Assembly);
+                    ResourceMan = new ResourceManager("DLPLibCE.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return ResourceMan;
             }
