@@ -5,8 +5,7 @@ namespace SELVARIA {
     public static class ParserDescriptor {
         public static Version GetVersion() {
             Type type = typeof(CommonParser); // we need type of class from this assembly
-            Version v = type.Assembly.GetName().Version;
-            return v;
+            return type.Assembly.GetName().Version;
         }
 
         public static string GetName() {
