@@ -880,12 +880,12 @@ namespace SELVARIA
         {
             get
             {
-                string jNumber = IDCardHelper.Return(IDCardHelper.EncodedOrInferred(this.IIN), null);
-                if (jNumber == null)
+                string iin = IDCardHelper.Return(IDCardHelper.EncodedOrInferred(this.IIN), null);
+                if (iin == null)
                     return IDCardField<string>.Nothing();
-                string name;
-                if (iinToJurisdictionCode.TryGetValue(jNumber, out name))
-                    return IDCardHelper.AsInferredOrEmpty(name);
+                string jurisdictionCode;
+                if (iinToJurisdictionCode.TryGetValue(iin, out jurisdictionCode))
+                    return IDCardHelper.AsInferredOrEmpty(jurisdictionCode);
                 return IDCardField<string>.Nothing();
             }
         }
