@@ -14,8 +14,7 @@ namespace SELVARIA.CAC
     {
       TimeSpan ts = TimeSpan.FromDays(num);
       DateTime start = new DateTime(1000, 1, 1);
-      DateTime result = start + ts;
-      return result;
+      return start + ts;
     }
     private static double FromChr(char chr)
     {

@@ -48,8 +48,7 @@ namespace SELVARIA.CAC
                 ModifyHeight();
                 Debug.IndentLevel--;
                 var pres = new IdentityCardPresenter(_fields);
-                var ret = new ParserResult(pres, _fields.Keys.ToArray(), _failed.ToArray());
-                return ret;
+                return new ParserResult(pres, _fields.Keys.ToArray(), _failed.ToArray());
             }
             catch (ParserException ex)
             {

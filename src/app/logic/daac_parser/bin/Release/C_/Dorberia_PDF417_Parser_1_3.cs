@@ -45,11 +45,10 @@ namespace SELVARIA.CAC
                 this.ParseText();
                 Debug.IndentLevel--;
                 IdentityCardPresenter presenter = new IdentityCardPresenter(this._fields);
-                ParserResult result = new ParserResult(
+                return new ParserResult(
                     presenter, 
                     this._fields.Keys.ToArray(), 
                     this._failed.ToArray());
-                return result;
             }
             catch (SELVARIA.aamva_parser.ParserException ex)
             {
