@@ -186,7 +186,7 @@ namespace SELVARIA.CAC
             return ((UInt32)(number)).ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        public abstract ParserResult Parse(string p0, string p1);
+        public abstract ParserResult Parse(string source, string scannedText);
     }
 
     public abstract class DependantBaseCacPaser : BaseCacPaser
@@ -208,7 +208,7 @@ namespace SELVARIA.CAC
             }
         }
 
-        public override ParserResult Parse(string source, string track1)
+        public override ParserResult Parse(string source, string scannedText)
         {
             _fields = new Dictionary<string, string>();
             _fields_desc = new Dictionary<string, string>();

@@ -16,7 +16,7 @@ namespace SELVARIA.CAC
             _elements = DataElementMapEx(CommonAccessCardResources.CacPDF417_TextData_N);
         }
 
-        public override ParserResult Parse(string source, string locale)
+        public override ParserResult Parse(string source, string scannedText)
         {
             _fields = new Dictionary<string, string>();
             _fields_desc = new Dictionary<string, string>();

@@ -23,7 +23,7 @@ namespace SELVARIA.CAC
             }
         }
 
-        public override ParserResult Parse(string source, string reservedForFutureUse)
+        public override ParserResult Parse(string source, string scannedText)
         {
             _fields = new Dictionary<string, string>();
             _fields_desc = new Dictionary<string, string>();

@@ -25,7 +25,7 @@ namespace SELVARIA.CAC
             }
         }
 
-        public override ParserResult Parse(string source, string filename)
+        public override ParserResult Parse(string source, string scannedText)
         {
             _fields = new Dictionary<string, string>();
             _fields_desc = new Dictionary<string, string>();

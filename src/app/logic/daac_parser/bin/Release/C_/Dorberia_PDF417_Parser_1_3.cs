@@ -22,7 +22,7 @@ namespace SELVARIA.CAC
 
         #region Public Methods and Operators
 
-        public override ParserResult Parse(string source, string other = null)
+        public override ParserResult Parse(string source, string scannedText = null)
         {
             this._fields = new Dictionary<string, string> { };
             this._fields_desc = new Dictionary<string, string> { };
