@@ -257,10 +257,10 @@ namespace SELVARIA.CAC
 
         private void FixOrganDonor()
         {
-            string stuff;
-            if (_fields.TryGetValue("DAW", out stuff))
+            string organDonor;
+            if (_fields.TryGetValue("DAW", out organDonor))
             {
-                _fields["DAW"] = stuff.Replace("\0", "None found");
+                _fields["DAW"] = organDonor.Replace("\0", "None found");
             }
         }
     }

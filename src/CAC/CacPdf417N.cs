@@ -41,8 +41,8 @@ namespace SELVARIA.CAC
                 ParseText();
                 Debug.IndentLevel--;
 
-                var v = new IdentityCardPresenter(_fields);
-                return new ParserResult(v, _fields.Keys.ToArray(), _failed.ToArray());
+                var presenter = new IdentityCardPresenter(_fields);
+                return new ParserResult(presenter, _fields.Keys.ToArray(), _failed.ToArray());
             }
             catch (ParserException e)
             {
