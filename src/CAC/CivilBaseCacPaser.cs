@@ -6,7 +6,7 @@ namespace SELVARIA.CAC
 {
     public abstract class CivilBaseCacPaser : BaseCacPaser
     {
-        private string _version;
+        private string _headerVersion;
         protected CivilBaseCacPaser(string type) : base(type)
         {
             switch (type)
@@ -40,7 +40,7 @@ namespace SELVARIA.CAC
                 ParseText();
                 ModifyHeight();
                 System.Diagnostics.Debug.IndentLevel--;
-                _fields.Add("iin", "636049" + _version);
+                _fields.Add("iin", "636049" + _headerVersion);
                 _fields.Add("issuer_country", "USA");
                 _fields.Add("document_type", "IDRC");
                 IdentityCardPresenter result = new IdentityCardPresenter(_fields);
@@ -61,7 +61,7 @@ namespace SELVARIA.CAC
         protected virtual void ParseHeader(string source)
         {
             if (!source.StartsWith("02")) throw new ParserException(AamvaParserResources.ComplianceIndicatorNotFound);
-            _version = source.Substring(4, 1);
+            _headerVersion = source.Substring(4, 1);
         }
 
     }
