@@ -5,14 +5,14 @@ namespace SELVARIA.CAC
 {
   static class Base32Helper
   {
-    public static double FromBase32(this string num)
+    public static double FromBase32(this string digits)
     {
-      double power = num.Length - 1;
-      return num.Aggregate(0D, (current, chr) => current + FromChr(chr) * Math.Pow(32, power--));
+      double power = digits.Length - 1;
+      return digits.Aggregate(0D, (current, chr) => current + FromChr(chr) * Math.Pow(32, power--));
     }
-    public static DateTime DaysToDate(this double num)
+    public static DateTime DaysToDate(this double days)
     {
-      TimeSpan ts = TimeSpan.FromDays(num);
+      TimeSpan ts = TimeSpan.FromDays(days);
       DateTime start = new DateTime(1000, 1, 1);
       return start + ts;
     }
