@@ -22,7 +22,7 @@ namespace SELVARIA.CAC
 
         #region Public Methods and Operators
 
-        public override ParserResult Parse(string source, string other = null)
+        public override ParserResult Parse(string source, string scannedText = null)
         {
             this._fields = new Dictionary<string, string> { };
             this._fields_desc = new Dictionary<string, string> { };
@@ -45,11 +45,10 @@ namespace SELVARIA.CAC
                 this.ParseText();
                 Debug.IndentLevel--;
                 IdentityCardPresenter presenter = new IdentityCardPresenter(this._fields);
-                ParserResult result = new ParserResult(
+                return new ParserResult(
                     presenter, 
                     this._fields.Keys.ToArray(), 
                     this._failed.ToArray());
-                return result;
             }
             catch (SELVARIA.aamva_parser.ParserException ex)
             {

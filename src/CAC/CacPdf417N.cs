@@ -16,7 +16,7 @@ namespace SELVARIA.CAC
             _elements = DataElementMapEx(CommonAccessCardResources.CacPDF417_TextData_N);
         }
 
-        public override ParserResult Parse(string source, string locale)
+        public override ParserResult Parse(string source, string scannedText)
         {
             _fields = new Dictionary<string, string>();
             _fields_desc = new Dictionary<string, string>();
@@ -41,8 +41,8 @@ namespace SELVARIA.CAC
                 ParseText();
                 Debug.IndentLevel--;
 
-                var v = new IdentityCardPresenter(_fields);
-                return new ParserResult(v, _fields.Keys.ToArray(), _failed.ToArray());
+                var presenter = new IdentityCardPresenter(_fields);
+                return new ParserResult(presenter, _fields.Keys.ToArray(), _failed.ToArray());
             }
             catch (ParserException e)
             {
