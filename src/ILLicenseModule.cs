@@ -13,7 +13,7 @@ namespace SELVARIA.AamvaPDF417
 	[AamvaPDF417Parser("AAMVA DL/ID 2009", Priority = 1, Guid = "{97AA10FA-318C-425D-B59F-54423A2C1BF9}")]
 	internal sealed class V04_1 : AamvaPDF417, IParser
 	{
-		private int iss_date_number;
+		private int jurisdiction_version_number;
         #region IParser Members
 
         private Dictionary<string, string> GetCodes(string source)
@@ -127,7 +127,7 @@ namespace SELVARIA.AamvaPDF417
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(14, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-            iss_date_number = Convert.ToInt32(source.Substring(16, 2));
+            jurisdiction_version_number = Convert.ToInt32(source.Substring(16, 2));
             number_of_entries = Convert.ToInt32(source.Substring(18, 2));
 
             if (number_of_entries <= 0)

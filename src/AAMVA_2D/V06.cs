@@ -9,7 +9,7 @@ namespace SELVARIA.AamvaPDF417
   [AamvaPDF417Parser("AAMVA DL/ID 2011", Priority = 1, Guid = "{76AEE826-FC11-4A1F-9247-1127F9C26932}")]
   sealed class V06 : AamvaPDF417, IParser
   {
-    private int number_of_jurisdiction_entries;
+    private int jurisdiction_version_number;
 
     //Reads an AAMVA DB RESOURCE
     private Dictionary<string, string> ReadDictionary(string dm)
@@ -131,7 +131,7 @@ namespace SELVARIA.AamvaPDF417
       if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
         throw new SELVARIA.aamva_parser.ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-      number_of_jurisdiction_entries = Convert.ToInt32(source.Substring(17, 2));
+      jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
 
       number_of_entries = Convert.ToInt32(source.Substring(19, 2));
       if (number_of_entries <= 0)

@@ -9,7 +9,7 @@ namespace SELVARIA.AamvaPDF417
     [AamvaPDF417Parser("AAMVA DL/ID 2005", Priority = 1, Guid="{68AF4F18-CF9A-435b-B480-1A9151B2A350}")]
     sealed internal class V03_woRS : BaseV03, IParser
     {
-        int header_version_number = 0;
+        int jurisdiction_version_number = 0;
 
         protected override void CreateDictionary()
         {
@@ -129,7 +129,7 @@ namespace SELVARIA.AamvaPDF417
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(14, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-            header_version_number = Convert.ToInt32(source.Substring(16, 2));
+            jurisdiction_version_number = Convert.ToInt32(source.Substring(16, 2));
             number_of_entries = Convert.ToInt32(source.Substring(18, 2));
             if (number_of_entries <= 0)
                 number_of_entries = 1;

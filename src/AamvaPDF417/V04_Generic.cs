@@ -9,7 +9,7 @@ namespace SELVARIA.AamvaPDF417
     [AamvaPDF417Parser("AAMVA DL/ID 2009", Priority = 1, Guid = "{6BE67AD0-D9DF-49D6-822F-55FBCD154786}")]
     sealed internal class V04_Generic : AamvaPDF417, IParser
     {
-        int header_version_number = 0;
+        int jurisdiction_version_number = 0;
 
         Dictionary<string, string> Read(string s)
         {
@@ -111,7 +111,7 @@ namespace SELVARIA.AamvaPDF417
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-            header_version_number = Convert.ToInt32(source.Substring(17, 2));
+            jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
 
             number_of_entries = Convert.ToInt32(source.Substring(19, 2));
             if (number_of_entries <= 0)

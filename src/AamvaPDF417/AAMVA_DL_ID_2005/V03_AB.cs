@@ -9,7 +9,7 @@ namespace SELVARIA.AamvaPDF417
     [AamvaPDF417Parser("AAMVA DL/ID 2005", Priority = 1, Guid = "{AEA4F8EB-F4D8-412C-9366-77A7205A6CD9}", CountryCode = "CAN", JC = "AB")]
     internal sealed class V03_AB : BaseV03, IParser
     {
-        private int _Aamva_Version_Number;
+        private int jurisdiction_version_number;
 
         public ParserResult Parse(string source, string reservedForFutureUse)
         {
@@ -125,7 +125,7 @@ namespace SELVARIA.AamvaPDF417
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-            _Aamva_Version_Number = Convert.ToInt32(source.Substring(17, 2));
+            jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
 
             this.number_of_entries = Convert.ToInt32(source.Substring(19, 2));
 

@@ -9,7 +9,7 @@ namespace SELVARIA.AamvaPDF417
     [AamvaPDF417Parser("AAMVA DL/ID 2009", Priority = 1, Guid = "{50939890-9F36-4DB0-BE4B-1450CA39C04A}")]
     sealed class V05_Generic : AamvaPDF417, IParser
     {
-        private int Aamva_Version_Number;
+        private int jurisdiction_version_number;
 
         private Dictionary<string, string> parseCodes(string codes)
         {
@@ -101,7 +101,7 @@ namespace SELVARIA.AamvaPDF417
             _fields.Add(AamvaFields.IIN, source.Substring(9, 6));
 
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2))) throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
-            Aamva_Version_Number = Convert.ToInt32(source.Substring(17, 2));
+            jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
             number_of_entries = Convert.ToInt32(source.Substring(19, 2));
             if (number_of_entries <= 0)
             {

@@ -7,7 +7,7 @@ namespace SELVARIA.AamvaPDF417 {
 
     [AamvaPDF417Parser("AAMVA DL/ID 2000", Priority = 1, Guid = "{CFD5A65E-BF67-4990-803F-BF60F1F313B4}", CountryCode = "CAN")]
     sealed class V01_CAN : BaseV02, IParser {
-        int aamva_version_number;
+        int jurisdiction_version_number;
 
         #region Implementation of IParser
 
@@ -122,7 +122,7 @@ namespace SELVARIA.AamvaPDF417 {
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
                 throw new SELVARIA.aamva_parser.ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-            aamva_version_number = Convert.ToInt32(source.Substring(17, 2));
+            jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
 
             // = "The number of entries in the previous series must TL
             // fall in the range of 01 to 10 decimal."

@@ -8,7 +8,7 @@ namespace SELVARIA.AamvaPDF417
     [AamvaPDF417Parser("AAMVA DL/ID 2005", Priority = 1, Guid = "{DDDEDF56-48CD-4A1E-A8DA-22E0B5CE34D1}", CountryCode = "CAN", JC = "AB")]
     sealed class V03_2_AB : BaseV03, IParser
     {
-        private int subfile_designator;
+        private int jurisdiction_version_number;
 
         public ParserResult Parse(string jurisdictionCode, string input) 
         {
@@ -153,7 +153,7 @@ namespace SELVARIA.AamvaPDF417
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(14, 2)))
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-            this.subfile_designator = Convert.ToInt32(source.Substring(16, 2));
+            this.jurisdiction_version_number = Convert.ToInt32(source.Substring(16, 2));
             this.number_of_entries = Convert.ToInt32(source.Substring(18, 2));
             if (this.number_of_entries <= 0)
                 this.number_of_entries = 1;

@@ -18,7 +18,7 @@ namespace SELVARIA.AamvaPDF417
 
         private const string f_DOCUMENT_TYPE = "DocumentType";
 
-        private int reserved_1;
+        private int jurisdiction_version_number;
 
         #endregion
 
@@ -198,7 +198,7 @@ namespace SELVARIA.AamvaPDF417
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
             }
 
-            this.reserved_1 = Convert.ToInt32(source.Substring(17, 2));  // header_length
+            this.jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
             this.number_of_entries = Convert.ToInt32(source.Substring(19, 2));
             if (this.number_of_entries <= 0)
             {
