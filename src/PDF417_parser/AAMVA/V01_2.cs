@@ -109,7 +109,7 @@ namespace SELVARIA.AamvaPDF417
             }
         }
 
-        void UpperToTitleCase()
+        void MoveFirstFourCharactersToEnd()
         {
             var keys = new[]
                        {

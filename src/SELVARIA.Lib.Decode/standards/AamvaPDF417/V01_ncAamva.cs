@@ -93,14 +93,14 @@ namespace SELVARIA.AamvaPDF417
                 // init Indent 
                 ++Debug.IndentLevel;
 
-                Now();
+                ParseHeader();
                 --Debug.IndentLevel;
                 CreateDictionary();
                 ++Debug.IndentLevel;
-                ProcessMandatoryCodes(mandatory, true);
+                ProcessCodes(mandatory, true);
                 --Debug.IndentLevel;
                 ++Debug.IndentLevel;
-                ProcessMandatoryCodes(optional, false);
+                ProcessCodes(optional, false);
                 --Debug.IndentLevel;
                 ProcessDates();
                 var idPresenter = new IdentityCardPresenter(_fields);
@@ -155,7 +155,7 @@ namespace SELVARIA.AamvaPDF417
             }
         }
 
-        private void ProcessMandatoryCodes(Dictionary<string, string> codes, bool mandatory)
+        private void ProcessCodes(Dictionary<string, string> codes, bool mandatory)
         {
             foreach (string c in codes.Keys)
             {
@@ -170,7 +170,7 @@ namespace SELVARIA.AamvaPDF417
             }
         }
 
-	    private void Now()
+	    private void ParseHeader()
 	    {
             // AAMVA rules needs at leat one mandatory occurrence in the header + 11 bytes
             if (source.Length <= header_length)

@@ -39,13 +39,13 @@ namespace SELVARIA.AamvaPDF417
 
                 System.Diagnostics.Debug.IndentLevel++;
 
-                CheckSubfileType(mandatory, true);
+                ProcessCodes(mandatory, true);
 
                 System.Diagnostics.Debug.IndentLevel--;
 
                 System.Diagnostics.Debug.IndentLevel++;
 
-                CheckSubfileType(optional, false);
+                ProcessCodes(optional, false);
 
                 System.Diagnostics.Debug.IndentLevel--;
 
@@ -67,7 +67,7 @@ namespace SELVARIA.AamvaPDF417
 
         }
 
-        private void CheckSubfileType(Dictionary<string, string> codes, bool force)
+        private void ProcessCodes(Dictionary<string, string> codes, bool mandatory)
         {
 
             if (codes == null)
@@ -83,7 +83,7 @@ namespace SELVARIA.AamvaPDF417
 
                     _fields.Add(key, val);
                 }
-                else if (force)
+                else if (mandatory)
                     AddFailed(codes[name]);
             }
         }

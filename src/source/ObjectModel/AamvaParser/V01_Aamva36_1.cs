@@ -59,7 +59,7 @@ namespace SELVARIA.AamvaPDF417
             }
         }
 
-        private void RemoveForeignDuplicates()
+        private void MoveFirstFourCharactersToEnd()
         {
             string[] fields = new string[]{
                 "DAK","DAE","DAF"};

@@ -41,7 +41,7 @@ namespace SELVARIA.AamvaPDF417 {
             }
         }
 
-        private void FixPutFieldsTrunc() {
+        private void MoveFirstFourCharactersToEnd() {
             string[] arr_fields = { "DDB_01", "DDB_02", "DDB_03" };
             string s;
             foreach (string f in arr_fields) {

@@ -149,7 +149,7 @@ namespace SELVARIA.AamvaPDF417
         /// Copy known fields.
         /// </summary>
         /// <param name="codes">Source dict</param>
-        void Parse(Dictionary<string, string> codes, bool optional)
+        void Parse(Dictionary<string, string> codes, bool mandatory)
         {
             if (codes == null)
                 throw new ArgumentNullException("codes");

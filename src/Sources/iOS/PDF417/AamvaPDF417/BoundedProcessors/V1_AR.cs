@@ -89,7 +89,7 @@ namespace SELVARIA.AamvaPDF417
         /// Copy known fields.
         /// </summary>
         /// <param name="codes">Source dict</param>
-        private void Parse(Dictionary<string, string> codes, bool optional)
+        private void Parse(Dictionary<string, string> codes, bool mandatory)
         {
             if (codes == null)
                 throw new ArgumentNullException("codes");

@@ -51,7 +51,7 @@ namespace SELVARIA.AamvaPDF417
             }
         }
 
-        private void ModifyHeight()
+        private void MoveFirstFourCharactersToEnd()
         {
             string[] modifyKeys = new string[] { AamvaFields.ExpirationDate, AamvaFields.Birthdate, AamvaFields.IssueDate };
             string val = null;

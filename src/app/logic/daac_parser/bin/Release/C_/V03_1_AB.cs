@@ -45,10 +45,10 @@ namespace SELVARIA.AamvaPDF417
                 Debug.IndentLevel--;
                 this.CreateDictionary();
                 Debug.IndentLevel++;
-                this.PrintFound(mandatory, true);
+                this.AddFoundCodes(mandatory, true);
                 Debug.IndentLevel--;
                 Debug.IndentLevel++;
-                this.PrintFound(optional, false);
+                this.AddFoundCodes(optional, false);
                 Debug.IndentLevel--;
                 IdentityCardPresenter presenter = new IdentityCardPresenter(this._fields);
                 ParserResult result = new ParserResult(
@@ -139,8 +139,8 @@ namespace SELVARIA.AamvaPDF417
         /// Добавляем то, что нашли
         /// </summary>
         /// <param name="codes">словарь известных кодов</param>
-        /// <param name="mandatory_or_optional"></param>
-        private void PrintFound(Dictionary<string, string> codes, bool mandatory_or_optional)
+        /// <param name="mandatory"></param>
+        private void AddFoundCodes(Dictionary<string, string> codes, bool mandatory)
         {
             foreach (string key in codes.Keys)
             {
@@ -153,7 +153,7 @@ namespace SELVARIA.AamvaPDF417
                         this._fields.Add(name, value);
                     }
                 }
-                else if (mandatory_or_optional)
+                else if (mandatory)
                 {
                     this.AddFailed(codes[key]);
                 }
