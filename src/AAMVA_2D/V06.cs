@@ -33,17 +33,17 @@ namespace SELVARIA.AamvaPDF417
         if (ds.Length < 2)
           continue;
 
-        string endchar = ds[0].Trim(new char[] { ' ', '\t', '\r', '\n' });
-        string valu = ds[1].Trim(new char[] { ' ', '\t', '\r', '\n' });
+        string code = ds[0].Trim(new char[] { ' ', '\t', '\r', '\n' });
+        string value = ds[1].Trim(new char[] { ' ', '\t', '\r', '\n' });
 
-        if (!codes.ContainsKey(endchar))
-          codes.Add(endchar, valu);
+        if (!codes.ContainsKey(code))
+          codes.Add(code, value);
       }
       return codes;
     }
 
     //Returns the parsed Result or null
-    public ParserResult Parse(string s, string s2)
+    public ParserResult Parse(string data, string s2)
     {
       _fields = new Dictionary<string, string>();
       fields_desc = new Dictionary<string, string>();
@@ -51,7 +51,7 @@ namespace SELVARIA.AamvaPDF417
 
       _fields.Add(MrzFields.DocumentType, Constants.DriversLicense);
 
-      source = s;
+      source = data;
 
       int _indent = Debug.IndentLevel;
       try
@@ -90,19 +90,19 @@ namespace SELVARIA.AamvaPDF417
     {
       string value;
 
-      foreach (string end_char in codes.Keys)
+      foreach (string code in codes.Keys)
       {
-        if (found_bar_codes.ContainsKey(end_char))
+        if (found_bar_codes.ContainsKey(code))
         {
-          if (found_bar_codes.TryGetValue(end_char, out value))
+          if (found_bar_codes.TryGetValue(code, out value))
           {
-            string dictionary_translated_code = codes[end_char];
+            string dictionary_translated_code = codes[code];
             if (!_fields.ContainsKey(dictionary_translated_code))
               _fields.Add(dictionary_translated_code, value);
           }
         }
         else if (_add)
-          AddFailed(codes[end_char]);
+          AddFailed(codes[code]);
       }
     }
 

@@ -5,10 +5,10 @@ namespace SELVARIA.AamvaPDF417
 {
     class BaseV01 : AamvaPDF417
     {
-        public BaseV01(int pRowCount, int pColumnCount)
-            : base(pRowCount, pColumnCount, 0)
+        public BaseV01(int header, int version)
+            : base(header, version, 0)
         {
-            if (pRowCount <= 0)
+            if (header <= 0)
                 throw new ArgumentException("pFacetCount can not be zero.");
 
             mandatory = ReadElements(AamvaParserResources.Aamva2D01MandatoryElements);

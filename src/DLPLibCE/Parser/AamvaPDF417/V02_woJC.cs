@@ -35,8 +35,8 @@ namespace SELVARIA.AamvaPDF417 {
                 DecodeElements(optional, false);
                 Debug.IndentLevel--;
 
-                var v = new IdentityCardPresenter(_fields);
-                return new ParserResult(v, _fields.Keys.ToArray(), _failed.ToArray());
+                var presenter = new IdentityCardPresenter(_fields);
+                return new ParserResult(presenter, _fields.Keys.ToArray(), _failed.ToArray());
              }
             catch (SELVARIA.aamva_parser.ParserException e) {
                 Error(indent, e);

@@ -49,9 +49,9 @@ namespace SELVARIA.AamvaPDF417 {
             if (index + file_length > source.Length)
                 file_length = source.Length - index;
 
-	        var json = source.Substring(index, file_length);
+	        var subfile_data = source.Substring(index, file_length);
 
-            var elements = json.Split(data_element_separator, segment_terminator);
+            var elements = subfile_data.Split(data_element_separator, segment_terminator);
             foreach (var iter in elements) {
                 if (!string.IsNullOrEmpty(iter) && 3 <= iter.Length) {
 					var code = iter.Substring(0, 3);
@@ -95,8 +95,8 @@ namespace SELVARIA.AamvaPDF417 {
                 DecodeElements(optional, false);
                 Debug.IndentLevel--;
                 
-                var v = new IdentityCardPresenter(_fields);
-                return new ParserResult(v, _fields.Keys.ToArray(), _failed.ToArray());
+                var presenter = new IdentityCardPresenter(_fields);
+                return new ParserResult(presenter, _fields.Keys.ToArray(), _failed.ToArray());
 	        }
             catch (aamva_parser.ParserException e) {
                 Error(indent, e);

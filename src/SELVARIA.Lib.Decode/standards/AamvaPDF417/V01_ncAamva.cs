@@ -44,26 +44,26 @@ namespace SELVARIA.AamvaPDF417
 			{
 				lenght = source.Length - offset;
 			}
-			var s = source.Substring(offset, lenght);
+			var subfile_data = source.Substring(offset, lenght);
 
-            if (s.StartsWith("DL") || s.StartsWith("ID"))
-                s = s.Substring(2);
+            if (subfile_data.StartsWith("DL") || subfile_data.StartsWith("ID"))
+                subfile_data = subfile_data.Substring(2);
 
-            var strings = s.Split(new[] {data_element_separator, segment_terminator});
+            var strings = subfile_data.Split(new[] {data_element_separator, segment_terminator});
 
-            foreach (string t in strings)
+            foreach (string element in strings)
             {
-				string o, data;
+				string code, data;
 
-				if (!String.IsNullOrEmpty(t) && t.Length >= 3)
+				if (!String.IsNullOrEmpty(element) && element.Length >= 3)
 				{
-					o = t.Substring(0, 3);
+					code = element.Substring(0, 3);
 
-					data = t.Substring(3, t.Length - 3).Trim(' ', '\t', '\r', '\n');
+					data = element.Substring(3, element.Length - 3).Trim(' ', '\t', '\r', '\n');
 
-					if (found_bar_codes.ContainsKey(o))
-						found_bar_codes.Remove(o);
-					found_bar_codes.Add(o, data);
+					if (found_bar_codes.ContainsKey(code))
+						found_bar_codes.Remove(code);
+					found_bar_codes.Add(code, data);
 				}
             }
         }
@@ -204,8 +204,8 @@ namespace SELVARIA.AamvaPDF417
             _fields.Add(AamvaFields.IssuerIdentificationNumber, iin);
 
             // Aamva Version number
-			var aamval = Convert.ToInt32(source.Substring(14, 1));
-            if (max_aamva_version_number != aamval)
+			var aamva_version = Convert.ToInt32(source.Substring(14, 1));
+            if (max_aamva_version_number != aamva_version)
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
              
             // Number of Entries = 00 Indicates no subfile designators are present

@@ -33,9 +33,9 @@ namespace SELVARIA.AamvaPDF417
                 ++Debug.IndentLevel;
                 MapCodes(optional, false);
                 --Debug.IndentLevel;
-                IdentityCardPresenter k = new IdentityCardPresenter(_fields);
-                AfterParse(k);
-                return new ParserResult(k, _fields.Keys.ToArray(), _failed.ToArray());
+                IdentityCardPresenter presenter = new IdentityCardPresenter(_fields);
+                AfterParse(presenter);
+                return new ParserResult(presenter, _fields.Keys.ToArray(), _failed.ToArray());
             }
             catch (ParserException ex)
             {

@@ -32,8 +32,8 @@ namespace SELVARIA.AamvaPDF417
                 ++Debug.IndentLevel;
                 MapCodes(optional, false);
                 --Debug.IndentLevel;
-                IdentityCardPresenter k = new IdentityCardPresenter(_fields);
-          return new ParserResult(k, _fields.Keys
+                IdentityCardPresenter presenter = new IdentityCardPresenter(_fields);
+          return new ParserResult(presenter, _fields.Keys
                 .ToArray(), _failed.ToArray<string>());
             }
             catch (ParserException ex)

@@ -7,14 +7,14 @@ namespace SELVARIA.AamvaPDF417
     [AamvaPDF417Parser("AAMVA DL/ID 2005", Priority = 1, Guid = "{AEC348D1-8A75-4318-9B9F-98A50263FB85}", JC = "AB", CountryCode = "CAN")]
     sealed class V01_AB : BaseV03, IParser
     {
-        public ParserResult Parse(string jurisdictionCode, string input)
+        public ParserResult Parse(string source, string input)
         {
             _fields = new Dictionary<string, string>();
             fields_desc = new Dictionary<string, string>();
             this.found_bar_codes = new Dictionary<string, string>();
             _fields.Add(AamvaFields.JurisdictionCode, "AB");
 
-            this.source = jurisdictionCode;
+            this.source = source;
 
             int _debug_indent = System.Diagnostics.Debug.IndentLevel;
             try

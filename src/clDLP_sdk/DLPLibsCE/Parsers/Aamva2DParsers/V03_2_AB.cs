@@ -10,14 +10,14 @@ namespace SELVARIA.AamvaPDF417
     {
         private int jurisdiction_version_number;
 
-        public ParserResult Parse(string jurisdictionCode, string input) 
+        public ParserResult Parse(string source, string input) 
         {
             _fields = new Dictionary<string, string>();
             fields_desc = new Dictionary<string, string>();
             this.found_bar_codes = new Dictionary<string, string>();
             _fields.Add(AamvaFields.JurisdictionCode, "AB");
 
-            this.source = jurisdictionCode;
+            this.source = source;
 
             int _debug_indent = System.Diagnostics.Debug.IndentLevel;
             try

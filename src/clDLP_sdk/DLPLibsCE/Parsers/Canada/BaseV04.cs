@@ -5,9 +5,9 @@ namespace SELVARIA.AamvaPDF417
 {
     class BaseV04 : AamvaPDF417
     {
-        public BaseV04(int aamva_ver_num, int enc) : base(aamva_ver_num, enc, 0)
+        public BaseV04(int header, int version) : base(header, version, 0)
         {
-            if (aamva_ver_num <= 0)
+            if (header <= 0)
                 throw new ArgumentException("aamva_ver_num == 0");
 
             mandatory = ParseCodes(AamvaParserResources.Aamva2D03MandatoryElements);

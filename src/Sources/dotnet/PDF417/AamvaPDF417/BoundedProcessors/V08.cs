@@ -47,13 +47,13 @@ namespace SELVARIA.AamvaPDF417
                 while (columns.Length >= 4)
                 {
 
-                    var el_type = trim(columns[0]);
-                    var el_presence = trim(columns[1]);
-                    var el_fieldName = trim(columns[3]);
-                    var pdf_el = PDF417Element.Create(el_type, el_presence, el_fieldName);
+                    var el_code = trim(columns[0]);
+                    var el_name = trim(columns[1]);
+                    var el_spec = trim(columns[3]);
+                    var pdf_el = PDF417Element.Create(el_code, el_name, el_spec);
 
-                    if (pdf_el != null && !result.ContainsKey(el_type))
-                        result.Add(el_type, pdf_el);
+                    if (pdf_el != null && !result.ContainsKey(el_code))
+                        result.Add(el_code, pdf_el);
 
                     break;
                 }
@@ -104,7 +104,7 @@ namespace SELVARIA.AamvaPDF417
             aamva_elements = LoadElements(AamvaParserResources.Aamva2D08Elements);
         }
 
-        protected V08(int versions, int major, int minor) : base(versions, major, minor)
+        protected V08(int header, int max_version, int min_version) : base(header, max_version, min_version)
         {
             aamva_elements = LoadElements(AamvaParserResources.Aamva2D08Elements);
         }

@@ -29,8 +29,8 @@ internal sealed class V01_Aamva630 : BaseV01, IParser
 			Debug.IndentLevel++;
 			AddFoundCodes(optional, checkFail: false);
 			Debug.IndentLevel--;
-			IdentityCardPresenter fields = new IdentityCardPresenter(_fields);
-			return new ParserResult(fields, _fields.Keys.ToArray(), this._failed.ToArray());
+			IdentityCardPresenter presenter = new IdentityCardPresenter(_fields);
+			return new ParserResult(presenter, _fields.Keys.ToArray(), this._failed.ToArray());
 		}
 		catch (ParserException ex)
 		{
