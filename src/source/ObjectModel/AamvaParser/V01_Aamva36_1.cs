@@ -101,7 +101,7 @@ namespace SELVARIA.AamvaPDF417
 
             data_element_separator = source[1];
             record_separator = source[2];
-            if(record_separator != (char)0x1C && record_separator != (char)0x1E)
+            if(record_separator != 0x1C && record_separator != 0x1E)
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
             segment_terminator = source[3];

@@ -36,8 +36,7 @@ namespace SELVARIA.AamvaPDF417
                 Debug.IndentLevel--;
 
                 IdentityCardPresenter pres = new IdentityCardPresenter(_fields);
-                var ret = new ParserResult(pres, _fields.Keys.ToArray(), _failed.ToArray());
-                return ret;
+                return new ParserResult(pres, _fields.Keys.ToArray(), _failed.ToArray());
             }
             catch (ParserException ex)
             {

@@ -51,12 +51,10 @@ namespace SELVARIA.AamvaPDF417
                 this.AddFoundCodes(optional, false);
                 Debug.IndentLevel--;
                 IdentityCardPresenter presenter = new IdentityCardPresenter(this._fields);
-                ParserResult result = new ParserResult(
+                return new ParserResult(
                     presenter, 
                     this._fields.Keys.ToArray(), 
                     this._failed.ToArray());
-
-                return result;
             }
             catch (SELVARIA.aamva_parser.ParserException ex)
             {
