@@ -6,7 +6,7 @@ namespace SELVARIA.AamvaPDF417 {
 
     [AamvaPDF417Parser("AAMVA DL/ID 2005", Priority = 1, JC = "SL", Guid = "{CFC1C045-47A4-4D2C-B675-9B100695CE1A}")]
     sealed class V03_SL : BaseV03, IParser {
-        int aamva_version_number;
+        int jurisdiction_version_number;
 
         #region Implementation of DeviceDependencies
 
@@ -49,9 +49,9 @@ namespace SELVARIA.AamvaPDF417 {
             if (index + file_length > source.Length)
                 file_length = source.Length - index;
 
-	        var json = source.Substring(index, file_length);
+	        var subfile_data = source.Substring(index, file_length);
 
-            var elements = json.Split(data_element_separator, segment_terminator);
+            var elements = subfile_data.Split(data_element_separator, segment_terminator);
             foreach (var iter in elements) {
                 if (!string.IsNullOrEmpty(iter) && 3 <= iter.Length) {
 					var code = iter.Substring(0, 3);
@@ -95,8 +95,8 @@ namespace SELVARIA.AamvaPDF417 {
                 DecodeElements(optional, false);
                 Debug.IndentLevel--;
                 
-                var v = new IdentityCardPresenter(_fields);
-                return new ParserResult(v, _fields.Keys.ToArray(), _failed.ToArray());
+                var presenter = new IdentityCardPresenter(_fields);
+                return new ParserResult(presenter, _fields.Keys.ToArray(), _failed.ToArray());
 	        }
             catch (aamva_parser.ParserException e) {
                 Error(indent, e);
@@ -182,7 +182,7 @@ namespace SELVARIA.AamvaPDF417 {
             if (max_aamva_version_number != Convert.ToInt32(source.Substring(15, 2)))
                 throw new SELVARIA.aamva_parser.ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
-            aamva_version_number = Convert.ToInt32(source.Substring(17, 2));
+            jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
 
             // = "The # of entries in the previous series must TL
             // fall in the range of 01 to 10 decimal."

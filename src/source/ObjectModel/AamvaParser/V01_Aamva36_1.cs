@@ -33,9 +33,9 @@ namespace SELVARIA.AamvaPDF417
                 ++Debug.IndentLevel;
                 MapCodes(optional, false);
                 --Debug.IndentLevel;
-                IdentityCardPresenter k = new IdentityCardPresenter(_fields);
-                AfterParse(k);
-                return new ParserResult(k, _fields.Keys.ToArray(), _failed.ToArray());
+                IdentityCardPresenter presenter = new IdentityCardPresenter(_fields);
+                AfterParse(presenter);
+                return new ParserResult(presenter, _fields.Keys.ToArray(), _failed.ToArray());
             }
             catch (ParserException ex)
             {
@@ -59,7 +59,7 @@ namespace SELVARIA.AamvaPDF417
             }
         }
 
-        private void RemoveForeignDuplicates()
+        private void MoveFirstFourCharactersToEnd()
         {
             string[] fields = new string[]{
                 "DAK","DAE","DAF"};
@@ -101,7 +101,7 @@ namespace SELVARIA.AamvaPDF417
 
             data_element_separator = source[1];
             record_separator = source[2];
-            if(record_separator != (char)0x1C && record_separator != (char)0x1E)
+            if(record_separator != 0x1C && record_separator != 0x1E)
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
 
             segment_terminator = source[3];

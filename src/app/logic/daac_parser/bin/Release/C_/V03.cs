@@ -15,7 +15,7 @@ namespace SELVARIA.AamvaPDF417
     {
         #region Fields
 
-        private int reserved_1;
+        private int jurisdiction_version_number;
 
         #endregion
 
@@ -48,18 +48,16 @@ namespace SELVARIA.AamvaPDF417
                 Debug.IndentLevel--;
                 this.CreateDictionary();
                 Debug.IndentLevel++;
-                this.PrintFound(mandatory, true);
+                this.AddFoundCodes(mandatory, true);
                 Debug.IndentLevel--;
                 Debug.IndentLevel++;
-                this.PrintFound(optional, false);
+                this.AddFoundCodes(optional, false);
                 Debug.IndentLevel--;
                 IdentityCardPresenter presenter = new IdentityCardPresenter(this._fields);
-                ParserResult result = new ParserResult(
+                return new ParserResult(
                     presenter, 
                     this._fields.Keys.ToArray(), 
                     this._failed.ToArray());
-
-                return result;
             }
             catch (SELVARIA.aamva_parser.ParserException ex)
             {
@@ -81,8 +79,8 @@ namespace SELVARIA.AamvaPDF417
         /// Добавляем то, что нашли
         /// </summary>
         /// <param name="codes">словарь известных кодов</param>
-        /// <param name="mandatory_or_optional"></param>
-        private void PrintFound(Dictionary<string, string> codes, bool mandatory_or_optional)
+        /// <param name="mandatory"></param>
+        private void AddFoundCodes(Dictionary<string, string> codes, bool mandatory)
         {
             foreach (string key in codes.Keys)
             {
@@ -95,7 +93,7 @@ namespace SELVARIA.AamvaPDF417
                         this._fields.Add(name, value);
                     }
                 }
-                else if (mandatory_or_optional)
+                else if (mandatory)
                 {
                     this.AddFailed(codes[key]);
                 }
@@ -130,7 +128,7 @@ namespace SELVARIA.AamvaPDF417
                 throw new ParserException(AamvaParserResources.RecordSeparatorNotFound);
             }
 
-            this.reserved_1 = Convert.ToInt32(source.Substring(17, 2));  // header_length
+            this.jurisdiction_version_number = Convert.ToInt32(source.Substring(17, 2));
             this.number_of_entries = Convert.ToInt32(source.Substring(19, 2));
             if (this.number_of_entries <= 0)
             {
