@@ -3,11 +3,6 @@ using System;
 
 namespace SELVARIA.Schemas
 {
-    [Schema("NT")]
-    class NorthwestTerritory : Canada
-    {
-    }
-
     [Schema("NJ")]
     internal class NewJersey : Schema
     {
@@ -20,15 +15,4 @@ namespace SELVARIA.Schemas
             return true;
         }
     }
-
-    [Schema("NB")]
-    class NewBrunswick : Canada
-    {
-    }
-
-    [Schema("MB")]
-    class Manitoba : Canada
-    {
-    }
-
 }

@@ -1,0 +1,7 @@
+namespace SELVARIA.Schemas
+{
+    [Schema("MB")]
+    class Manitoba : Canada
+    {
+    }
+}

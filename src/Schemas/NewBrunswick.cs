@@ -1,0 +1,7 @@
+namespace SELVARIA.Schemas
+{
+    [Schema("NB")]
+    class NewBrunswick : Canada
+    {
+    }
+}

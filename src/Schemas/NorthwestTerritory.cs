@@ -1,0 +1,7 @@
+namespace SELVARIA.Schemas
+{
+    [Schema("NT")]
+    class NorthwestTerritory : Canada
+    {
+    }
+}
